@@ -1,0 +1,8 @@
+[System.ComponentModel.RunInstaller(true)]
+public partial class ProjectInstaller : System.Configuration.Install.Installer
+{
+    public ProjectInstaller()
+    {
+        InitializeComponent();
+    }
+}
