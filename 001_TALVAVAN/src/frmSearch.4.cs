@@ -8,31 +8,6 @@ namespace TALVAVAN
 {
     public partial class frmSearch : Form
     {
-        private IDbCommand dbc;
-
-        internal System.Windows.Forms.TextBox txtRTCallTimeUpper;
-        internal System.Windows.Forms.TextBox txtRTCallTimeLower;
-        internal System.Windows.Forms.ComboBox cmbRTServiceClass;
-        internal System.Windows.Forms.ComboBox cmbRTESZ;
-        internal System.Windows.Forms.TextBox txtRTPostalCode;
-        internal System.Windows.Forms.TextBox txtRTAddress;
-        internal System.Windows.Forms.TextBox txtRTName;
-        internal System.Windows.Forms.TextBox txtRTESRD;
-        internal System.Windows.Forms.TextBox txtRTANI;
-        internal System.Windows.Forms.ComboBox cmbRTPSAPName;
-        internal System.Windows.Forms.ComboBox cmbLSPName;
-        internal System.Windows.Forms.TextBox txtEMSAgencyPhone;
-        internal System.Windows.Forms.TextBox txtPoliceAgency;
-        internal System.Windows.Forms.TextBox txtLSPPhone;
-        internal System.Windows.Forms.TextBox txtEMSAgency;
-        internal System.Windows.Forms.TextBox txtPoliceAgencyPhone;
-        internal System.Windows.Forms.TextBox txtFireAgency;
-        internal System.Windows.Forms.TextBox txtFireAgencyPhone;
-        internal System.Windows.Forms.CheckBox chkRTNotAnswered;
-        internal System.Windows.Forms.TextBox txtServiceAddressComments;
-        internal System.Windows.Forms.TextBox txtRTMunicipality;
-        internal System.Windows.Forms.TextBox txtRTPosition;
-        
         /// <summary>
         /// Builds the search query into SQLSelect and adds its values as parameters to dbc. It
         /// returns true only when at least one criterion was added. It returns false when a time
@@ -476,17 +451,17 @@ namespace TALVAVAN
                 blnWildcard = (txtFireAgencyPhone.Text.IndexOfAny(new char[] { '%', '_' }) != -1);
                 if (dbCommandType == typeof(System.Data.SqlClient.SqlCommand))
                 {
-                    SQLSelect.Append(" AND ([FireAgencyPhone] LIKE @FireAgencyPhone)");
+                    SQLSelect.Append(" AND ([FirePhone] LIKE @FireAgencyPhone)");
                     ((System.Data.SqlClient.SqlCommand)dbc).Parameters.Add("@FireAgencyPhone", SqlDbType.NVarChar).Value = blnWildcard ? txtFireAgencyPhone.Text : "%" + txtFireAgencyPhone.Text + "%";
                 }
                 else if (dbCommandType == typeof(System.Data.OleDb.OleDbCommand))
                 {
-                    SQLSelect.Append(" AND ([FireAgencyPhone] LIKE @FireAgencyPhone)");
+                    SQLSelect.Append(" AND ([FirePhone] LIKE @FireAgencyPhone)");
                     ((System.Data.OleDb.OleDbCommand)dbc).Parameters.Add("@FireAgencyPhone", System.Data.OleDb.OleDbType.VarWChar).Value = blnWildcard ? txtFireAgencyPhone.Text : "%" + txtFireAgencyPhone.Text + "%";
                 }
                 else if (dbCommandType == typeof(System.Data.Odbc.OdbcCommand))
                 {
-                    SQLSelect.Append(" AND ([FireAgencyPhone] LIKE ?)");
+                    SQLSelect.Append(" AND ([FirePhone] LIKE ?)");
                     ((System.Data.Odbc.OdbcCommand)dbc).Parameters.Add("@FireAgencyPhone", System.Data.Odbc.OdbcType.VarChar).Value = blnWildcard ? txtFireAgencyPhone.Text : "%" + txtFireAgencyPhone.Text + "%";
                 }
             }
@@ -518,17 +493,17 @@ namespace TALVAVAN
                 blnWildcard = (txtPoliceAgencyPhone.Text.IndexOfAny(new char[] { '%', '_' }) != -1);
                 if (dbCommandType == typeof(System.Data.SqlClient.SqlCommand))
                 {
-                    SQLSelect.Append(" AND ([PoliceAgencyPhone] LIKE @PoliceAgencyPhone)");
+                    SQLSelect.Append(" AND ([PolicePhone] LIKE @PoliceAgencyPhone)");
                     ((System.Data.SqlClient.SqlCommand)dbc).Parameters.Add("@PoliceAgencyPhone", SqlDbType.NVarChar).Value = blnWildcard ? txtPoliceAgencyPhone.Text : "%" + txtPoliceAgencyPhone.Text + "%";
                 }
                 else if (dbCommandType == typeof(System.Data.OleDb.OleDbCommand))
                 {
-                    SQLSelect.Append(" AND ([PoliceAgencyPhone] LIKE @PoliceAgencyPhone)");
+                    SQLSelect.Append(" AND ([PolicePhone] LIKE @PoliceAgencyPhone)");
                     ((System.Data.OleDb.OleDbCommand)dbc).Parameters.Add("@PoliceAgencyPhone", System.Data.OleDb.OleDbType.VarWChar).Value = blnWildcard ? txtPoliceAgencyPhone.Text : "%" + txtPoliceAgencyPhone.Text + "%";
                 }
                 else if (dbCommandType == typeof(System.Data.Odbc.OdbcCommand))
                 {
-                    SQLSelect.Append(" AND ([PoliceAgencyPhone] LIKE ?)");
+                    SQLSelect.Append(" AND ([PolicePhone] LIKE ?)");
                     ((System.Data.Odbc.OdbcCommand)dbc).Parameters.Add("@PoliceAgencyPhone", System.Data.Odbc.OdbcType.VarChar).Value = blnWildcard ? txtPoliceAgencyPhone.Text : "%" + txtPoliceAgencyPhone.Text + "%";
                 }
             }
@@ -560,17 +535,17 @@ namespace TALVAVAN
                 blnWildcard = (txtEMSAgencyPhone.Text.IndexOfAny(new char[] { '%', '_' }) != -1);
                 if (dbCommandType == typeof(System.Data.SqlClient.SqlCommand))
                 {
-                    SQLSelect.Append(" AND ([EMSAgencyPhone] LIKE @EMSAgencyPhone)");
+                    SQLSelect.Append(" AND ([EMSPhone] LIKE @EMSAgencyPhone)");
                     ((System.Data.SqlClient.SqlCommand)dbc).Parameters.Add("@EMSAgencyPhone", SqlDbType.NVarChar).Value = blnWildcard ? txtEMSAgencyPhone.Text : "%" + txtEMSAgencyPhone.Text + "%";
                 }
                 else if (dbCommandType == typeof(System.Data.OleDb.OleDbCommand))
                 {
-                    SQLSelect.Append(" AND ([EMSAgencyPhone] LIKE @EMSAgencyPhone)");
+                    SQLSelect.Append(" AND ([EMSPhone] LIKE @EMSAgencyPhone)");
                     ((System.Data.OleDb.OleDbCommand)dbc).Parameters.Add("@EMSAgencyPhone", System.Data.OleDb.OleDbType.VarWChar).Value = blnWildcard ? txtEMSAgencyPhone.Text : "%" + txtEMSAgencyPhone.Text + "%";
                 }
                 else if (dbCommandType == typeof(System.Data.Odbc.OdbcCommand))
                 {
-                    SQLSelect.Append(" AND ([EMSAgencyPhone] LIKE ?)");
+                    SQLSelect.Append(" AND ([EMSPhone] LIKE ?)");
                     ((System.Data.Odbc.OdbcCommand)dbc).Parameters.Add("@EMSAgencyPhone", System.Data.Odbc.OdbcType.VarChar).Value = blnWildcard ? txtEMSAgencyPhone.Text : "%" + txtEMSAgencyPhone.Text + "%";
                 }
             }

@@ -289,7 +289,7 @@ namespace TALVAVAN
             // connection kinds are tried in the order SQL, ODBC, OLE DB.
             sqlcmd.Connection = ((frmTALVAVAN)(this.Owner)).PDCDataCapture.ConnectionSQL;
             odbccmd.Connection = ((frmTALVAVAN)(this.Owner)).PDCDataCapture.ConnectionOdbc;
-            oledbcmd.Connection = ((frmTALVAVAN)(this.Owner)).PDCDataCapture.ConnectionOledb;
+            if (oledbcmd != null) oledbcmd.Connection = ((frmTALVAVAN)(this.Owner)).PDCDataCapture.ConnectionOledb;
 
             // find the first non-zero length connection string
             if (sqlcmd.Connection.ConnectionString != "")
@@ -302,7 +302,7 @@ namespace TALVAVAN
                 da = odbcda;
                 dbc = odbccmd;
             }
-            else if (oledbcmd.Connection.ConnectionString != "")
+            else if (oledbcmd != null && oledbcmd.Connection.ConnectionString != "")
             {
                 da = oledbda;
                 dbc = oledbcmd;

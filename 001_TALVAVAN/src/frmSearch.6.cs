@@ -4,9 +4,7 @@ using System.Drawing;
 using System.Data.SqlClient;
 using System.Windows.Forms;
 using CrystalDecisions.Windows.Forms;
-using TALVAVAN.BIZ;
 using GALVILIX;
-using GALVILIX.PDCSearch;
 
 
 namespace TALVAVAN

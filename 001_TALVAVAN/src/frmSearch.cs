@@ -28,8 +28,8 @@ namespace TALVAVAN
 		/// </summary>
 		private SqlCommand sqlcmd = new SqlCommand();
 		private SqlDataAdapter sqlda = new SqlDataAdapter();
-		private OleDbCommand oledbcmd = new OleDbCommand();
-		private OleDbDataAdapter oledbda = new OleDbDataAdapter();
+		private OleDbCommand oledbcmd = DataCapture.NewOleDb<OleDbCommand>();
+		private OleDbDataAdapter oledbda = DataCapture.NewOleDb<OleDbDataAdapter>();
 		private OdbcCommand odbccmd = new OdbcCommand();
 		private OdbcDataAdapter odbcda = new OdbcDataAdapter();
 		/// <summary>
@@ -261,7 +261,7 @@ namespace TALVAVAN
 			// SelectCommand throws.
 			sqlda.SelectCommand = sqlcmd;
 			odbcda.SelectCommand = odbccmd;
-			oledbda.SelectCommand = oledbcmd;
+			if (oledbda != null) oledbda.SelectCommand = oledbcmd;
 			// Resize to screen height with 100 left at top for taskbar.
 			this.Height = SystemInformation.VirtualScreen.Height - 100;
 		}

@@ -183,7 +183,7 @@ namespace TALVAVAN
 
             switch (DataMessage.MessageType)
             {
-                case DataMessage.MessageTypes.REALTIME_RAW:
+                case DataMessage.MessageTypes.RTPrinterRaw:
 
                     // Any CRLF followed by one or more bare LFs becomes a single CRLF CRLF.
                     // Example: "\r\n\n\n" becomes "\r\n\r\n", so raw printer output shows at most
@@ -191,12 +191,12 @@ namespace TALVAVAN
                     UpdateOutputWindow(txtRTPrinterOutput, Regex.Replace(DataMessage.Data[0],"\r\n\n+","\r\n\r\n"), false);
                     break;
 
-                case DataMessage.MessageTypes.REALTIME_FIELDS_P:
+                case DataMessage.MessageTypes.RTPrinterFields:
 
                     UpdateRTPRinterFields(ref DataMessage.Data);
 
                     // Handle alarm for abandoned attempts.
-                    if (PDCSettings.RealtimeAlarmOnAbandonedAttempt && DataMessage.Data[(int)(RTPRINTERFIELDS.RT_POSITION)] == "(abandoned call)")
+                    if (PDCSettings.RealtimeAlarmOnAbandonedAttempt && DataMessage.Data[(int)(DataCapture.RTPFields.RTPosition)] == "(abandoned call)")
                     {
                         // A realtime record counts as abandoned only when its position field is
                         // exactly "(abandoned call)". The match is case-sensitive and must cover
@@ -224,17 +224,17 @@ namespace TALVAVAN
                     }
                     break;
 
-                case DataMessage.MessageTypes.LOG_RAW:
+                case DataMessage.MessageTypes.LOGPrinterRaw:
 
                     UpdateOutputWindow(txtLOGPrinterOutput, Regex.Replace(DataMessage.Data[0], "\r\n\n+", "\r\n\r\n"), false);
                     break;
 
-                case DataMessage.MessageTypes.LOG_FIELDS_P:
+                case DataMessage.MessageTypes.LOGPrinterFields:
 
                     UpdateLOGPRinterFields(ref DataMessage.Data);
 
                     // Handle alarm for abandoned attempts.
-                    if (PDCSettings.LOGAlarmOnAbandonedAttempt  && DataMessage.Data[(int)(LOGFIELDS.LOG_ANSWER_TIME)] == null )
+                    if (PDCSettings.LOGAlarmOnAbandonedAttempt  && DataMessage.Data[(int)(DataCapture.LOGFields.AnswerTime)] == null )
                     {
                         // A LOG record counts as abandoned when its answer time field is null. An
                         // empty string does not raise the alarm.
@@ -256,7 +256,7 @@ namespace TALVAVAN
                     }
                  break;
 
-                case DataMessage.MessageTypes.LOGGING:
+                case DataMessage.MessageTypes.LoggingWindow:
 
                     UpdateOutputWindow(txtLoggingOutput, "[Service] " + DataMessage.Data[0], true);
                     break;
@@ -289,10 +289,10 @@ namespace TALVAVAN
 
             switch (PDCSettings.PhoneFormat)
             {
-                case (PhoneFormats.PHONE_NUMBER_PERIODS):
+                case (PhoneFormats.NewStyle):
                     return string.Format("{0}.{1}.{2}", Phone.Substring(0, 3), Phone.Substring(3, 3), Phone.Substring(6, 4));
 
-                case (PhoneFormats.PHONE_NUMBER_PARENTHESES):
+                case (PhoneFormats.OldStyle):
                     return string.Format("({0}) {1}-{2}", Phone.Substring(0, 3), Phone.Substring(3, 3), Phone.Substring(6, 4));
 
                 default:
@@ -439,9 +439,9 @@ namespace TALVAVAN
                                 switch (Convert.ToInt32(ctl.Tag))
                                 {
                                     // Add new specific id's if we ever have additional phone number formats
-                                    case ((int)LOGFIELDS.LOG_ANI):
-                                    case ((int)LOGFIELDS.LOG_ESRD):
-                                    case ((int)LOGFIELDS.LOG_LSP_PHONE):
+                                    case ((int)DataCapture.LOGFields.ANI):
+                                    case ((int)DataCapture.LOGFields.ESRD):
+                                    case ((int)DataCapture.LOGFields.LSPPhone):
                                         ctl.Text = FormatPhoneNumber(strData, PDCSettings);
                                         break;
                                     default:
@@ -500,12 +500,12 @@ namespace TALVAVAN
                                 switch (Convert.ToInt32(ctl.Tag))
                                 {
                                     // Add new specific id's if we ever have additional phone number formats
-                                    case ((int)RTPRINTERFIELDS.RT_ANI):
-                                    case ((int)RTPRINTERFIELDS.RT_ESRD):
-                                    case ((int)RTPRINTERFIELDS.RT_FIRE_PHONE):
-                                    case ((int)RTPRINTERFIELDS.RT_POLICE_PHONE):
-                                    case ((int)RTPRINTERFIELDS.RT_EMS_PHONE):
-                                    case ((int)RTPRINTERFIELDS.RT_LSP_PHONE):
+                                    case ((int)DataCapture.RTPFields.ANI):
+                                    case ((int)DataCapture.RTPFields.ESRD):
+                                    case ((int)DataCapture.RTPFields.FirePhone):
+                                    case ((int)DataCapture.RTPFields.PolicePhone):
+                                    case ((int)DataCapture.RTPFields.EMSPhone):
+                                    case ((int)DataCapture.RTPFields.LSPPhone):
                                         ctl.Text = FormatPhoneNumber(strData, PDCSettings);
                                         break;
                                     default:
@@ -1031,9 +1031,9 @@ namespace TALVAVAN
                                 switch (Convert.ToInt32(ctl.Tag))
                                 {
                                     // Add new specific id's if we ever have additional phone number formats
-                                    case ((int)LOGFIELDS.LOG_ANI):
-                                    case ((int)LOGFIELDS.LOG_ESRD):
-                                    case ((int)LOGFIELDS.LOG_LSP_PHONE):
+                                    case ((int)DataCapture.LOGFields.ANI):
+                                    case ((int)DataCapture.LOGFields.ESRD):
+                                    case ((int)DataCapture.LOGFields.LSPPhone):
                                         ctl.Text = FormatPhoneNumber(strData, PDCSettings);
                                         break;
                                     default:
@@ -1069,9 +1069,9 @@ namespace TALVAVAN
                                 switch (Convert.ToInt32(ctl.Tag))
                                 {
                                     // Add new specific id's if we ever have additional phone number formats
-                                    case ((int)LOGFIELDS.LOG_ANI):
-                                    case ((int)LOGFIELDS.LOG_ESRD):
-                                    case ((int)LOGFIELDS.LOG_LSP_PHONE):
+                                    case ((int)DataCapture.LOGFields.ANI):
+                                    case ((int)DataCapture.LOGFields.ESRD):
+                                    case ((int)DataCapture.LOGFields.LSPPhone):
                                         ctl.Text = FormatPhoneNumber(strData, PDCSettings);
                                         break;
                                     default:
@@ -1109,9 +1109,9 @@ namespace TALVAVAN
                                 switch (Convert.ToInt32(ctl.Tag))
                                 {
                                     // Add new specific id's if we ever have additional phone number formats
-                                    case ((int)LOGFIELDS.LOG_ANI):
-                                    case ((int)LOGFIELDS.LOG_ESRD):
-                                    case ((int)LOGFIELDS.LOG_LSP_PHONE):
+                                    case ((int)DataCapture.LOGFields.ANI):
+                                    case ((int)DataCapture.LOGFields.ESRD):
+                                    case ((int)DataCapture.LOGFields.LSPPhone):
                                         ctl.Text = FormatPhoneNumber(strData, PDCSettings);
                                         break;
                                     default:
@@ -1148,9 +1148,9 @@ namespace TALVAVAN
                                 switch (Convert.ToInt32(ctl.Tag))
                                 {
                                     // Add new specific id's if we ever have additional phone number formats
-                                    case ((int)LOGFIELDS.LOG_ANI):
-                                    case ((int)LOGFIELDS.LOG_ESRD):
-                                    case ((int)LOGFIELDS.LOG_LSP_PHONE):
+                                    case ((int)DataCapture.LOGFields.ANI):
+                                    case ((int)DataCapture.LOGFields.ESRD):
+                                    case ((int)DataCapture.LOGFields.LSPPhone):
                                         ctl.Text = FormatPhoneNumber(strData, PDCSettings);
                                         break;
                                     default:
@@ -1185,12 +1185,12 @@ namespace TALVAVAN
                                 switch (Convert.ToInt32(ctl.Tag))
                                 {
                                     // Add new specific id's if we ever have additional phone number formats
-                                    case ((int)RTPRINTERFIELDS.RT_ANI):
-                                    case ((int)RTPRINTERFIELDS.RT_ESRD):
-                                    case ((int)RTPRINTERFIELDS.RT_FIRE_PHONE):
-                                    case ((int)RTPRINTERFIELDS.RT_POLICE_PHONE):
-                                    case ((int)RTPRINTERFIELDS.RT_EMS_PHONE):
-                                    case ((int)RTPRINTERFIELDS.RT_LSP_PHONE):
+                                    case ((int)DataCapture.RTPFields.ANI):
+                                    case ((int)DataCapture.RTPFields.ESRD):
+                                    case ((int)DataCapture.RTPFields.FirePhone):
+                                    case ((int)DataCapture.RTPFields.PolicePhone):
+                                    case ((int)DataCapture.RTPFields.EMSPhone):
+                                    case ((int)DataCapture.RTPFields.LSPPhone):
                                         ctl.Text = FormatPhoneNumber(strData, PDCSettings);
                                         break;
                                     default:
@@ -1225,12 +1225,12 @@ namespace TALVAVAN
                                 switch (Convert.ToInt32(ctl.Tag))
                                 {
                                     // Add new specific id's if we ever have additional phone number formats
-                                    case ((int)RTPRINTERFIELDS.RT_ANI):
-                                    case ((int)RTPRINTERFIELDS.RT_ESRD):
-                                    case ((int)RTPRINTERFIELDS.RT_FIRE_PHONE):
-                                    case ((int)RTPRINTERFIELDS.RT_POLICE_PHONE):
-                                    case ((int)RTPRINTERFIELDS.RT_EMS_PHONE):
-                                    case ((int)RTPRINTERFIELDS.RT_LSP_PHONE):
+                                    case ((int)DataCapture.RTPFields.ANI):
+                                    case ((int)DataCapture.RTPFields.ESRD):
+                                    case ((int)DataCapture.RTPFields.FirePhone):
+                                    case ((int)DataCapture.RTPFields.PolicePhone):
+                                    case ((int)DataCapture.RTPFields.EMSPhone):
+                                    case ((int)DataCapture.RTPFields.LSPPhone):
                                         ctl.Text = FormatPhoneNumber(strData, PDCSettings);
                                         break;
                                     default:
@@ -1267,12 +1267,12 @@ namespace TALVAVAN
                                 switch (Convert.ToInt32(ctl.Tag))
                                 {
                                     // Add new specific id's if we ever have additional phone number formats
-                                    case ((int)RTPRINTERFIELDS.RT_ANI):
-                                    case ((int)RTPRINTERFIELDS.RT_ESRD):
-                                    case ((int)RTPRINTERFIELDS.RT_FIRE_PHONE):
-                                    case ((int)RTPRINTERFIELDS.RT_POLICE_PHONE):
-                                    case ((int)RTPRINTERFIELDS.RT_EMS_PHONE):
-                                    case ((int)RTPRINTERFIELDS.RT_LSP_PHONE):
+                                    case ((int)DataCapture.RTPFields.ANI):
+                                    case ((int)DataCapture.RTPFields.ESRD):
+                                    case ((int)DataCapture.RTPFields.FirePhone):
+                                    case ((int)DataCapture.RTPFields.PolicePhone):
+                                    case ((int)DataCapture.RTPFields.EMSPhone):
+                                    case ((int)DataCapture.RTPFields.LSPPhone):
                                         ctl.Text = FormatPhoneNumber(strData, PDCSettings);
                                         break;
                                     default:
@@ -1309,12 +1309,12 @@ namespace TALVAVAN
                                 switch (Convert.ToInt32(ctl.Tag))
                                 {
                                     // Add new specific id's if we ever have additional phone number formats
-                                    case ((int)RTPRINTERFIELDS.RT_ANI):
-                                    case ((int)RTPRINTERFIELDS.RT_ESRD):
-                                    case ((int)RTPRINTERFIELDS.RT_FIRE_PHONE):
-                                    case ((int)RTPRINTERFIELDS.RT_POLICE_PHONE):
-                                    case ((int)RTPRINTERFIELDS.RT_EMS_PHONE):
-                                    case ((int)RTPRINTERFIELDS.RT_LSP_PHONE):
+                                    case ((int)DataCapture.RTPFields.ANI):
+                                    case ((int)DataCapture.RTPFields.ESRD):
+                                    case ((int)DataCapture.RTPFields.FirePhone):
+                                    case ((int)DataCapture.RTPFields.PolicePhone):
+                                    case ((int)DataCapture.RTPFields.EMSPhone):
+                                    case ((int)DataCapture.RTPFields.LSPPhone):
                                         ctl.Text = FormatPhoneNumber(strData, PDCSettings);
                                         break;
                                     default:
@@ -1728,7 +1728,7 @@ namespace TALVAVAN
         {
             //  .Net nastavení instalace
             System.Configuration.Install.TransactedInstaller ti = new TransactedInstaller();
-            TALVAVAN.ProjectInstaller myPI = new TALVAVAN.ProjectInstaller();
+            ProjectInstaller myPI = new ProjectInstaller();
             String path = String.Format("/assemblypath={0}\\{1}", Application.StartupPath, "TALVAVANService.exe");
             String[] cmdline = { path };
 
@@ -1765,7 +1765,7 @@ namespace TALVAVAN
             //  .Net nastavení instalace
 
             System.Configuration.Install.TransactedInstaller ti = new TransactedInstaller();
-            TALVAVAN.ProjectInstaller myPI = new TALVAVAN.ProjectInstaller();
+            ProjectInstaller myPI = new ProjectInstaller();
             String path = String.Format("/assemblypath={0}\\{1}", Application.StartupPath, "TALVAVANService.exe");
             String[] cmdline = { path };
 

@@ -95,7 +95,7 @@ namespace TALVAVANService
 			{
 				try
 				{
-					PDCSettings = new Settings("CBS", "P911PrintCapture", PDCLogger);
+					PDCSettings = new Settings("GARNOVO", "P911PrintCapture", PDCLogger);
 				}
 				catch (Exception exc)
 				{
@@ -222,7 +222,7 @@ namespace TALVAVANService
 		}
         void PDCLogger_LogMessage(string Message)
         {
-            PDCClientUpdate.SendToClients(new GALVILIX.DataMessage(GALVILIX.DataMessage.MessageTypes.dmtText, Message));
+            PDCClientUpdate.SendToClients(new GALVILIX.DataMessage(GALVILIX.DataMessage.MessageTypes.LoggingWindow, Message));
         }
         void TrialExpired(object stateInfo)
         {

@@ -2,10 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
 
-using P911DataTypes;
-
-using P911CommonUtils;
-
 namespace GALVILIX
 {
     public class ClientUpdate

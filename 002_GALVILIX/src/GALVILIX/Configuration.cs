@@ -445,4 +445,574 @@ namespace GALVILIX
         }
     }
 
+    /// <summary>
+    /// Serial or TCP/IP port settings of one printer (the section's RTPrinter and LOGPrinter).
+    /// </summary>
+    public class PrinterPortSettings : ConfigurationElement
+    {
+        // Static objects
+        static private ConfigurationProperty s_PortName;
+        static private ConfigurationProperty s_PortSpeed;
+        static private ConfigurationProperty s_Parity;
+        static private ConfigurationProperty s_DataBits;
+        static private ConfigurationProperty s_StopBits;
+        static private ConfigurationProperty s_FlowControl;
+        static private ConfigurationProperty s_UseTCPIP;
+        static private ConfigurationProperty s_TCPIPPort;
+
+        static private ConfigurationPropertyCollection s_PrinterPortProperties;
+
+        static PrinterPortSettings()
+        {
+            // Property initialization
+            s_PortName = new ConfigurationProperty("PortName", typeof(String));
+            s_PortSpeed = new ConfigurationProperty("PortSpeed", typeof(Int32), 9600);
+            s_Parity = new ConfigurationProperty("Parity", typeof(String), "N");
+            s_DataBits = new ConfigurationProperty("DataBits", typeof(Int32), 8);
+            s_StopBits = new ConfigurationProperty("StopBits", typeof(String), "1");
+            s_FlowControl = new ConfigurationProperty("FlowControl", typeof(String), "None");
+            s_UseTCPIP = new ConfigurationProperty("UseTCPIP", typeof(Boolean), false);
+            s_TCPIPPort = new ConfigurationProperty("TCPIPPort", typeof(Int32));
+
+            s_PrinterPortProperties = new ConfigurationPropertyCollection();
+
+            s_PrinterPortProperties.Add(s_PortName);
+            s_PrinterPortProperties.Add(s_PortSpeed);
+            s_PrinterPortProperties.Add(s_Parity);
+            s_PrinterPortProperties.Add(s_DataBits);
+            s_PrinterPortProperties.Add(s_StopBits);
+            s_PrinterPortProperties.Add(s_FlowControl);
+            s_PrinterPortProperties.Add(s_UseTCPIP);
+            s_PrinterPortProperties.Add(s_TCPIPPort);
+        }
+
+        [ConfigurationProperty("PortName", IsRequired = false)]
+        public string PortName
+        {
+            get { return (string)this[s_PortName]; }
+            set { this[s_PortName] = value; }
+        }
+
+        [ConfigurationProperty("PortSpeed", IsRequired = false, DefaultValue = 9600)]
+        public Int32 PortSpeed
+        {
+            get { return (Int32)this[s_PortSpeed]; }
+            set { this[s_PortSpeed] = value; }
+        }
+
+        [ConfigurationProperty("Parity", IsRequired = false, DefaultValue = "N")]
+        public string Parity
+        {
+            get { return (string)this[s_Parity]; }
+            set { this[s_Parity] = value; }
+        }
+
+        [ConfigurationProperty("DataBits", IsRequired = false, DefaultValue = 8)]
+        public Int32 DataBits
+        {
+            get { return (Int32)this[s_DataBits]; }
+            set { this[s_DataBits] = value; }
+        }
+
+        [ConfigurationProperty("StopBits", IsRequired = false, DefaultValue = "1")]
+        public string StopBits
+        {
+            get { return (string)this[s_StopBits]; }
+            set { this[s_StopBits] = value; }
+        }
+
+        [ConfigurationProperty("FlowControl", IsRequired = false, DefaultValue = "None")]
+        public string FlowControl
+        {
+            get { return (string)this[s_FlowControl]; }
+            set { this[s_FlowControl] = value; }
+        }
+
+        [ConfigurationProperty("UseTCPIP", IsRequired = false, DefaultValue = false)]
+        public bool UseTCPIP
+        {
+            get { return (bool)this[s_UseTCPIP]; }
+            set { this[s_UseTCPIP] = value; }
+        }
+
+        [ConfigurationProperty("TCPIPPort", IsRequired = false)]
+        public Int32 TCPIPPort
+        {
+            get { return (Int32)this[s_TCPIPPort]; }
+            set { this[s_TCPIPPort] = value; }
+        }
+
+        protected override ConfigurationPropertyCollection Properties
+        {
+            get { return s_PrinterPortProperties; }
+        }
+    }
+
+    /// <summary>
+    /// The Microsoft Access database reached through OLE DB.
+    /// </summary>
+    public class OLEDBSettings : ConfigurationElement
+    {
+        // Static objects
+        static private ConfigurationProperty s_Database;
+
+        static private ConfigurationPropertyCollection s_OLEDBProperties;
+
+        static OLEDBSettings()
+        {
+            // Property initialization
+            s_Database = new ConfigurationProperty("Database", typeof(String));
+
+            s_OLEDBProperties = new ConfigurationPropertyCollection();
+
+            s_OLEDBProperties.Add(s_Database);
+        }
+
+        [ConfigurationProperty("Database", IsRequired = false)]
+        public string Database
+        {
+            get { return (string)this[s_Database]; }
+            set { this[s_Database] = value; }
+        }
+
+        protected override ConfigurationPropertyCollection Properties
+        {
+            get { return s_OLEDBProperties; }
+        }
+    }
+
+    /// <summary>
+    /// The ODBC data source name and its credentials.
+    /// </summary>
+    public class ODBCSettings : ConfigurationElement
+    {
+        // Static objects
+        static private ConfigurationProperty s_DSN;
+        static private ConfigurationProperty s_Username;
+        static private ConfigurationProperty s_Password;
+
+        static private ConfigurationPropertyCollection s_ODBCProperties;
+
+        static ODBCSettings()
+        {
+            // Property initialization
+            s_DSN = new ConfigurationProperty("DSN", typeof(String));
+            s_Username = new ConfigurationProperty("Username", typeof(String));
+            s_Password = new ConfigurationProperty("Password", typeof(String));
+
+            s_ODBCProperties = new ConfigurationPropertyCollection();
+
+            s_ODBCProperties.Add(s_DSN);
+            s_ODBCProperties.Add(s_Username);
+            s_ODBCProperties.Add(s_Password);
+        }
+
+        [ConfigurationProperty("DSN", IsRequired = false)]
+        public string DSN
+        {
+            get { return (string)this[s_DSN]; }
+            set { this[s_DSN] = value; }
+        }
+
+        [ConfigurationProperty("Username", IsRequired = false)]
+        public string Username
+        {
+            get { return (string)this[s_Username]; }
+            set { this[s_Username] = value; }
+        }
+
+        [ConfigurationProperty("Password", IsRequired = false)]
+        public string Password
+        {
+            get { return (string)this[s_Password]; }
+            set { this[s_Password] = value; }
+        }
+
+        protected override ConfigurationPropertyCollection Properties
+        {
+            get { return s_ODBCProperties; }
+        }
+    }
+
+    /// <summary>
+    /// The SQL Server host, database and credentials; with no credentials integrated security is used.
+    /// </summary>
+    public class SQLSettings : ConfigurationElement
+    {
+        // Static objects
+        static private ConfigurationProperty s_Server;
+        static private ConfigurationProperty s_Database;
+        static private ConfigurationProperty s_Username;
+        static private ConfigurationProperty s_Password;
+
+        static private ConfigurationPropertyCollection s_SQLProperties;
+
+        static SQLSettings()
+        {
+            // Property initialization
+            s_Server = new ConfigurationProperty("Server", typeof(String));
+            s_Database = new ConfigurationProperty("Database", typeof(String));
+            s_Username = new ConfigurationProperty("Username", typeof(String));
+            s_Password = new ConfigurationProperty("Password", typeof(String));
+
+            s_SQLProperties = new ConfigurationPropertyCollection();
+
+            s_SQLProperties.Add(s_Server);
+            s_SQLProperties.Add(s_Database);
+            s_SQLProperties.Add(s_Username);
+            s_SQLProperties.Add(s_Password);
+        }
+
+        [ConfigurationProperty("Server", IsRequired = false)]
+        public string Server
+        {
+            get { return (string)this[s_Server]; }
+            set { this[s_Server] = value; }
+        }
+
+        [ConfigurationProperty("Database", IsRequired = false)]
+        public string Database
+        {
+            get { return (string)this[s_Database]; }
+            set { this[s_Database] = value; }
+        }
+
+        [ConfigurationProperty("Username", IsRequired = false)]
+        public string Username
+        {
+            get { return (string)this[s_Username]; }
+            set { this[s_Username] = value; }
+        }
+
+        [ConfigurationProperty("Password", IsRequired = false)]
+        public string Password
+        {
+            get { return (string)this[s_Password]; }
+            set { this[s_Password] = value; }
+        }
+
+        protected override ConfigurationPropertyCollection Properties
+        {
+            get { return s_SQLProperties; }
+        }
+    }
+
+    /// <summary>
+    /// The SMTP server and addresses used to report database errors by e-mail.
+    /// </summary>
+    public class EMailSettings : ConfigurationElement
+    {
+        // Static objects
+        static private ConfigurationProperty s_SMTPServer;
+        static private ConfigurationProperty s_Port;
+        static private ConfigurationProperty s_From;
+        static private ConfigurationProperty s_To;
+
+        static private ConfigurationPropertyCollection s_EMailProperties;
+
+        static EMailSettings()
+        {
+            // Property initialization
+            s_SMTPServer = new ConfigurationProperty("SMTPServer", typeof(String));
+            s_Port = new ConfigurationProperty("Port", typeof(Int32), 25);
+            s_From = new ConfigurationProperty("From", typeof(String));
+            s_To = new ConfigurationProperty("To", typeof(String));
+
+            s_EMailProperties = new ConfigurationPropertyCollection();
+
+            s_EMailProperties.Add(s_SMTPServer);
+            s_EMailProperties.Add(s_Port);
+            s_EMailProperties.Add(s_From);
+            s_EMailProperties.Add(s_To);
+        }
+
+        [ConfigurationProperty("SMTPServer", IsRequired = false)]
+        public string SMTPServer
+        {
+            get { return (string)this[s_SMTPServer]; }
+            set { this[s_SMTPServer] = value; }
+        }
+
+        [ConfigurationProperty("Port", IsRequired = false, DefaultValue = 25)]
+        public Int32 Port
+        {
+            get { return (Int32)this[s_Port]; }
+            set { this[s_Port] = value; }
+        }
+
+        [ConfigurationProperty("From", IsRequired = false)]
+        public string From
+        {
+            get { return (string)this[s_From]; }
+            set { this[s_From] = value; }
+        }
+
+        [ConfigurationProperty("To", IsRequired = false)]
+        public string To
+        {
+            get { return (string)this[s_To]; }
+            set { this[s_To] = value; }
+        }
+
+        protected override ConfigurationPropertyCollection Properties
+        {
+            get { return s_EMailProperties; }
+        }
+    }
+
+    /// <summary>
+    /// What the main window shows, the phone number format, and the fonts and colours of its boxes.
+    /// </summary>
+    public class DisplaySettings : ConfigurationElement
+    {
+        // Static objects
+        static private ConfigurationProperty s_LOGPanel;
+        static private ConfigurationProperty s_RealtimePanel;
+        static private ConfigurationProperty s_LOGWindow;
+        static private ConfigurationProperty s_RealtimeWindow;
+        static private ConfigurationProperty s_LoggingWindow;
+        static private ConfigurationProperty s_LOGWindowOnTop;
+        static private ConfigurationProperty s_DisplayAsReceived;
+        static private ConfigurationProperty s_PhoneFormat;
+        static private ConfigurationProperty s_PanelsFont;
+        static private ConfigurationProperty s_PanelsColor;
+        static private ConfigurationProperty s_LOGPrinterOutputFont;
+        static private ConfigurationProperty s_LOGPrinterOutputColor;
+        static private ConfigurationProperty s_RTPrinterOutputFont;
+        static private ConfigurationProperty s_RTPrinterOutputColor;
+        static private ConfigurationProperty s_LoggingOutputFont;
+        static private ConfigurationProperty s_LoggingOutputColor;
+
+        static private ConfigurationPropertyCollection s_DisplayProperties;
+
+        static DisplaySettings()
+        {
+            // Property initialization
+            s_LOGPanel = new ConfigurationProperty("LOGPanel", typeof(Boolean), true);
+            s_RealtimePanel = new ConfigurationProperty("RealtimePanel", typeof(Boolean), true);
+            s_LOGWindow = new ConfigurationProperty("LOGWindow", typeof(Boolean), true);
+            s_RealtimeWindow = new ConfigurationProperty("RealtimeWindow", typeof(Boolean), true);
+            s_LoggingWindow = new ConfigurationProperty("LoggingWindow", typeof(Boolean), true);
+            s_LOGWindowOnTop = new ConfigurationProperty("LOGWindowOnTop", typeof(Boolean), true);
+            s_DisplayAsReceived = new ConfigurationProperty("DisplayAsReceived", typeof(Boolean), false);
+            s_PhoneFormat = new ConfigurationProperty("PhoneFormat", typeof(PhoneFormats), PhoneFormats.None);
+            s_PanelsFont = new ConfigurationProperty("PanelsFont", typeof(String));
+            s_PanelsColor = new ConfigurationProperty("PanelsColor", typeof(String));
+            s_LOGPrinterOutputFont = new ConfigurationProperty("LOGPrinterOutputFont", typeof(String));
+            s_LOGPrinterOutputColor = new ConfigurationProperty("LOGPrinterOutputColor", typeof(String));
+            s_RTPrinterOutputFont = new ConfigurationProperty("RTPrinterOutputFont", typeof(String));
+            s_RTPrinterOutputColor = new ConfigurationProperty("RTPrinterOutputColor", typeof(String));
+            s_LoggingOutputFont = new ConfigurationProperty("LoggingOutputFont", typeof(String));
+            s_LoggingOutputColor = new ConfigurationProperty("LoggingOutputColor", typeof(String));
+
+            s_DisplayProperties = new ConfigurationPropertyCollection();
+
+            s_DisplayProperties.Add(s_LOGPanel);
+            s_DisplayProperties.Add(s_RealtimePanel);
+            s_DisplayProperties.Add(s_LOGWindow);
+            s_DisplayProperties.Add(s_RealtimeWindow);
+            s_DisplayProperties.Add(s_LoggingWindow);
+            s_DisplayProperties.Add(s_LOGWindowOnTop);
+            s_DisplayProperties.Add(s_DisplayAsReceived);
+            s_DisplayProperties.Add(s_PhoneFormat);
+            s_DisplayProperties.Add(s_PanelsFont);
+            s_DisplayProperties.Add(s_PanelsColor);
+            s_DisplayProperties.Add(s_LOGPrinterOutputFont);
+            s_DisplayProperties.Add(s_LOGPrinterOutputColor);
+            s_DisplayProperties.Add(s_RTPrinterOutputFont);
+            s_DisplayProperties.Add(s_RTPrinterOutputColor);
+            s_DisplayProperties.Add(s_LoggingOutputFont);
+            s_DisplayProperties.Add(s_LoggingOutputColor);
+        }
+
+        [ConfigurationProperty("LOGPanel", IsRequired = false, DefaultValue = true)]
+        public bool LOGPanel
+        {
+            get { return (bool)this[s_LOGPanel]; }
+            set { this[s_LOGPanel] = value; }
+        }
+
+        [ConfigurationProperty("RealtimePanel", IsRequired = false, DefaultValue = true)]
+        public bool RealtimePanel
+        {
+            get { return (bool)this[s_RealtimePanel]; }
+            set { this[s_RealtimePanel] = value; }
+        }
+
+        [ConfigurationProperty("LOGWindow", IsRequired = false, DefaultValue = true)]
+        public bool LOGWindow
+        {
+            get { return (bool)this[s_LOGWindow]; }
+            set { this[s_LOGWindow] = value; }
+        }
+
+        [ConfigurationProperty("RealtimeWindow", IsRequired = false, DefaultValue = true)]
+        public bool RealtimeWindow
+        {
+            get { return (bool)this[s_RealtimeWindow]; }
+            set { this[s_RealtimeWindow] = value; }
+        }
+
+        [ConfigurationProperty("LoggingWindow", IsRequired = false, DefaultValue = true)]
+        public bool LoggingWindow
+        {
+            get { return (bool)this[s_LoggingWindow]; }
+            set { this[s_LoggingWindow] = value; }
+        }
+
+        [ConfigurationProperty("LOGWindowOnTop", IsRequired = false, DefaultValue = true)]
+        public bool LOGWindowOnTop
+        {
+            get { return (bool)this[s_LOGWindowOnTop]; }
+            set { this[s_LOGWindowOnTop] = value; }
+        }
+
+        [ConfigurationProperty("DisplayAsReceived", IsRequired = false, DefaultValue = false)]
+        public bool DisplayAsReceived
+        {
+            get { return (bool)this[s_DisplayAsReceived]; }
+            set { this[s_DisplayAsReceived] = value; }
+        }
+
+        [ConfigurationProperty("PhoneFormat", IsRequired = false, DefaultValue = PhoneFormats.None)]
+        public PhoneFormats PhoneFormat
+        {
+            get { return (PhoneFormats)this[s_PhoneFormat]; }
+            set { this[s_PhoneFormat] = value; }
+        }
+
+        [ConfigurationProperty("PanelsFont", IsRequired = false)]
+        public string PanelsFont
+        {
+            get { return (string)this[s_PanelsFont]; }
+            set { this[s_PanelsFont] = value; }
+        }
+
+        [ConfigurationProperty("PanelsColor", IsRequired = false)]
+        public string PanelsColor
+        {
+            get { return (string)this[s_PanelsColor]; }
+            set { this[s_PanelsColor] = value; }
+        }
+
+        [ConfigurationProperty("LOGPrinterOutputFont", IsRequired = false)]
+        public string LOGPrinterOutputFont
+        {
+            get { return (string)this[s_LOGPrinterOutputFont]; }
+            set { this[s_LOGPrinterOutputFont] = value; }
+        }
+
+        [ConfigurationProperty("LOGPrinterOutputColor", IsRequired = false)]
+        public string LOGPrinterOutputColor
+        {
+            get { return (string)this[s_LOGPrinterOutputColor]; }
+            set { this[s_LOGPrinterOutputColor] = value; }
+        }
+
+        [ConfigurationProperty("RTPrinterOutputFont", IsRequired = false)]
+        public string RTPrinterOutputFont
+        {
+            get { return (string)this[s_RTPrinterOutputFont]; }
+            set { this[s_RTPrinterOutputFont] = value; }
+        }
+
+        [ConfigurationProperty("RTPrinterOutputColor", IsRequired = false)]
+        public string RTPrinterOutputColor
+        {
+            get { return (string)this[s_RTPrinterOutputColor]; }
+            set { this[s_RTPrinterOutputColor] = value; }
+        }
+
+        [ConfigurationProperty("LoggingOutputFont", IsRequired = false)]
+        public string LoggingOutputFont
+        {
+            get { return (string)this[s_LoggingOutputFont]; }
+            set { this[s_LoggingOutputFont] = value; }
+        }
+
+        [ConfigurationProperty("LoggingOutputColor", IsRequired = false)]
+        public string LoggingOutputColor
+        {
+            get { return (string)this[s_LoggingOutputColor]; }
+            set { this[s_LoggingOutputColor] = value; }
+        }
+
+        protected override ConfigurationPropertyCollection Properties
+        {
+            get { return s_DisplayProperties; }
+        }
+    }
+
+    /// <summary>
+    /// The main window's last position, size and state.
+    /// </summary>
+    public class WindowSettings : ConfigurationElement
+    {
+        // Static objects
+        static private ConfigurationProperty s_Top;
+        static private ConfigurationProperty s_Left;
+        static private ConfigurationProperty s_Width;
+        static private ConfigurationProperty s_Height;
+        static private ConfigurationProperty s_State;
+
+        static private ConfigurationPropertyCollection s_WindowProperties;
+
+        static WindowSettings()
+        {
+            // Property initialization
+            s_Top = new ConfigurationProperty("Top", typeof(Int32));
+            s_Left = new ConfigurationProperty("Left", typeof(Int32));
+            s_Width = new ConfigurationProperty("Width", typeof(Int32));
+            s_Height = new ConfigurationProperty("Height", typeof(Int32));
+            s_State = new ConfigurationProperty("State", typeof(System.Windows.Forms.FormWindowState), System.Windows.Forms.FormWindowState.Normal);
+
+            s_WindowProperties = new ConfigurationPropertyCollection();
+
+            s_WindowProperties.Add(s_Top);
+            s_WindowProperties.Add(s_Left);
+            s_WindowProperties.Add(s_Width);
+            s_WindowProperties.Add(s_Height);
+            s_WindowProperties.Add(s_State);
+        }
+
+        [ConfigurationProperty("Top", IsRequired = false)]
+        public Int32 Top
+        {
+            get { return (Int32)this[s_Top]; }
+            set { this[s_Top] = value; }
+        }
+
+        [ConfigurationProperty("Left", IsRequired = false)]
+        public Int32 Left
+        {
+            get { return (Int32)this[s_Left]; }
+            set { this[s_Left] = value; }
+        }
+
+        [ConfigurationProperty("Width", IsRequired = false)]
+        public Int32 Width
+        {
+            get { return (Int32)this[s_Width]; }
+            set { this[s_Width] = value; }
+        }
+
+        [ConfigurationProperty("Height", IsRequired = false)]
+        public Int32 Height
+        {
+            get { return (Int32)this[s_Height]; }
+            set { this[s_Height] = value; }
+        }
+
+        [ConfigurationProperty("State", IsRequired = false, DefaultValue = System.Windows.Forms.FormWindowState.Normal)]
+        public System.Windows.Forms.FormWindowState State
+        {
+            get { return (System.Windows.Forms.FormWindowState)this[s_State]; }
+            set { this[s_State] = value; }
+        }
+
+        protected override ConfigurationPropertyCollection Properties
+        {
+            get { return s_WindowProperties; }
+        }
+    }
 }

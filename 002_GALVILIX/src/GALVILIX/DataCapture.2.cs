@@ -152,14 +152,14 @@ namespace GALVILIX
         private SqlCommand SQLUpdateRTP = new SqlCommand();
         private SqlCommand SQLInsertImport = new SqlCommand();
 
-        private OleDbConnection OLEDBcon = new OleDbConnection();
-        private OleDbCommand OLEDBcmd = new OleDbCommand();
-        private OleDbDataAdapter OLEDBda = new OleDbDataAdapter();
-        private OleDbCommand OLEDBInsertLOG = new OleDbCommand();
-        private OleDbCommand OLEDBInsertRTP = new OleDbCommand();
-        private OleDbCommand OLEDBUpdateLOG = new OleDbCommand();
-        private OleDbCommand OLEDBUpdateRTP = new OleDbCommand();
-        private OleDbCommand OLEDBInsertImport = new OleDbCommand();
+        private OleDbConnection OLEDBcon = NewOleDb<OleDbConnection>();
+        private OleDbCommand OLEDBcmd = NewOleDb<OleDbCommand>();
+        private OleDbDataAdapter OLEDBda = NewOleDb<OleDbDataAdapter>();
+        private OleDbCommand OLEDBInsertLOG = NewOleDb<OleDbCommand>();
+        private OleDbCommand OLEDBInsertRTP = NewOleDb<OleDbCommand>();
+        private OleDbCommand OLEDBUpdateLOG = NewOleDb<OleDbCommand>();
+        private OleDbCommand OLEDBUpdateRTP = NewOleDb<OleDbCommand>();
+        private OleDbCommand OLEDBInsertImport = NewOleDb<OleDbCommand>();
 
         private OdbcConnection ODBCcon = new OdbcConnection();
         private OdbcCommand ODBCcmd = new OdbcCommand();
@@ -419,7 +419,7 @@ namespace GALVILIX
         public void SetupdbConnectionStrings()
         {
 
-            if ((PDCSettings.MSAccessDatabase != ""))
+            if ((OLEDBcon != null) && (PDCSettings.MSAccessDatabase != ""))
             {
                 // Files ending in ".accdb" use the ACE provider, and every other name uses Jet
                 // 4.0. EndsWith here is case-sensitive, so only the lowercase extension selects
@@ -445,7 +445,7 @@ namespace GALVILIX
                 catch
                 {
                 }
-                OLEDBcon.ConnectionString = "";
+                if (OLEDBcon != null) OLEDBcon.ConnectionString = "";
             }
 
             // The server and the database name must both be set. If either is blank, the SQL

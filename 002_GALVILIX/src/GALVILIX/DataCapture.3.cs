@@ -87,7 +87,7 @@ namespace GALVILIX
                                         case DataMessage.MessageTypes.RTPrinterRaw:
                                             SQLStoreRTP(ref StorageQueueEntryPtr);
                                             break;
-                                        case DataMessage.MessageTypes.SYRAFENImport:
+                                        case DataMessage.MessageTypes.TELUSImport:
                                             SQLStoreImport(ref StorageQueueEntryPtr);
                                             break;
                                         default:
@@ -104,7 +104,7 @@ namespace GALVILIX
                             }
 
                             // Write to OLE DB (Access) database
-                            if (OLEDBcon.ConnectionString != "" && !StorageQueueEntryPtr.OLEDBStored)
+                            if (OLEDBcon != null && OLEDBcon.ConnectionString != "" && !StorageQueueEntryPtr.OLEDBStored)
                             {
                                 StorageQueueEntryPtr.OLEDBRetry = true;
                                 if (OLEDBcon.State != System.Data.ConnectionState.Open)
@@ -123,7 +123,7 @@ namespace GALVILIX
                                         case DataMessage.MessageTypes.RTPrinterRaw:
                                             OLEDBStoreRTP(ref StorageQueueEntryPtr);
                                             break;
-                                        case DataMessage.MessageTypes.SYRAFENImport:
+                                        case DataMessage.MessageTypes.TELUSImport:
                                             OLEDBStoreImport(ref StorageQueueEntryPtr);
                                             break;
                                         default:
@@ -153,7 +153,7 @@ namespace GALVILIX
                                         case DataMessage.MessageTypes.RTPrinterRaw:
                                             ODBCStoreRTP(ref StorageQueueEntryPtr);
                                             break;
-                                        case DataMessage.MessageTypes.SYRAFENImport:
+                                        case DataMessage.MessageTypes.TELUSImport:
                                             ODBCStoreImport(ref StorageQueueEntryPtr);
                                             break;
                                         default:
@@ -181,7 +181,7 @@ namespace GALVILIX
 
                                 // Only connections that failed for this entry are closed. They are
                                 // reopened on the next pass through the State != Open check.
-                                if (OLEDBcon.ConnectionString != "" && !StorageQueueEntryPtr.OLEDBStored && StorageQueueEntryPtr.OLEDBRetry) try { OLEDBcon.Close(); }
+                                if (OLEDBcon != null && OLEDBcon.ConnectionString != "" && !StorageQueueEntryPtr.OLEDBStored && StorageQueueEntryPtr.OLEDBRetry) try { OLEDBcon.Close(); }
                                     catch { }
 
                                 if (ODBCcon.ConnectionString != "" && !StorageQueueEntryPtr.ODBCStored && StorageQueueEntryPtr.ODBCRetry) try { ODBCcon.Close(); }
@@ -467,7 +467,7 @@ namespace GALVILIX
                                         // Successful match, record and make data message
                                         string[] sRTP = new string[Enum.GetValues(typeof(RTPFields)).GetLength(0)];
 
-                                        sRTP[(int)RTPFields.CaptureTime] = RecordQueueEntryPtr.CaptureTime.ToString(DateFormat);
+                                        sRTP[(int)RTPFields.RTCaptureTime] = RecordQueueEntryPtr.CaptureTime.ToString(DateFormat);
                                         sRTP[(int)RTPFields.ANI] = MatchPtr.Groups["ANI"].Value.Replace("(", "").Replace(")", "").Replace("-", "").Replace(" ", "");
                                         sRTP[(int)RTPFields.ServiceClass] = MatchPtr.Groups["ServiceClass"].Value;
                                         sRTP[(int)RTPFields.ESRD] = MatchPtr.Groups["ESRD"].Value.Replace("(", "").Replace(")", "").Replace("-", "").Replace(" ", "");
@@ -488,9 +488,9 @@ namespace GALVILIX
                                         // empty or unrecognised text. The general catch then logs
                                         // it and the thread restarts, and this already-dequeued
                                         // record is lost.
-                                        sRTP[(int)RTPFields.CallTime] = DateTime.Parse(MatchPtr.Groups["RTCallTime"].Value.Trim()).ToString(DateFormat);
+                                        sRTP[(int)RTPFields.RTCallTime] = DateTime.Parse(MatchPtr.Groups["RTCallTime"].Value.Trim()).ToString(DateFormat);
                                         sRTP[(int)RTPFields.PSAPName] = MatchPtr.Groups["PSAPName"].Value.Trim();
-                                        sRTP[(int)RTPFields.Position] = MatchPtr.Groups["RTPosition"].Value.Trim();
+                                        sRTP[(int)RTPFields.RTPosition] = MatchPtr.Groups["RTPosition"].Value.Trim();
                                         sRTP[(int)RTPFields.ServiceAddressComments] = MatchPtr.Groups["ServiceAddressComments"].Value.TrimEnd() + " " + MatchPtr.Groups["ServiceAddressComments2"].Value.TrimEnd();
                                         sRTP[(int)RTPFields.ServiceAddressComments] = sRTP[(int)RTPFields.ServiceAddressComments].Trim();
                                         sRTP[(int)RTPFields.LSPName] = MatchPtr.Groups["LSPName"].Value.Trim();

@@ -228,9 +228,9 @@ namespace GALVILIX
                     // The command that was set shows whether the record was paired or stored
                     // alone, and the counters are chosen from that.
                     if (SQLda.UpdateCommand != null)
-                        Increment_Statistics((int)Stat.RealtimeStored, 1);
+                        Increment_Statistics((int)StatisticsFields.RealtimeStored, 1);
                     else
-                        Increment_Statistics((int)Stat.LOGOrphan);
+                        Increment_Statistics((int)StatisticsFields.LOGOrphan);
                     SQE.SQLStored = true;
                 }
                 catch (SqlException e)
@@ -270,8 +270,8 @@ namespace GALVILIX
                 {
                     double X = 999;
                     int y;
-                    // A LOG record with no real-time call time is treated as abandoned.
-                    bool IsAbandoned = LOGDataFields[(int)LOGFields.RTCallTime] == null;
+                    // A LOG record with no answer time is treated as abandoned.
+                    bool IsAbandoned = LOGDataFields[(int)LOGFields.AnswerTime] == null;
                     StringBuilder SQLString = new StringBuilder(String.Format("SELECT * FROM {0} WHERE ", PDCSettings.TableName));
                     DateTime LOGDate;
 
@@ -280,7 +280,7 @@ namespace GALVILIX
 
                     if (!IsAbandoned)
                     {
-                        LOGDate = DateTime.Parse(LOGDataFields[(int)LOGFields.RTCallTime]);
+                        LOGDate = DateTime.Parse(LOGDataFields[(int)LOGFields.AnswerTime]);
 
                         // Abandoned real-time rows are excluded here because they are matched only
                         // through the exact-time branch below.
@@ -290,9 +290,9 @@ namespace GALVILIX
                     }
                     else
                     {
-                        // For abandoned calls, the LOG transfer-initiated time must equal the
+                        // For abandoned calls, the LOG disconnect time must equal the
                         // real-time row's call time exactly.
-                        LOGDate = DateTime.Parse(LOGDataFields[(int)LOGFields.XferInitiatedTime]);
+                        LOGDate = DateTime.Parse(LOGDataFields[(int)LOGFields.DisconnectTime]);
 
                         SQLString.Append("(RTCallTime=@DateTime) AND (RTPosition='(abandoned call)')");
                         SQLcmd.Parameters.AddWithValue("@DateTime", LOGDate);
@@ -442,9 +442,9 @@ namespace GALVILIX
                     // update SQL server
                     SQLda.Update(SQLds, PDCSettings.TableName);
                     if (SQLda.UpdateCommand != null)
-                        Increment_Statistics((int)Stat.LOGStored, 1);
+                        Increment_Statistics((int)StatisticsFields.LOGStored, 1);
                     else
-                        Increment_Statistics((int)Stat.RealtimeOrphan);
+                        Increment_Statistics((int)StatisticsFields.RealtimeOrphan);
                     SQE.SQLStored = true;
                 }
                 catch (SqlException e)
@@ -497,7 +497,7 @@ namespace GALVILIX
                 {
                     // update SQL server
                     SQLda.Update(SQLds, PDCSettings.TableName);
-                    Increment_Statistics((int) Stat.ImportStored);
+                    Increment_Statistics((int)StatisticsFields.ImportStored);
                     SQE.SQLStored = true;
                 }
                 catch (SqlException e)

@@ -93,7 +93,7 @@ public partial class DataCapture
 			}
 
 			//If connected to Microsoft Access Database get the database schema
-			if (OLEDBcon.State == ConnectionState.Open)
+			if (OLEDBcon != null && OLEDBcon.State == ConnectionState.Open)
 			{
 				OLEDBcmd.Parameters.Clear();
 				OLEDBcmd.CommandText = String.Format("SELECT * from {0}",PDCSettings.TableName);
@@ -370,7 +370,7 @@ public partial class DataCapture
 
 			#region Microsoft Access Database Commands
 			//If connected to Microsoft Access Database get the table schema
-			if (OLEDBcon.State == ConnectionState.Open)
+			if (OLEDBcon != null && OLEDBcon.State == ConnectionState.Open)
 			{
 				OLEDBcmd.Parameters.Clear();
 				OLEDBcmd.CommandText = String.Format("SELECT * from {0}",PDCSettings.TableName);
@@ -703,7 +703,7 @@ public partial class DataCapture
 		{
 			// An empty connection string means this database is not configured. The method then
 			// returns false without logging anything.
-			if (OLEDBcon.ConnectionString != "")
+			if (OLEDBcon != null && OLEDBcon.ConnectionString != "")
 			{
 				try
 				{
@@ -763,6 +763,31 @@ public partial class DataCapture
 					PDCLogger.Log(msg + "\r\nConnectionString '" + cn + "'",ex.ToString(),false,true);
 					if (ShowMessageBox) MessageBox.Show(msg, "Database Open Error", MessageBoxButtons.OK, MessageBoxIcon.Stop);
 					EMail(msg + "\r\nConnectionString '" + cn + "'\r\n" + ex.ToString());
+				}
+			}
+			return false;
+		}
+        /// <summary>
+        /// Opens a connection to the ODBC data source
+        /// </summary>
+        public bool OpenODBCDatabase(bool ShowMessageBox)
+		{
+			// An empty connection string means ODBC is not configured.
+			if (ODBCcon.ConnectionString != "")
+			{
+				try
+				{
+					ODBCcon.Open();
+					PDCLogger.Log(string.Format("Connected to ODBC data source {0}",PDCSettings.ODBCDSN));
+					return true;
+				}
+				catch (Exception ex)
+				{
+					ODBCcon.Close();
+					string msg = string.Format("Error opening ODBC data source {0}\r\n{1}",PDCSettings.ODBCDSN,ex.Message);
+					PDCLogger.Log(msg, true);
+					if (ShowMessageBox) MessageBox.Show(msg, "Database Open Error", MessageBoxButtons.OK, MessageBoxIcon.Stop);
+					EMail(msg);
 				}
 			}
 			return false;
