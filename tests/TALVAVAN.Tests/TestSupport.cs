@@ -208,4 +208,41 @@ namespace TALVAVAN.Tests
             Capture.StopAll();
         }
     }
+    /// <summary>
+    /// While it lives, closes each message box the code under test opens (they are modal and
+    /// would wait for a click), keeping "caption: text" of each.
+    /// </summary>
+    public class MessageBoxWatcher : IDisposable
+    {
+        public readonly List<string> Texts = new List<string>();
+        private readonly System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 100 };
+
+        public MessageBoxWatcher()
+        {
+            timer.Tick += (s, e) =>
+            {
+                foreach (System.Windows.Forms.Form f in System.Windows.Forms.Application.OpenForms.Cast<System.Windows.Forms.Form>().ToArray())
+                {
+                    // Mono's message box window keeps its text in msgbox_text.
+                    System.Reflection.FieldInfo text = f.GetType().GetField("msgbox_text", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
+                    if (text != null)
+                    {
+                        lock (Texts) Texts.Add(f.Text + ": " + text.GetValue(f));
+                        f.Close();
+                    }
+                }
+            };
+            timer.Start();
+        }
+
+        public bool Shown(string text)
+        {
+            lock (Texts) return Texts.Any(t => t.Contains(text));
+        }
+
+        public void Dispose()
+        {
+            timer.Dispose();
+        }
+    }
 }
