@@ -84,6 +84,40 @@ namespace TALVAVAN.Tests
             }
         }
         [Fact]
+        public void ParsedRecordsFillTheMainWindowPanels()
+        {
+            // Direct mode: the main window's own DataCapture, its panels' TextBox Tags index the records.
+            frmTALVAVAN main = MainWindow.Create();
+            main.PDCSettings.LOGUseTCPIP = main.PDCSettings.RTUseTCPIP = true;
+            main.PDCSettings.LOGTCPIPPort = Env.FreePort();
+            main.PDCSettings.RTTCPIPPort = Env.FreePort();
+            main.PDCSettings.PhoneFormat = PhoneFormats.OldStyle;
+            try
+            {
+                main.PDCDataCapture.StartAll(false);
+                Env.Send(main.PDCSettings.LOGTCPIPPort, Records.LOG("6135550100",
+                    Records.Rcer(Call, "6135550100", "OTTAWA PSAP", "P01", "1234", "10:00:01", "10:00:07", "NO XFR", "10:05:00")));
+                Env.Send(main.PDCSettings.RTTCPIPPort, Records.RT("6135550100", Call));
+
+                Env.WaitUntil(() => main.txtANI.Text != "" && main.txtRTANI.Text != "", "the panels");
+                Assert.Equal("(613) 555-0100", main.txtANI.Text);
+                Assert.Equal("14-Dec-2026 10:00:07", main.txtAnswerTime.Text);
+                Assert.Equal("OTTAWA PSAP", main.txtPSAPName.Text);
+                Assert.Equal("45.4215", main.txtLatitude.Text);
+                Assert.Equal("(613) 555-0100", main.txtRTANI.Text);
+                Assert.Equal("14-Dec-2026 10:00:05", main.txtRTCallTime.Text);
+                Assert.Equal("P01", main.txtRTPosition.Text);
+                Assert.Equal("(613) 555-0001", main.txtRTFirePhone.Text);
+                Assert.Equal("1", main.txtLOGCount.Text);
+                Assert.Contains("6135550100 RES", main.txtLOGPrinterOutput.Text);
+            }
+            finally
+            {
+                main.PDCDataCapture.StopAll();
+            }
+        }
+
+        [Fact]
         public void PauseHoldsRecordsBackAndResumeStoresThem()
         {
             Env.ClearTable();

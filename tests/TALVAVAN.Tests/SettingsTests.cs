@@ -11,26 +11,15 @@ namespace TALVAVAN.Tests
     /// The one settings file the program and the service share. The file is put back as it was
     /// after each test.
     /// </summary>
-    public class SettingsTests : IDisposable
+    public class SettingsTests : SettingsFileGuard
     {
         readonly List<string> log = new List<string>();
         readonly Logger logger = new Logger((System.Diagnostics.EventLog)null);
-        readonly string file;
-        readonly byte[] saved;
+        readonly string file = FileName;
 
         public SettingsTests()
         {
             logger.LogMessageEvent += m => log.Add(m);
-            file = new Settings("GARNOVO", "P911PrintCapture", logger).FileName;
-            saved = File.Exists(file) ? File.ReadAllBytes(file) : null;
-        }
-
-        public void Dispose()
-        {
-            if (saved != null)
-                File.WriteAllBytes(file, saved);
-            else if (File.Exists(file))
-                File.Delete(file);
         }
 
         [Fact]

@@ -245,4 +245,66 @@ namespace TALVAVAN.Tests
             timer.Dispose();
         }
     }
+    /// <summary>
+    /// The program's main window, built as Main builds it but not shown (its Load holds the
+    /// trial check); its handle exists so the logger and capture can marshal to it. Capture and
+    /// storage are off unless a test sets them.
+    /// </summary>
+    public static class MainWindow
+    {
+        public static frmTALVAVAN Create()
+        {
+            frmTALVAVAN main = new frmTALVAVAN();
+            IntPtr handle = main.Handle;
+            Settings s = main.PDCSettings;
+            s.UseService = false;
+            s.LOGPortName = s.RTPortName = "";
+            s.LOGUseTCPIP = s.RTUseTCPIP = false;
+            s.SQLServer = s.SQLDatabase = s.MSAccessDatabase = s.ODBCDSN = "";
+            s.SMTPServer = "";
+            s.TableName = "callstats";
+            return main;
+        }
+
+        /// <summary>
+        /// Runs a handler that opens a modal window of type T, hands the window to inspect once
+        /// it is up, and closes it if inspect did not.
+        /// </summary>
+        public static void OnModal<T>(Action open, Action<T> inspect) where T : System.Windows.Forms.Form
+        {
+            bool done = false;
+            System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 100 };
+            timer.Tick += (s, e) =>
+            {
+                T f = System.Windows.Forms.Application.OpenForms.OfType<T>().FirstOrDefault(x => x.Visible);
+                if (f == null || done)
+                    return;
+                done = true;
+                timer.Stop();
+                try { inspect(f); }
+                finally { if (f.Visible) f.Close(); }
+            };
+            timer.Start();
+            open();
+            timer.Dispose();
+            Assert.True(done, typeof(T).Name + " did not open");
+        }
+    }
+
+    /// <summary>
+    /// Puts the shared settings file back as it was when the test began.
+    /// </summary>
+    public class SettingsFileGuard : IDisposable
+    {
+        public static readonly string FileName = new Settings("GARNOVO", "P911PrintCapture", new Logger((System.Diagnostics.EventLog)null)).FileName;
+        private readonly byte[] saved = File.Exists(FileName) ? File.ReadAllBytes(FileName) : null;
+
+        public void Dispose()
+        {
+            if (saved != null)
+                File.WriteAllBytes(FileName, saved);
+            else if (File.Exists(FileName))
+                File.Delete(FileName);
+        }
+    }
 }

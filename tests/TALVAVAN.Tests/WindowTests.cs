@@ -1,0 +1,116 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using GALVILIX;
+using Xunit;
+using RTPFields = GALVILIX.DataCapture.RTPFields;
+
+namespace TALVAVAN.Tests
+{
+    /// <summary>
+    /// The alarm, statistics, options and about windows, opened as the main window opens them.
+    /// </summary>
+    public class WindowTests : SettingsFileGuard
+    {
+        static void Handle(frmTALVAVAN main, DataMessage message)
+        {
+            typeof(frmTALVAVAN).GetMethod("PDCDataCapture_DataCaptured", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(main, new object[] { message });
+        }
+
+        static void Click(object target, string handler)
+        {
+            target.GetType().GetMethod(handler, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance).Invoke(target, new object[] { null, EventArgs.Empty });
+        }
+
+        [Fact]
+        public void AbandonedRealtimeRecordOpensTheAlarmWhosePrintReachesTheReport()
+        {
+            frmTALVAVAN main = MainWindow.Create();
+            main.PDCSettings.RealtimeAlarmOnAbandonedAttempt = true;
+            main.PDCSettings.PhoneFormat = PhoneFormats.NewStyle;
+            string[] record = new string[Enum.GetValues(typeof(RTPFields)).Length];
+            record[(int)RTPFields.ANI] = "6135550401";
+            record[(int)RTPFields.RTPosition] = "(abandoned call)";
+
+            Handle(main, new DataMessage(DataMessage.MessageTypes.RTPrinterFields, record));
+
+            frmAlarm alarm = Application.OpenForms.OfType<frmAlarm>().Single();
+            Assert.Contains("ANI: 613.555.0401", alarm.txtRecord.Text);
+            TextWriter stdout = Console.Out;
+            StringWriter printed = new StringWriter();
+            Console.SetOut(printed);
+            try { alarm.btnPrint.PerformClick(); }
+            finally { Console.SetOut(stdout); }
+            Assert.Contains("|6135550401|", printed.ToString());
+            Assert.Contains("|(abandoned call)|", printed.ToString());
+            alarm.btnClose.PerformClick();
+            Assert.Empty(Application.OpenForms.OfType<frmAlarm>());
+
+            // An answered call raises no alarm.
+            record[(int)RTPFields.RTPosition] = "P01";
+            Handle(main, new DataMessage(DataMessage.MessageTypes.RTPrinterFields, record));
+            Assert.Empty(Application.OpenForms.OfType<frmAlarm>());
+        }
+
+        [Fact]
+        public void AlarmDismissesItselfAfterTheSetTime()
+        {
+            frmTALVAVAN main = MainWindow.Create();
+            main.PDCSettings.LOGAlarmOnAbandonedAttempt = true;
+            main.PDCSettings.DismissAlarmAfter = 1;
+
+            Handle(main, new DataMessage(DataMessage.MessageTypes.LOGPrinterFields, new string[Enum.GetValues(typeof(DataCapture.LOGFields)).Length]));
+
+            Assert.Single(Application.OpenForms.OfType<frmAlarm>());
+            Env.WaitUntil(() => !Application.OpenForms.OfType<frmAlarm>().Any(), "the alarm to close", 5);
+        }
+
+        [Fact]
+        public void StatisticsShowTheCountersCarriedByMessages()
+        {
+            frmTALVAVAN main = MainWindow.Create();
+            int[] counters = new int[Enum.GetValues(typeof(DataCapture.StatisticsFields)).Length];
+            counters[(int)DataCapture.StatisticsFields.RTRecordParsed] = 7;
+            Handle(main, new DataMessage(counters));
+
+            MainWindow.OnModal<frmStatistics>(() => Click(main, "mnuStatistics_Click"), f =>
+            {
+                ListViewItem item = f.lvwStatistics.Items.Cast<ListViewItem>().Single(i => i.Text == "RTRecordParsed");
+                Assert.Equal("7", item.SubItems[1].Text);
+            });
+        }
+
+        [Fact]
+        public void OptionsOKSavesTheFileAndCancelLeavesIt()
+        {
+            frmTALVAVAN main = MainWindow.Create();
+
+            MainWindow.OnModal<frmOptions>(() => Click(main, "mnuOptions_Click"), f =>
+            {
+                Assert.Same(main.PDCSettings, f.pgdSettings.SelectedObject);
+                main.PDCSettings.MaxHistory = 123;
+                f.btnOK.PerformClick();
+            });
+            Assert.Equal(123, new Settings("GARNOVO", "P911PrintCapture", main.PDCLogger).MaxHistory);
+
+            MainWindow.OnModal<frmOptions>(() => Click(main, "mnuOptions_Click"), f =>
+            {
+                main.PDCSettings.MaxHistory = 77;
+                f.btnCancel.PerformClick();
+            });
+            Assert.Equal(123, new Settings("GARNOVO", "P911PrintCapture", main.PDCLogger).MaxHistory);
+            Assert.Equal(123, main.PDCSettings.MaxHistory);
+        }
+
+        [Fact]
+        public void AboutShowsTheTrialExpiryDate()
+        {
+            frmTALVAVAN main = MainWindow.Create();
+
+            MainWindow.OnModal<frmAbout>(() => Click(main, "mnuAbout_Click"), f =>
+                Assert.Contains(new DateTime(2017, 12, 1).ToShortDateString(), f.lblLicense.Text));
+        }
+    }
+}
