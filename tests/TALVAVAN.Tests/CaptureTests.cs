@@ -55,6 +55,11 @@ namespace TALVAVAN.Tests
 
                 rig.Capture.StopAll();
                 Assert.Throws<SocketException>(() => new TcpClient("127.0.0.1", rig.LOGPort));
+
+                // Start works again after Stop.
+                rig.Capture.StartAll(false);
+                Env.Send(rig.LOGPort, Records.LOG("6135550111", Records.Rcer(Call, "6135550111", "OTTAWA PSAP", "P01", "1234", "10:00:01", "10:00:07", "NO XFR", "10:05:00")));
+                Assert.Equal("6135550111", rig.WaitForFields(DataMessage.MessageTypes.LOGPrinterFields, 2)[(int)LOGFields.ANI]);
             }
         }
 

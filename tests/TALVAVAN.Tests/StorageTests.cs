@@ -91,6 +91,30 @@ namespace TALVAVAN.Tests
         }
 
         [Fact]
+        public void CandidateFarFromTheLearnedOffsetIsNotPaired()
+        {
+            Env.ClearTable();
+            using (CaptureRig rig = new CaptureRig())
+            {
+                rig.Capture.StartAll(false);
+                // The first pair teaches an offset of 2 s (LOG answer minus Realtime call time).
+                Env.Send(rig.RTPort, Records.RT("6135550109", Call));
+                WaitForRows("6135550109", r => r.Rows.Count == 1);
+                Env.Send(rig.LOGPort, LOGRecord("6135550109", "10:00:07"));
+                WaitForRows("6135550109", r => r.Rows.Count == 1 && r.Rows[0]["CaptureTime"] != DBNull.Value);
+
+                // 25 s apart is inside the window but 23 s off the learned offset.
+                Env.Send(rig.RTPort, Records.RT("6135550109", Call.AddMinutes(10)));
+                WaitForRows("6135550109", r => r.Rows.Count == 2);
+                Env.Send(rig.LOGPort, Records.LOG("6135550109", Records.Rcer(Call, "6135550109", "OTTAWA PSAP", "P01", "1234", "10:10:01", "10:10:30", "NO XFR", "10:15:00")));
+
+                DataTable t = WaitForRows("6135550109", r => r.Rows.Count == 3);
+                Assert.Equal(DBNull.Value, t.Rows[1]["CaptureTime"]);
+                Assert.Equal(DBNull.Value, t.Rows[2]["RTCaptureTime"]);
+            }
+        }
+
+        [Fact]
         public void AbandonedCallPairsOnTheDisconnectTime()
         {
             Env.ClearTable();

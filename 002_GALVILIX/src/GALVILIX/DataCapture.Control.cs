@@ -149,12 +149,17 @@ namespace GALVILIX
         #endregion
 
         #region events and statistics
+        /// <summary>
+        /// Raises DataCapturedEvent, on the form's thread when a form was given. The threads call
+        /// this while holding a queue lock that StopProcessing takes on the form's thread, so the
+        /// event is posted (BeginInvoke) rather than waited for.
+        /// </summary>
         protected void OnDataCaptured(DataMessage Message)
         {
             if (DataCapturedEvent != null)
             {
                 if (m_SyncObj != null)
-                    m_SyncObj.Invoke(DataCapturedEvent, Message);
+                    m_SyncObj.BeginInvoke(DataCapturedEvent, Message);
                 else
                     DataCapturedEvent(Message);
             }

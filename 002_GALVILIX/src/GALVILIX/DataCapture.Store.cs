@@ -15,7 +15,7 @@ namespace GALVILIX
     public partial class DataCapture
     {
         /// <summary>
-        /// Per-provider state handed to the shared store routines.
+        /// Per-provider objects handed to the shared store routines.
         /// </summary>
         private class DbStore
         {
@@ -25,8 +25,6 @@ namespace GALVILIX
             public DbCommand Select;
             public DataSet Data;
             public DbCommand InsertLOG, UpdateLOG, InsertRTP, UpdateRTP, InsertImport;
-            public int TotalOffset, CountOffset;
-            public double AverageOffset;
         }
 
         private DbStore m_ODBCStore, m_OLEDBStore;
@@ -35,11 +33,8 @@ namespace GALVILIX
         {
             get
             {
-                if (m_ODBCStore == null)
-                    m_ODBCStore = new DbStore { Name = "ODBC", Connection = ODBCcon, Adapter = ODBCda, Select = ODBCcmd, Data = ODBCds,
-                        InsertLOG = ODBCInsertLOG, UpdateLOG = ODBCUpdateLOG, InsertRTP = ODBCInsertRTP, UpdateRTP = ODBCUpdateRTP, InsertImport = ODBCInsertImport };
-                m_ODBCStore.TotalOffset = ODBC_TotalOffset; m_ODBCStore.CountOffset = ODBC_CountOffset; m_ODBCStore.AverageOffset = ODBC_AverageOffset;
-                return m_ODBCStore;
+                return m_ODBCStore ?? (m_ODBCStore = new DbStore { Name = "ODBC", Connection = ODBCcon, Adapter = ODBCda, Select = ODBCcmd, Data = ODBCds,
+                    InsertLOG = ODBCInsertLOG, UpdateLOG = ODBCUpdateLOG, InsertRTP = ODBCInsertRTP, UpdateRTP = ODBCUpdateRTP, InsertImport = ODBCInsertImport });
             }
         }
 
@@ -47,26 +42,19 @@ namespace GALVILIX
         {
             get
             {
-                if (m_OLEDBStore == null)
-                    m_OLEDBStore = new DbStore { Name = "OLEDB", Connection = OLEDBcon, Adapter = OLEDBda, Select = OLEDBcmd, Data = OLEDBds,
-                        InsertLOG = OLEDBInsertLOG, UpdateLOG = OLEDBUpdateLOG, InsertRTP = OLEDBInsertRTP, UpdateRTP = OLEDBUpdateRTP, InsertImport = OLEDBInsertImport };
-                m_OLEDBStore.TotalOffset = OLEDB_TotalOffset; m_OLEDBStore.CountOffset = OLEDB_CountOffset; m_OLEDBStore.AverageOffset = OLEDB_AverageOffset;
-                return m_OLEDBStore;
+                return m_OLEDBStore ?? (m_OLEDBStore = new DbStore { Name = "OLEDB", Connection = OLEDBcon, Adapter = OLEDBda, Select = OLEDBcmd, Data = OLEDBds,
+                    InsertLOG = OLEDBInsertLOG, UpdateLOG = OLEDBUpdateLOG, InsertRTP = OLEDBInsertRTP, UpdateRTP = OLEDBUpdateRTP, InsertImport = OLEDBInsertImport });
             }
         }
 
         private void ODBCStoreLOG(ref StorageQueueEntry SQE)
         {
-            DbStore Store = ODBCStore;
-            SQE.ODBCStored = DbStorePaired(Store, SQE.Data, true, ref SQE.ODBCRetry);
-            ODBC_TotalOffset = Store.TotalOffset; ODBC_CountOffset = Store.CountOffset; ODBC_AverageOffset = Store.AverageOffset;
+            SQE.ODBCStored = DbStorePaired(ODBCStore, SQE.Data, true, ref SQE.ODBCRetry, ref ODBC_TotalOffset, ref ODBC_CountOffset, ref ODBC_AverageOffset);
         }
 
         private void ODBCStoreRTP(ref StorageQueueEntry SQE)
         {
-            DbStore Store = ODBCStore;
-            SQE.ODBCStored = DbStorePaired(Store, SQE.Data, false, ref SQE.ODBCRetry);
-            ODBC_TotalOffset = Store.TotalOffset; ODBC_CountOffset = Store.CountOffset; ODBC_AverageOffset = Store.AverageOffset;
+            SQE.ODBCStored = DbStorePaired(ODBCStore, SQE.Data, false, ref SQE.ODBCRetry, ref ODBC_TotalOffset, ref ODBC_CountOffset, ref ODBC_AverageOffset);
         }
 
         private void ODBCStoreImport(ref StorageQueueEntry SQE)
@@ -77,16 +65,12 @@ namespace GALVILIX
 
         private void OLEDBStoreLOG(ref StorageQueueEntry SQE)
         {
-            DbStore Store = OLEDBStore;
-            SQE.OLEDBStored = DbStorePaired(Store, SQE.Data, true, ref SQE.OLEDBRetry);
-            OLEDB_TotalOffset = Store.TotalOffset; OLEDB_CountOffset = Store.CountOffset; OLEDB_AverageOffset = Store.AverageOffset;
+            SQE.OLEDBStored = DbStorePaired(OLEDBStore, SQE.Data, true, ref SQE.OLEDBRetry, ref OLEDB_TotalOffset, ref OLEDB_CountOffset, ref OLEDB_AverageOffset);
         }
 
         private void OLEDBStoreRTP(ref StorageQueueEntry SQE)
         {
-            DbStore Store = OLEDBStore;
-            SQE.OLEDBStored = DbStorePaired(Store, SQE.Data, false, ref SQE.OLEDBRetry);
-            OLEDB_TotalOffset = Store.TotalOffset; OLEDB_CountOffset = Store.CountOffset; OLEDB_AverageOffset = Store.AverageOffset;
+            SQE.OLEDBStored = DbStorePaired(OLEDBStore, SQE.Data, false, ref SQE.OLEDBRetry, ref OLEDB_TotalOffset, ref OLEDB_CountOffset, ref OLEDB_AverageOffset);
         }
 
         private void OLEDBStoreImport(ref StorageQueueEntry SQE)
@@ -124,9 +108,10 @@ namespace GALVILIX
         /// <summary>
         /// Stores a LOG record (IsLOG) or a Realtime record, paired with the unpaired record of the
         /// other printer for the same call when one is found, as SQLStoreLOG and SQLStoreRTP do.
-        /// Returns whether the record was stored; Retry is set as the error rule says.
+        /// Returns whether the record was stored; Retry is set as the error rule says. The offset
+        /// learned from the pairs is the provider's own.
         /// </summary>
-        private bool DbStorePaired(DbStore Store, string[] DataFields, bool IsLOG, ref bool Retry)
+        private bool DbStorePaired(DbStore Store, string[] DataFields, bool IsLOG, ref bool Retry, ref int TotalOffset, ref int CountOffset, ref double AverageOffset)
         {
             DataRow Match = null;
             DataTable Table = Store.Data.Tables[PDCSettings.TableName];
@@ -223,16 +208,16 @@ namespace GALVILIX
                         foreach (DataRow Row in Table.Rows)
                         {
                             y = (IsLOG ? (Date - (DateTime)Row[OtherTime]) : ((DateTime)Row[OtherTime] - Date)).Seconds;
-                            double XX = Math.Abs(y - Store.AverageOffset);
+                            double XX = Math.Abs(y - AverageOffset);
 
                             if (PDCSettings.Trace)
                                 PDCLogger.Log(String.Format("[{0}] found {1} row: ID:{2,6:######} ANI:{3,-10} ESRD:{4,-10} Time:{5} Compare:{6} Off:{7,3:###} AvgOff:{8,6:##0.0} Diff={9,6:##0.0}",
-                                                            Method, Matches, Row["RecordNo"], Row["ANI"], Row["ESRD"], ((DateTime)Row[OtherTime]).ToString(DateFormat), Date.ToString(DateFormat), y, Store.AverageOffset, XX), null, true);
+                                                            Method, Matches, Row["RecordNo"], Row["ANI"], Row["ESRD"], ((DateTime)Row[OtherTime]).ToString(DateFormat), Date.ToString(DateFormat), y, AverageOffset, XX), null, true);
 
                             // Abandoned calls matched an exact time. Otherwise, once an offset has
                             // been learned, a row too far from it is not the same call; with
                             // several rows the nearest one wins (the first of equals).
-                            if ((Matches == 1 && IsAbandoned) || (Store.CountOffset == 0) || (XX <= MaxDiffFromMean))
+                            if ((Matches == 1 && IsAbandoned) || (CountOffset == 0) || (XX <= MaxDiffFromMean))
                             {
                                 if (XX < X)
                                 {
@@ -246,13 +231,13 @@ namespace GALVILIX
                         if (Matches == 1 && Match != null && !IsAbandoned)
                         {
                             y = (IsLOG ? (Date - (DateTime)Match[OtherTime]) : ((DateTime)Match[OtherTime] - Date)).Seconds;
-                            if (Store.CountOffset++ > CountOffSetRollover)
+                            if (CountOffset++ > CountOffSetRollover)
                             {
-                                Store.CountOffset = 1;
-                                Store.TotalOffset = 0;
+                                CountOffset = 1;
+                                TotalOffset = 0;
                             }
-                            Store.TotalOffset += y;
-                            Store.AverageOffset = ((double)Store.TotalOffset) / Store.CountOffset;
+                            TotalOffset += y;
+                            AverageOffset = ((double)TotalOffset) / CountOffset;
                         }
 
                         if (Match == null)
