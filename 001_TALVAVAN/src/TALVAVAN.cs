@@ -1,5 +1,7 @@
 using System;
 using System.Diagnostics;
+using System.IO;
+using System.Linq;
 using System.Windows.Forms;
 using System.Runtime.InteropServices;
 
@@ -15,10 +17,15 @@ namespace TALVAVAN
         [STAThread]
         static void Main()
         {
-            foreach (Process p in Process.GetProcessesByName(Process.GetCurrentProcess().ProcessName))
+            // Under Mono only the current process is named after the program: another copy is
+            // named after the runtime's file (mono-sgen, the main module's file), so there a copy
+            // is a process of that name that has loaded this program's file (TALVAVAN.exe).
+            bool Mono = Type.GetType("Mono.Runtime") != null;
+            Process Current = Process.GetCurrentProcess();
+            foreach (Process p in Process.GetProcessesByName(Mono ? Path.GetFileNameWithoutExtension(Current.MainModule.FileName) : Current.ProcessName))
             {
                 // The current process also matches the name search, so it has to be skipped.
-                if (p.Id != Process.GetCurrentProcess().Id)
+                if (p.Id != Current.Id && (!Mono || p.Modules.Cast<ProcessModule>().Any(m => m.ModuleName == Current.MainModule.ModuleName)))
                 {
                     if (p.MainWindowHandle != IntPtr.Zero)
                     {

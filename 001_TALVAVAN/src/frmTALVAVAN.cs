@@ -841,7 +841,9 @@ namespace TALVAVAN
 
                     MessageBox.Show(msg, "Trial version expired");
                     // Close runs the Closing handler, which saves settings and stops capture. The
-                    // return keeps the rest of Load from running.
+                    // return keeps the rest of Load from running. Mono finishes creating a form
+                    // closed in its Load, which fails on the form's menu, so the menu goes first.
+                    Menu = null;
                     Close();
                     Application.Exit();
                     return;
@@ -985,6 +987,10 @@ namespace TALVAVAN
         /// </summary>
         private void TALVAVANForm_Closing(object sender, CancelEventArgs e)
         {
+            // Mono's Application.Exit (called below) raises Closing again on every open form,
+            // where .NET's ignores a call made while closing, so this handler runs once.
+            Closing -= new CancelEventHandler(TALVAVANForm_Closing);
+
             PDCSettings.State = WindowState; // Note: not using Top,Width,Height,Left here
 
             try
