@@ -132,6 +132,10 @@ namespace TALVAVANService
         protected void StartAll()
         {
             CheckServiceDependencies();
+            // TrialExpired runs on its own timer thread and may stop the capture before this
+            // thread starts it, so an expired copy does not start it here either.
+            if (PDCLicense.IsTrial && PDCLicense.IsExpired)
+                return;
             PDCDataCapture.StartAll(false);
         }
 
