@@ -107,12 +107,19 @@ namespace GALVILIX
 
         private void OpenDatabases(bool ShowMessageBox)
         {
-            if (SQLcon.ConnectionString != "" && SQLcon.State != ConnectionState.Open) OpenSQLServerDatabase(ShowMessageBox);
-            if (OLEDBcon != null && OLEDBcon.ConnectionString != "" && OLEDBcon.State != ConnectionState.Open) OpenOleDbDatabase(ShowMessageBox);
-            if (ODBCcon.ConnectionString != "" && ODBCcon.State != ConnectionState.Open) OpenODBCDatabase(ShowMessageBox);
+            OpenClosedDatabases(ShowMessageBox);
             UpgradeDatabases();
             BuildCommands();
-            m_bDatabasesOpened = true;
+        }
+
+        /// <summary>
+        /// Opens each configured database that is not open; false when one of them fails.
+        /// </summary>
+        private bool OpenClosedDatabases(bool ShowMessageBox)
+        {
+            return !((SQLcon.ConnectionString != "" && SQLcon.State != ConnectionState.Open && !OpenSQLServerDatabase(ShowMessageBox)) |
+                (OLEDBcon != null && OLEDBcon.ConnectionString != "" && OLEDBcon.State != ConnectionState.Open && !OpenOleDbDatabase(ShowMessageBox)) |
+                (ODBCcon.ConnectionString != "" && ODBCcon.State != ConnectionState.Open && !OpenODBCDatabase(ShowMessageBox)));
         }
 
         private void CloseDatabases()
@@ -120,7 +127,6 @@ namespace GALVILIX
             try { SQLcon.Close(); } catch { }
             if (OLEDBcon != null) OLEDBcon.Close();
             try { ODBCcon.Close(); } catch { }
-            m_bDatabasesOpened = false;
         }
 
         /// <summary>
@@ -134,16 +140,13 @@ namespace GALVILIX
                 restartTimer.Change(Timeout.Infinite, Timeout.Infinite);
                 return;
             }
-            if ((SQLcon.ConnectionString != "" && SQLcon.State != ConnectionState.Open && !OpenSQLServerDatabase(false)) |
-                (OLEDBcon != null && OLEDBcon.ConnectionString != "" && OLEDBcon.State != ConnectionState.Open && !OpenOleDbDatabase(false)) |
-                (ODBCcon.ConnectionString != "" && ODBCcon.State != ConnectionState.Open && !OpenODBCDatabase(false)))
+            if (!OpenClosedDatabases(false))
             {
                 PDCLogger.Log("Retrying database connection ...");
                 return;
             }
             restartTimer.Change(Timeout.Infinite, Timeout.Infinite);
             BuildCommands();
-            m_bDatabasesOpened = true;
             StartProcessing();
         }
         #endregion
