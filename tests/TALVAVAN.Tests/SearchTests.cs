@@ -3,11 +3,11 @@ using System.Data;
 using System.IO;
 using System.Linq;
 using System.Reflection;
-using System.Runtime.ExceptionServices;
 using System.Windows.Forms;
 using CrystalDecisions.CrystalReports.Engine;
 using GALVILIX;
 using Xunit;
+using static TALVAVAN.Tests.MainWindow;
 
 namespace TALVAVAN.Tests
 {
@@ -58,18 +58,6 @@ namespace TALVAVAN.Tests
             return o.GetType().GetField(name, Private).GetValue(o);
         }
 
-        static void Click(object o, string handler)
-        {
-            try
-            {
-                o.GetType().GetMethod(handler, Private | BindingFlags.Public).Invoke(o, new object[] { null, EventArgs.Empty });
-            }
-            catch (TargetInvocationException e)
-            {
-                ExceptionDispatchInfo.Capture(e.InnerException).Throw();
-            }
-        }
-
         static void Type(frmSearch f, string control, string text)
         {
             ((Control)Field(f, control)).Text = text;
@@ -101,27 +89,11 @@ namespace TALVAVAN.Tests
         /// </summary>
         bool Search(string opener, Action<frmSearch> act)
         {
-            frmSearch f = (frmSearch)Field(main, "fSearch");
-            bool opened = false;
-            Exception error = null;
-            using (Timer t = new Timer { Interval = 100 })
+            return MainWindow.OnModal<frmSearch>(() => Click(main, opener), f =>
             {
-                t.Tick += (s, e) =>
-                {
-                    if (!f.Visible)
-                        return;
-                    t.Stop();
-                    opened = true;
-                    try { act(f); }
-                    catch (Exception ex) { error = ex; }
-                    Click(f, "btnCancel_Click");
-                };
-                t.Start();
-                Click(main, opener);
-            }
-            if (error != null)
-                ExceptionDispatchInfo.Capture(error).Throw();
-            return opened;
+                act(f);
+                Click(f, "btnCancel_Click");
+            });
         }
 
         /// <summary>

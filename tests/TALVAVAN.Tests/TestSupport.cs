@@ -267,27 +267,48 @@ namespace TALVAVAN.Tests
         }
 
         /// <summary>
-        /// Runs a handler that opens a modal window of type T, hands the window to inspect once
-        /// it is up, and closes it if inspect did not.
+        /// Calls a window's event handler as its control would; what it throws is thrown here.
         /// </summary>
-        public static void OnModal<T>(Action open, Action<T> inspect) where T : System.Windows.Forms.Form
+        public static void Click(object target, string handler)
+        {
+            try
+            {
+                target.GetType().GetMethod(handler, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.Instance).Invoke(target, new object[] { null, EventArgs.Empty });
+            }
+            catch (System.Reflection.TargetInvocationException e)
+            {
+                System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture(e.InnerException).Throw();
+            }
+        }
+
+        /// <summary>
+        /// Runs a handler that opens a modal window of type T, hands the window to inspect once
+        /// it is up, and closes it if inspect did not. What inspect throws is thrown here, after
+        /// the window has closed. Returns whether the window opened.
+        /// </summary>
+        public static bool OnModal<T>(Action open, Action<T> inspect) where T : System.Windows.Forms.Form
         {
             bool done = false;
-            System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 100 };
-            timer.Tick += (s, e) =>
+            Exception error = null;
+            using (System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 100 })
             {
-                T f = System.Windows.Forms.Application.OpenForms.OfType<T>().FirstOrDefault(x => x.Visible);
-                if (f == null || done)
-                    return;
-                done = true;
-                timer.Stop();
-                try { inspect(f); }
-                finally { if (f.Visible) f.Close(); }
-            };
-            timer.Start();
-            open();
-            timer.Dispose();
-            Assert.True(done, typeof(T).Name + " did not open");
+                timer.Tick += (s, e) =>
+                {
+                    T f = System.Windows.Forms.Application.OpenForms.OfType<T>().FirstOrDefault(x => x.Visible);
+                    if (f == null || done)
+                        return;
+                    done = true;
+                    timer.Stop();
+                    try { inspect(f); }
+                    catch (Exception ex) { error = ex; }
+                    if (f.Visible) f.Close();
+                };
+                timer.Start();
+                open();
+            }
+            if (error != null)
+                System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture(error).Throw();
+            return done;
         }
     }
 

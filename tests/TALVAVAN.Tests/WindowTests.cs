@@ -5,6 +5,7 @@ using System.Reflection;
 using System.Windows.Forms;
 using GALVILIX;
 using Xunit;
+using static TALVAVAN.Tests.MainWindow;
 using RTPFields = GALVILIX.DataCapture.RTPFields;
 
 namespace TALVAVAN.Tests
@@ -17,11 +18,6 @@ namespace TALVAVAN.Tests
         static void Handle(frmTALVAVAN main, DataMessage message)
         {
             typeof(frmTALVAVAN).GetMethod("PDCDataCapture_DataCaptured", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(main, new object[] { message });
-        }
-
-        static void Click(object target, string handler)
-        {
-            target.GetType().GetMethod(handler, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance).Invoke(target, new object[] { null, EventArgs.Empty });
         }
 
         [Fact]
@@ -75,11 +71,11 @@ namespace TALVAVAN.Tests
             counters[(int)DataCapture.StatisticsFields.RTRecordParsed] = 7;
             Handle(main, new DataMessage(counters));
 
-            MainWindow.OnModal<frmStatistics>(() => Click(main, "mnuStatistics_Click"), f =>
+            Assert.True(MainWindow.OnModal<frmStatistics>(() => Click(main, "mnuStatistics_Click"), f =>
             {
                 ListViewItem item = f.lvwStatistics.Items.Cast<ListViewItem>().Single(i => i.Text == "RTRecordParsed");
                 Assert.Equal("7", item.SubItems[1].Text);
-            });
+            }));
         }
 
         [Fact]
@@ -87,19 +83,19 @@ namespace TALVAVAN.Tests
         {
             frmTALVAVAN main = MainWindow.Create();
 
-            MainWindow.OnModal<frmOptions>(() => Click(main, "mnuOptions_Click"), f =>
+            Assert.True(MainWindow.OnModal<frmOptions>(() => Click(main, "mnuOptions_Click"), f =>
             {
                 Assert.Same(main.PDCSettings, f.pgdSettings.SelectedObject);
                 main.PDCSettings.MaxHistory = 123;
                 f.btnOK.PerformClick();
-            });
+            }));
             Assert.Equal(123, new Settings("GARNOVO", "P911PrintCapture", main.PDCLogger).MaxHistory);
 
-            MainWindow.OnModal<frmOptions>(() => Click(main, "mnuOptions_Click"), f =>
+            Assert.True(MainWindow.OnModal<frmOptions>(() => Click(main, "mnuOptions_Click"), f =>
             {
                 main.PDCSettings.MaxHistory = 77;
                 f.btnCancel.PerformClick();
-            });
+            }));
             Assert.Equal(123, new Settings("GARNOVO", "P911PrintCapture", main.PDCLogger).MaxHistory);
             Assert.Equal(123, main.PDCSettings.MaxHistory);
         }
@@ -109,8 +105,8 @@ namespace TALVAVAN.Tests
         {
             frmTALVAVAN main = MainWindow.Create();
 
-            MainWindow.OnModal<frmAbout>(() => Click(main, "mnuAbout_Click"), f =>
-                Assert.Contains(new DateTime(2017, 12, 1).ToShortDateString(), f.lblLicense.Text));
+            Assert.True(MainWindow.OnModal<frmAbout>(() => Click(main, "mnuAbout_Click"), f =>
+                Assert.Contains(new DateTime(2017, 12, 1).ToShortDateString(), f.lblLicense.Text)));
         }
     }
 }
