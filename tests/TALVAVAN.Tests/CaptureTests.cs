@@ -17,7 +17,7 @@ namespace TALVAVAN.Tests
 {
     /// <summary>
     /// Capture from the two printers over TCP/IP, parsing into the record slots, pause and
-    /// resume of storage, and the e-mail on a database error.
+    /// resume of storage, the e-mail on a database error, and the log file that the threads share.
     /// </summary>
     public class CaptureTests
     {
@@ -120,6 +120,48 @@ namespace TALVAVAN.Tests
             {
                 main.PDCDataCapture.StopAll();
             }
+        }
+
+        [Fact]
+        public void BracketedPhoneLayoutsKeepTheirAddress()
+        {
+            // The first LOG and the first Realtime layout: numbers printed as "(613) 555-0142".
+            string head = "(613) 555-0142 RES  ESRD: (613) 555-9999 JOHN SMITH\r\n45 ELGIN ST\r\nESZ: 00123 OTTAWA K1A 0B1\r\n";
+            using (CaptureRig rig = new CaptureRig(odbc: false))
+            {
+                rig.Capture.StartAll(false);
+                Env.Send(rig.LOGPort, head + Records.Rcer(Call, "6135550142", "OTTAWA PSAP", "P01", "1234", "10:00:01", "10:00:07", "NO XFR", "10:05:00") + "\r\n\n");
+                Env.Send(rig.RTPort, head + "OTTAWA FIRE (613) 555-0001\r\nOTTAWA POLICE (613) 555-0002\r\nOTTAWA EMS (613) 555-0003\r\n" +
+                    Call.ToString("yyyy/MM/dd HH:mm:ss") + " OTTAWA PSAP      P01\r\nComment: BACK DOOR\r\n       : \r\nBELL CANADA (800) 555-1234\r\n\n");
+
+                string[] log = rig.WaitForFields(DataMessage.MessageTypes.LOGPrinterFields);
+                string[] rt = rig.WaitForFields(DataMessage.MessageTypes.RTPrinterFields);
+                Assert.Equal("6135559999", log[(int)LOGFields.ESRD]);
+                Assert.Equal("45 ELGIN ST", log[(int)LOGFields.Address]);
+                Assert.Equal("6135550142", rt[(int)RTPFields.ANI]);
+                Assert.Equal("45 ELGIN ST", rt[(int)RTPFields.Address]);
+            }
+        }
+
+        [Fact]
+        public void LinesLoggedByTwoThreadsAtOnceAllReachTheFile()
+        {
+            // The main window's Logger raises its event on the window's thread (this one).
+            frmTALVAVAN main = MainWindow.Create();
+            string run = Guid.NewGuid().ToString("N");
+            Thread[] threads = new[] { "LOG", "RT" }.Select(name => new Thread(() =>
+            {
+                for (int i = 0; i < 50; i++)
+                    main.PDCLogger.Log(run + " " + name + " " + i);
+            })).ToArray();
+            foreach (Thread t in threads)
+                t.Start();
+            Env.WaitUntil(() => threads.All(t => !t.IsAlive), "the logging threads");
+
+            string[] lines = File.ReadAllLines(Env.LogFile).Where(l => l.Contains(run)).ToArray();
+            Assert.Equal(100, lines.Length);
+            Assert.Equal(Enumerable.Range(0, 50).Select(i => run + " RT " + i), lines.Where(l => l.Contains(" RT ")).Select(l => l.Substring(20)));
+            Assert.Equal(100, main.txtLoggingOutput.Lines.Count(l => l.Contains(run)));
         }
 
         [Fact]

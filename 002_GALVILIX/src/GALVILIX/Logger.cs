@@ -1,5 +1,6 @@
 using System;
 using System.Text;
+using System.Collections.Generic;
 using System.IO;
 using System.Diagnostics;
 using WinF = System.Windows.Forms;
@@ -22,6 +23,9 @@ namespace GALVILIX
 
         private EventLog m_elEventLog;
         private WinF.Form m_SyncObj;
+
+        // One day's file serves every Logger of the process.
+        private static readonly object m_oFileLock = new object();
 
 
         /// <summary>
@@ -63,10 +67,32 @@ namespace GALVILIX
         }
 
         /// <summary>
-        /// The file is opened and closed on every call. If it cannot be opened or written once,
-        /// m_bNoLogFile stays set and file logging stops for the life of this instance.
+        /// The file is opened, written and closed under a lock, so calls from several threads
+        /// write it one after another. LogMessageEvent is raised for each message afterwards, in
+        /// the same order, with the lock released: with a form it waits on the form's thread,
+        /// whose own handlers log.
         /// </summary>
         public void Log(string M1, string M2, bool LogFileOnly, bool LogEvent)
+        {
+            List<string> slEvents = new List<string>();
+
+            lock (m_oFileLock)
+            {
+                LogToFile(M1, M2, LogFileOnly, LogEvent, slEvents);
+            }
+
+            foreach (string sEvent in slEvents)
+            {
+                OnLogMessage(sEvent);
+            }
+        }
+
+        /// <summary>
+        /// The file is opened and closed on every call. If it cannot be opened or written once,
+        /// m_bNoLogFile stays set and file logging stops for the life of this instance. The
+        /// messages for LogMessageEvent are collected in slEvents.
+        /// </summary>
+        private void LogToFile(string M1, string M2, bool LogFileOnly, bool LogEvent, List<string> slEvents)
         {
             TextWriter tW = null;
             string sLogFile = null;
@@ -113,7 +139,7 @@ namespace GALVILIX
                     }
                     catch (Exception ex)
                     {
-                        OnLogMessage(string.Format("{0} Unable to create/open logfile {1}\r\n{0} {2}", sTime, sLogFile, ex.Message));
+                        slEvents.Add(string.Format("{0} Unable to create/open logfile {1}\r\n{0} {2}", sTime, sLogFile, ex.Message));
 
                         if (m_elEventLog != null)
                         {
@@ -139,11 +165,11 @@ namespace GALVILIX
                             tW.WriteLine(string.Format("{0} ---------------------------------------------------------------------------------------------------------------------------------", sTime));
                             tW.WriteLine(sMsg);
 
-                            OnLogMessage(sMsg);
+                            slEvents.Add(sMsg);
                         }
                         catch (Exception ex)
                         {
-                            OnLogMessage(string.Format("{0} Error writing to log file\r\n{0} {1}", sTime, ex.Message));
+                            slEvents.Add(string.Format("{0} Error writing to log file\r\n{0} {1}", sTime, ex.Message));
 
                             if (m_elEventLog != null)
                             {
@@ -191,7 +217,7 @@ namespace GALVILIX
                                     sNow2 = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss");
                                     sMsg = string.Format("Error writing to log file {0}\r\n{1}", sLogFile, ex.Message);
 
-                                    OnLogMessage(sNow2 + " " + sMsg);
+                                    slEvents.Add(sNow2 + " " + sMsg);
 
                                     if (m_elEventLog != null)
                                     {
@@ -208,7 +234,7 @@ namespace GALVILIX
 
                             if (LogFileOnly == false)
                             {
-                                OnLogMessage(sOutMsg);
+                                slEvents.Add(sOutMsg);
                             }
                         }
                     }
