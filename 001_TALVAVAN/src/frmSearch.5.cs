@@ -519,7 +519,7 @@ namespace TALVAVAN
 
         /// <summary>
         /// Disables all four transfer tiers. The chain below then reapplies the earliest ticked
-        /// tier box, in the order transferred before answered.
+        /// tier box, in the order answered before transferred, as not-answered limits more.
         /// </summary>
         private void chkCDNotTransferred_CheckedChanged(object sender, EventArgs e)
         {
@@ -528,18 +528,18 @@ namespace TALVAVAN
             chkCDNotTransferred1.Enabled = chkCDNotTransferred2.Enabled = chkCDNotTransferred3.Enabled = chkCDNotTransferred4.Enabled = !(_with11.Checked);
             cmbCDTransferPSAPName1.Enabled = cmbCDTransferPSAPName2.Enabled = cmbCDTransferPSAPName3.Enabled = cmbCDTransferPSAPName4.Enabled = !(_with11.Checked);
             txtCDPosition1.Enabled = txtCDPosition2.Enabled = txtCDPosition3.Enabled = txtCDPosition4.Enabled = !(_with11.Checked);
-            if (chkCDNotTransferred1.Checked)
-                chkCDNotTransferred1_CheckedChanged(sender, e);
-            else if (chkCDNotAnswered1.Checked)
+            if (chkCDNotAnswered1.Checked)
                 chkCDNotAnswered1_CheckedChanged(sender, e);
-            else if (chkCDNotTransferred2.Checked)
-                chkCDNotTransferred2_CheckedChanged(sender, e);
+            else if (chkCDNotTransferred1.Checked)
+                chkCDNotTransferred1_CheckedChanged(sender, e);
             else if (chkCDNotAnswered2.Checked)
                 chkCDNotAnswered2_CheckedChanged(sender, e);
-            else if (chkCDNotTransferred3.Checked)
-                chkCDNotTransferred3_CheckedChanged(sender, e);
+            else if (chkCDNotTransferred2.Checked)
+                chkCDNotTransferred2_CheckedChanged(sender, e);
             else if (chkCDNotAnswered3.Checked)
                 chkCDNotAnswered3_CheckedChanged(sender, e);
+            else if (chkCDNotTransferred3.Checked)
+                chkCDNotTransferred3_CheckedChanged(sender, e);
             else if (chkCDNotAnswered4.Checked)
                 chkCDNotAnswered4_CheckedChanged(sender, e);
         }
@@ -554,14 +554,14 @@ namespace TALVAVAN
             chkCDNotTransferred2.Enabled = chkCDNotTransferred3.Enabled = chkCDNotTransferred4.Enabled = !(chkCDNotTransferred1.Checked);
             cmbCDTransferPSAPName2.Enabled = cmbCDTransferPSAPName3.Enabled = cmbCDTransferPSAPName4.Enabled = !(chkCDNotTransferred1.Checked);
             txtCDPosition2.Enabled = txtCDPosition3.Enabled = txtCDPosition4.Enabled = !(chkCDNotTransferred1.Checked);
-            if (chkCDNotTransferred2.Checked)
-                chkCDNotTransferred2_CheckedChanged(sender, e);
-            else if (chkCDNotAnswered2.Checked)
+            if (chkCDNotAnswered2.Checked)
                 chkCDNotAnswered2_CheckedChanged(sender, e);
-            else if (chkCDNotTransferred3.Checked)
-                chkCDNotTransferred3_CheckedChanged(sender, e);
+            else if (chkCDNotTransferred2.Checked)
+                chkCDNotTransferred2_CheckedChanged(sender, e);
             else if (chkCDNotAnswered3.Checked)
                 chkCDNotAnswered3_CheckedChanged(sender, e);
+            else if (chkCDNotTransferred3.Checked)
+                chkCDNotTransferred3_CheckedChanged(sender, e);
             else if (chkCDNotAnswered4.Checked)
                 chkCDNotAnswered4_CheckedChanged(sender, e);
         }
@@ -572,10 +572,10 @@ namespace TALVAVAN
             chkCDNotTransferred3.Enabled = chkCDNotTransferred4.Enabled = !(chkCDNotTransferred2.Checked);
             cmbCDTransferPSAPName3.Enabled = cmbCDTransferPSAPName4.Enabled = !(chkCDNotTransferred2.Checked);
             txtCDPosition3.Enabled = txtCDPosition4.Enabled = !(chkCDNotTransferred2.Checked);
-            if (chkCDNotTransferred3.Checked)
-                chkCDNotTransferred3_CheckedChanged(sender, e);
-            else if (chkCDNotAnswered3.Checked)
+            if (chkCDNotAnswered3.Checked)
                 chkCDNotAnswered3_CheckedChanged(sender, e);
+            else if (chkCDNotTransferred3.Checked)
+                chkCDNotTransferred3_CheckedChanged(sender, e);
             else if (chkCDNotAnswered4.Checked)
                 chkCDNotAnswered4_CheckedChanged(sender, e);
         }

@@ -262,8 +262,8 @@ namespace TALVAVAN
 			sqlda.SelectCommand = sqlcmd;
 			odbcda.SelectCommand = odbccmd;
 			if (oledbda != null) oledbda.SelectCommand = oledbcmd;
-			// Resize to screen height with 100 left at top for taskbar.
-			this.Height = SystemInformation.VirtualScreen.Height - 100;
+			// Resize to this screen's height with 100 left at top for taskbar.
+			this.Height = Screen.FromControl(this).Bounds.Height - 100;
 		}
 
 	}

@@ -320,20 +320,22 @@ namespace TALVAVAN
             // Check if our new string will take us past the maximum buffer, if it does, remove the oldest string(s) to clear space
             if (ctl.TextLength + Txt.Length > 8192)
             {
+                // At least as many characters go as arrive, but no more than the box holds.
+                int removeAtLeast = Math.Min(Txt.Length, ctl.TextLength);
 
                 // first try to clear a complete record i.e. starting with "(" and ending with "\r\n"
-                int removeLastCharIndex = ctl.Text.IndexOf("\r\n(", Txt.Length);
+                int removeLastCharIndex = ctl.Text.IndexOf("\r\n(", removeAtLeast);
 
                 // try to remove just from the start of the buffer to the first "\r\n"
-                removeLastCharIndex = ctl.Text.IndexOf("\r\n", Txt.Length);
+                removeLastCharIndex = ctl.Text.IndexOf("\r\n", removeAtLeast);
 
                 // Trimming prefers to cut at the start of a whole record ("\r\n(") and falls back
-                // to any line break. Both searches begin at Txt.Length, so at least as many
+                // to any line break. Both searches begin at removeAtLeast, so at least as many
                 // characters are removed as are about to be appended. Example: 8000 chars held,
                 // 300 arriving, first "\r\n(" at index 420; 422 chars go, and the box ends at 7578
                 // + 300 = 7878.
-                if ((removeLastCharIndex = ctl.Text.IndexOf("\r\n(", Txt.Length)) != -1 ||
-                    (removeLastCharIndex = ctl.Text.IndexOf("\r\n", Txt.Length)) != -1)
+                if ((removeLastCharIndex = ctl.Text.IndexOf("\r\n(", removeAtLeast)) != -1 ||
+                    (removeLastCharIndex = ctl.Text.IndexOf("\r\n", removeAtLeast)) != -1)
                 {
                     // found what we are looking for, remove just that string plus the CRLF
                     removeLastCharIndex += 2;
@@ -342,7 +344,7 @@ namespace TALVAVAN
                 {
                     // Either a CR or LF occurred in Txt, or Txt was very large
                     // Just remove enough characters to directly accomodate Txt
-                    removeLastCharIndex = Txt.Length;
+                    removeLastCharIndex = removeAtLeast;
                 }
 
                 // Assigning Text replaces the whole contents and resets the selection, which is
@@ -405,6 +407,9 @@ namespace TALVAVAN
                 // Enforce a maximum number of records by removing the first record whenever this would go over
                 if (LOGHistorySync.Count >= PDCSettings.MaxHistory)
                 {
+                    // A user browsing an older record stays on it as it moves down one place.
+                    if (LOGCurrentPosition > 0 && LOGCurrentPosition < LOGHistorySync.Count - 1)
+                        LOGCurrentPosition--;
                     LOGHistorySync.RemoveAt(0);
                     FIFORemoval = true;
                 }
@@ -475,6 +480,8 @@ namespace TALVAVAN
                 // Enforce a maximum number of records by removing the first record whenever this would go over
                 if (RTHistorySync.Count >= PDCSettings.MaxHistory)
                 {
+                    if (RTCurrentPosition > 0 && RTCurrentPosition < RTHistorySync.Count - 1)
+                        RTCurrentPosition--;
                     RTHistorySync.RemoveAt(0);
                     FIFORemoval = true;
                 }
@@ -1439,6 +1446,20 @@ namespace TALVAVAN
                     catch (System.InvalidOperationException)
                     {
                         InstallService();
+                        // A failed install leaves the service unregistered, and its Status below
+                        // would throw: the status timer shows it as not installed and offers Install.
+                        try
+                        {
+                            P911SC.Refresh();
+                            ServiceControllerStatus status = P911SC.Status;
+                        }
+                        catch (System.InvalidOperationException)
+                        {
+                            tmrServiceStatus_Tick(null, null);
+                            tmrServiceStatus.Enabled = true;
+                            PDCDataCapture.SetupdbConnectionStrings();
+                            return;
+                        }
                     }
 
                     mnuInstall.Enabled = false;
@@ -2125,7 +2146,7 @@ namespace TALVAVAN
             }
 
             // Get our input file
-            if (ofdFindImportFile.InitialDirectory == null)
+            if (string.IsNullOrEmpty(ofdFindImportFile.InitialDirectory))
                 ofdFindImportFile.InitialDirectory = Application.StartupPath;
             
             if (ofdFindImportFile.ShowDialog() == DialogResult.OK)

@@ -2,6 +2,7 @@ using System;
 using System.Net.Sockets;
 using System.IO;
 using System.Runtime.InteropServices;
+using System.Runtime.Serialization;
 using System.Runtime.Serialization.Formatters.Binary;
 using System.Threading;
 using System.Windows.Forms;
@@ -46,6 +47,7 @@ public class SmartConnection
     {
         m_ClientBuffer = new byte[8193];
         m_Formatter = new BinaryFormatter();
+        m_Formatter.Binder = new MessageBinder();
         m_SyncObj = (Form)SyncObj;
     }
 
@@ -80,7 +82,15 @@ public class SmartConnection
     public void ConnectTo(string hostName, int port)
     {
         Socket s = new Socket(AddressFamily.InterNetwork, SocketType.Stream, ProtocolType.Tcp);
-        s.Connect(hostName, port);
+        try
+        {
+            s.Connect(hostName, port);
+        }
+        catch (Exception)
+        {
+            s.Close();
+            throw;
+        }
         ConnectTo(s);
     }
 
@@ -195,12 +205,19 @@ public class SmartConnection
 
         if (m_State == 2 && m_BufferStream.Length >= m_DataLength)
         {
-            // Only materialise the object when someone is listening for received data
+            // Only materialise the object when someone is listening for received data. A message
+            // that cannot be read or handled is skipped, so the next one is read from its start.
             if (DataReceivedEvent != null)
             {
                 m_BufferStream.Position = 0L;
-                object data = ReadObject(m_BufferStream);
-                OnDataReceived(data);
+                try
+                {
+                    object data = ReadObject(m_BufferStream);
+                    OnDataReceived(data);
+                }
+                catch (Exception)
+                {
+                }
             }
             m_BufferStream.Position = m_DataLength;
             m_State = 0;
@@ -307,6 +324,21 @@ public class SmartConnection
                 m_Client = null;
             }
             OnConnectionClosed(m_ClientAddress);
+        }
+    }
+
+    /// <summary>
+    /// Reads only the message type that the connections send; any other type in the stream is
+    /// refused before it is made.
+    /// </summary>
+    private class MessageBinder : SerializationBinder
+    {
+        public override Type BindToType(string assemblyName, string typeName)
+        {
+            Type t = typeof(GALVILIX.DataMessage).Assembly.GetType(typeName);
+            if (t != typeof(GALVILIX.DataMessage) && t != typeof(GALVILIX.DataMessage.MessageTypes))
+                throw new SerializationException("Unexpected type in message: " + typeName);
+            return t;
         }
     }
 

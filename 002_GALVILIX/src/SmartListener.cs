@@ -133,13 +133,27 @@ public class SmartListener
 
                 Socket peer = m_IPServer.EndAccept(AsyncResult);
                 IServer svr = m_Factory.GetServer();
-                svr.ConnectTo(peer);
+                try
+                {
+                    svr.ConnectTo(peer);
+                }
+                catch (Exception)
+                {
+                    // A peer that fails while it is being connected is dropped; the listener goes on.
+                    peer.Close();
+                    continue;
+                }
 
                 lock (_Servers)
                 {
                     _Servers.Add(svr);
                 }
             }
+        }
+        catch (Exception)
+        {
+            // A port in use or a failed accept ends this thread, not the process; the
+            // ListenerStoppedEvent below tells of it.
         }
         finally
         {

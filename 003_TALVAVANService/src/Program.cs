@@ -27,6 +27,7 @@ namespace TALVAVANService
         ClientUpdate PDCClientUpdate;
 
         System.Threading.Timer expiryTimer;
+        bool bStopped;
         GALVILIX.PDCLicense PDCLicense = new GALVILIX.PDCLicense();
 		/// <summary> 
 		/// Required designer variable.
@@ -89,6 +90,7 @@ namespace TALVAVANService
 		{
             Process.GetCurrentProcess().PriorityClass = ProcessPriorityClass.High;
 			PDCLogger.Log(ServiceName + " starting");
+			bStopped = false;
 			// Settings and capture are created once per process and reused if the service is
 			// started again.
 			if (PDCSettings == null)
@@ -132,6 +134,9 @@ namespace TALVAVANService
         protected void StartAll()
         {
             CheckServiceDependencies();
+            // A service stopped while this thread waited on its dependencies starts no capture.
+            if (bStopped)
+                return;
             // TrialExpired runs on its own timer thread and may stop the capture before this
             // thread starts it, so an expired copy does not start it here either.
             if (PDCLicense.IsTrial && PDCLicense.IsExpired)
@@ -189,6 +194,7 @@ namespace TALVAVANService
 		protected override void OnStop()
 		{
 			PDCLogger.Log(ServiceName + " stopping");
+			bStopped = true;
 
 			if (PDCClientUpdate != null)
                 PDCClientUpdate.StopUpdate();
@@ -201,6 +207,7 @@ namespace TALVAVANService
 		protected override void OnShutdown()
 		{
 			PDCLogger.Log(ServiceName + " shutting down due to system shutdown...");
+			bStopped = true;
             if (PDCClientUpdate != null)
                 PDCClientUpdate.StopUpdate();
             PDCDataCapture.StopAll();

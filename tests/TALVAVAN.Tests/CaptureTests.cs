@@ -198,6 +198,40 @@ namespace TALVAVAN.Tests
                 Env.WaitUntil(() => rig.Logged("Unable to parse LOG printer record"), "the log line");
                 Env.WaitUntil(() => rig.Statistics[(int)Stat.LOGRecordUnparseable] == 1, "the count");
                 Assert.Empty(rig.Fields(DataMessage.MessageTypes.LOGPrinterFields));
+
+                // A Realtime record whose call time is no date is unparseable too.
+                Env.Send(rig.RTPort, Records.RT("6135550112", Call).Replace("2026/12/14", "2026/02/30"));
+                Env.WaitUntil(() => rig.Logged("Unable to parse Realtime printer record"), "the Realtime log line");
+                Env.WaitUntil(() => rig.Statistics[(int)Stat.RTRecordUnparseable] == 1, "the Realtime count");
+                Assert.False(rig.Logged("Unexpected exception in ProcessRecord thread"));
+            }
+        }
+
+        [Fact]
+        public void RealtimeCaptureGoesOnAfterThePrinterResetsItsConnection()
+        {
+            using (CaptureRig rig = new CaptureRig(odbc: false))
+            {
+                rig.Capture.StartAll(false);
+                // The printer drops its connection with a reset part way through a record.
+                Env.WaitUntil(() =>
+                {
+                    try
+                    {
+                        Socket c = new Socket(AddressFamily.InterNetwork, SocketType.Stream, ProtocolType.Tcp);
+                        c.Connect("127.0.0.1", rig.RTPort);
+                        c.Send(Encoding.ASCII.GetBytes("6135550113 RES"));
+                        Thread.Sleep(200);
+                        c.LingerState = new LingerOption(true, 0);
+                        c.Close();
+                        return true;
+                    }
+                    catch (SocketException) { return false; }
+                }, "the printer port");
+                Env.WaitUntil(() => rig.Logged("Remote connection was closed in RTPSockIO thread"), "the closed connection");
+
+                Env.Send(rig.RTPort, Records.RT("6135550114", Call));
+                Assert.Equal("6135550114", rig.WaitForFields(DataMessage.MessageTypes.RTPrinterFields)[(int)RTPFields.ANI]);
             }
         }
 

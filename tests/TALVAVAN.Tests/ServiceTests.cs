@@ -1,8 +1,14 @@
 using System;
 using System.Collections.Generic;
+using System.Diagnostics;
 using System.IO;
 using System.Linq;
+using System.Net;
+using System.Net.Sockets;
 using System.Reflection;
+using System.Threading;
+using System.Runtime.Serialization;
+using System.Runtime.Serialization.Formatters.Binary;
 using System.Windows.Forms;
 using GALVILIX;
 using Xunit;
@@ -81,6 +87,87 @@ namespace TALVAVAN.Tests
                 update.StopUpdate();
                 Env.WaitUntil(() => client.Text == "Client: Not Connected", "the disconnect");
             }
+        }
+
+        [Fact]
+        public void ClientRefusesAnotherTypeAndReadsTheMessageAfterIt()
+        {
+            TcpListener service = new TcpListener(IPAddress.Loopback, 0);
+            service.Start();
+            using (MessageBoxWatcher boxes = new MessageBoxWatcher())
+            using (frmTALVAVAN form = new frmTALVAVAN())
+            {
+                IntPtr handle = form.Handle;
+                form.PDCSettings.UseService = true;
+                form.PDCSettings.LocalService = false;
+                form.PDCSettings.ServiceAddress = "127.0.0.1";
+                form.PDCSettings.ServicePort = ((IPEndPoint)service.LocalEndpoint).Port;
+                Call(form, "mnuConnect_Click", null, EventArgs.Empty);
+                using (TcpClient peer = service.AcceptTcpClient())
+                {
+                    // Framed as the service frames its messages: the length, then the object.
+                    BinaryWriter w = new BinaryWriter(peer.GetStream());
+                    foreach (object o in new object[] { new NotAMessage(), new DataMessage(DataMessage.MessageTypes.LoggingWindow, "after") })
+                    {
+                        MemoryStream ms = new MemoryStream();
+                        new BinaryFormatter().Serialize(ms, o);
+                        w.Write((int)ms.Length);
+                        w.Write(ms.ToArray());
+                    }
+                    TextBox logging = (TextBox)Get(form, "txtLoggingOutput");
+                    Env.WaitUntil(() => logging.Text.Contains("[Service] after"), "the message after");
+                    Assert.False(NotAMessage.Made);
+                    form.PDCSettings.UseService = false;
+                }
+            }
+            service.Stop();
+        }
+
+        [Fact]
+        public void ServiceWhoseClientPortIsInUseKeepsRunning()
+        {
+            using (new SettingsFileGuard())
+            {
+                TcpListener other = new TcpListener(IPAddress.Any, 0);
+                other.Start();
+                Settings settings = new Settings("GARNOVO", "P911PrintCapture", new Logger((System.Diagnostics.EventLog)null));
+                settings.ServicePort = ((IPEndPoint)other.LocalEndpoint).Port;
+                settings.ServicesDependendedOn = "";
+                settings.SaveSettings();
+                // Under mono-service the service logs beside mono-service.exe, with the framework.
+                string log = Path.Combine(Path.GetDirectoryName(typeof(object).Assembly.Location), "LogFile " + DateTime.Now.ToString("yyyy-MM-dd") + ".txt");
+                int logged = File.Exists(log) ? File.ReadAllText(log).Length : 0;
+                string lockFile = Path.Combine(Path.GetTempPath(), "TALVAVANService-" + Guid.NewGuid() + ".lock");
+                Process.Start(new ProcessStartInfo("mono-service", "-l:" + lockFile + " TALVAVANService.exe") { WorkingDirectory = AppDomain.CurrentDomain.BaseDirectory, UseShellExecute = false }).WaitForExit();
+                Process service = null;
+                try
+                {
+                    Env.WaitUntil(() => File.Exists(lockFile) && File.ReadAllText(lockFile).Trim() != "", "the service to start");
+                    service = Process.GetProcessById(int.Parse(File.ReadAllText(lockFile).Trim()));
+                    Env.WaitUntil(() => File.ReadAllText(log).Substring(logged).Contains("Client listener stopped."), "its client listener to stop");
+                    Thread.Sleep(1000);
+                    Assert.False(service.HasExited);
+                }
+                finally
+                {
+                    if (service != null && !service.HasExited)
+                        Process.Start("kill", service.Id.ToString()).WaitForExit();
+                    other.Stop();
+                    File.Delete(lockFile);
+                }
+            }
+        }
+
+        /// <summary>
+        /// A type the service never sends; tells whether a client made one from the stream.
+        /// </summary>
+        [Serializable]
+        public class NotAMessage
+        {
+            public static bool Made;
+
+            [OnDeserialized]
+            void Deserialized(StreamingContext context) { Made = true; }
         }
 
         [Fact]

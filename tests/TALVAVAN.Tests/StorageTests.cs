@@ -172,6 +172,32 @@ namespace TALVAVAN.Tests
         }
 
         [Fact]
+        public void TableAwayWhenTheRestartTimerRebuildsTheCommandsSendsTheRecordToTheLogFile()
+        {
+            Env.ClearTable();
+            using (CaptureRig rig = new CaptureRig())
+            {
+                rig.Capture.StartAll(false);
+                foreach (DataRow r in Env.Query("SELECT ID FROM information_schema.PROCESSLIST WHERE USER='talvavan' AND ID<>CONNECTION_ID()").Rows)
+                    Env.Query("KILL " + r[0]);
+                Env.Query("RENAME TABLE callstats TO callstats_away");
+                int logged = Env.LogText.Length;
+                try
+                {
+                    Env.Send(rig.LOGPort, LOGRecord("6135550115", "10:00:07"));
+                    Env.WaitUntil(() => rig.Logged("Retrying database connection"), "the retry");
+                    // The reopened database has no table to read the schema of.
+                    Env.WaitUntil(() => rig.Logged("ODBC error retrieving schema of database callstats table"), "the schema error");
+                    Env.WaitUntil(() => Env.LogText.Substring(logged).Contains("LOGDATARECORD: ") && Env.LogText.Substring(logged).Contains("|6135550115|"), "the record in the log file");
+                }
+                finally
+                {
+                    Env.Query("RENAME TABLE callstats_away TO callstats");
+                }
+            }
+        }
+
+        [Fact]
         public void RecordsStillQueuedAtCloseGoToTheLogFile()
         {
             using (CaptureRig rig = new CaptureRig())

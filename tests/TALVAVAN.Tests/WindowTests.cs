@@ -51,6 +51,36 @@ namespace TALVAVAN.Tests
         }
 
         [Fact]
+        public void PanelKeepsTheViewedRecordAsTheFullHistoryMovesOnAndALongChunkFillsTheOutputBox()
+        {
+            frmTALVAVAN main = MainWindow.Create();
+            main.PDCSettings.MaxHistory = 3;
+            main.PDCSettings.PhoneFormat = PhoneFormats.NewStyle;
+            for (int n = 1; n <= 4; n++)
+            {
+                string[] record = new string[Enum.GetValues(typeof(DataCapture.LOGFields)).Length];
+                record[(int)DataCapture.LOGFields.ANI] = "613555040" + n;
+                record[(int)DataCapture.LOGFields.AnswerTime] = "14-Dec-2026 10:00:07";
+                // The user steps back to the second record before the fourth arrives.
+                if (n == 4)
+                    Click(main, "btnLOGPrevious_Click");
+                Handle(main, new DataMessage(DataMessage.MessageTypes.LOGPrinterFields, record));
+            }
+            Assert.Equal("613.555.0402", main.txtANI.Text);
+            Assert.Equal("1", main.txtLOGCurrent.Text);
+            TextWriter stdout = Console.Out;
+            StringWriter printed = new StringWriter();
+            Console.SetOut(printed);
+            try { Click(main, "btnLOGPrint_Click"); }
+            finally { Console.SetOut(stdout); }
+            Assert.Contains("|6135550402|", printed.ToString());
+
+            Handle(main, new DataMessage(DataMessage.MessageTypes.LOGPrinterRaw, "short\r\n"));
+            Handle(main, new DataMessage(DataMessage.MessageTypes.LOGPrinterRaw, new string('x', 8200)));
+            Assert.Equal(new string('x', 8200), main.txtLOGPrinterOutput.Text);
+        }
+
+        [Fact]
         public void AlarmDismissesItselfAfterTheSetTime()
         {
             frmTALVAVAN main = MainWindow.Create();

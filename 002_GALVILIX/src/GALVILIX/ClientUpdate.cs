@@ -14,6 +14,13 @@ namespace GALVILIX
         public ClientUpdate(Logger cPDCLogger)
         {
             PDCLogger = cPDCLogger;
+            PDCListener.ListenerStoppedEvent += PDCListener_ListenerStopped;
+        }
+
+        // The listener ended: stopped, or its port could not be used
+        private void PDCListener_ListenerStopped()
+        {
+            PDCLogger.Log("Client listener stopped.");
         }
 
         // Start listening for clients on the given port
@@ -63,19 +70,20 @@ namespace GALVILIX
         {
           System.Collections.ArrayList ServerList = PDCListener.GetServerList();
 
-          try
+          // One client that fails does not keep the message from the others
+          foreach (PDCClientServer PDCServer in ServerList)
           {
-            foreach (PDCClientServer PDCServer in ServerList)
+            try
             {
               if (PDCServer.IsConnected)
               {
                 PDCServer.Send(Data, true);
               }
             }
-          }
-          catch (Exception Ex)
-          {
-            PDCLogger.Log("Exception in SendToClients: " + Ex.Message);
+            catch (Exception Ex)
+            {
+              PDCLogger.Log("Exception in SendToClients: " + Ex.Message);
+            }
           }
         }
 

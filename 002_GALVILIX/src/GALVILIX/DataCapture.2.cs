@@ -421,10 +421,9 @@ namespace GALVILIX
 
             if ((OLEDBcon != null) && (PDCSettings.MSAccessDatabase != ""))
             {
-                // Files ending in ".accdb" use the ACE provider, and every other name uses Jet
-                // 4.0. EndsWith here is case-sensitive, so only the lowercase extension selects
-                // ACE.
-                if ((PDCSettings.MSAccessDatabase.EndsWith(".accdb")))
+                // Files ending in ".accdb", in any case, use the ACE provider, and every other
+                // name uses Jet 4.0.
+                if ((PDCSettings.MSAccessDatabase.EndsWith(".accdb", StringComparison.OrdinalIgnoreCase)))
                 {
                     OLEDBcon.ConnectionString = string.Format("Provider=Microsoft.ACE.OLEDB.12.0;Data Source={0}", PDCSettings.MSAccessDatabase);
                 }

@@ -300,6 +300,7 @@ namespace GALVILIX
             StorageQueueEntry StorageQueueEntryPtr = null;
             StringBuilder MessageBuffer = new StringBuilder(512);
             Match MatchPtr = null;
+            DateTime RTCallTime;
             int i;
 
             try
@@ -311,6 +312,10 @@ namespace GALVILIX
                     //
                     while (true)  // gets out with return
                     {
+                        // The flags are checked before each dequeue, so a stop request is honoured
+                        // before the next record is taken, and that record stays queued.
+                        if (m_bShutDown || m_bStopRecordProcessing) return;
+
                         // Keep getting records until queue is empty, then wait for more
                         lock (RecordQueueSync)
                         {
@@ -330,10 +335,6 @@ namespace GALVILIX
                                 if (m_bShutDown || m_bStopRecordProcessing) return;
                             }
                         }
-
-                        // The flags are checked again after a successful dequeue, so a stop
-                        // request is honoured before the next record is parsed.
-                        if (m_bShutDown || m_bStopRecordProcessing) return;
 
                         if (RecordQueueEntryPtr != null)
                         {
@@ -462,7 +463,9 @@ namespace GALVILIX
                                             }
                                         }
 
-                                    if (MatchPtr.Success)
+                                    // A call time that does not read as a date makes the record
+                                    // unparseable, as a layout that does not match does.
+                                    if (MatchPtr.Success && DateTime.TryParse(MatchPtr.Groups["RTCallTime"].Value.Trim(), out RTCallTime))
                                     {
                                         // Successful match, record and make data message
                                         string[] sRTP = new string[Enum.GetValues(typeof(RTPFields)).GetLength(0)];
@@ -484,11 +487,7 @@ namespace GALVILIX
                                         sRTP[(int)RTPFields.EMSAgency] = MatchPtr.Groups["EMSAgency"].Value.Trim();
                                         sRTP[(int)RTPFields.EMSPhone] = MatchPtr.Groups["EMSPhone"].Value.Trim().Replace("(", "").Replace(")", "").Replace("-", "").Replace(" ", "");
 
-                                        // DateTime.Parse uses the current culture and throws on
-                                        // empty or unrecognised text. The general catch then logs
-                                        // it and the thread restarts, and this already-dequeued
-                                        // record is lost.
-                                        sRTP[(int)RTPFields.RTCallTime] = DateTime.Parse(MatchPtr.Groups["RTCallTime"].Value.Trim()).ToString(DateFormat);
+                                        sRTP[(int)RTPFields.RTCallTime] = RTCallTime.ToString(DateFormat);
                                         sRTP[(int)RTPFields.PSAPName] = MatchPtr.Groups["PSAPName"].Value.Trim();
                                         sRTP[(int)RTPFields.RTPosition] = MatchPtr.Groups["RTPosition"].Value.Trim();
                                         sRTP[(int)RTPFields.ServiceAddressComments] = MatchPtr.Groups["ServiceAddressComments"].Value.TrimEnd() + " " + MatchPtr.Groups["ServiceAddressComments2"].Value.TrimEnd();
@@ -940,6 +939,7 @@ namespace GALVILIX
             IAsyncResult asyncSocketOperation;
             byte[] socketBuffer = new byte[8 * 1024 + 1];
             int bytesReceived;
+            SocketError receiveError;
             int iRetVal = 0;
             StringBuilder RTStrBuf = new StringBuilder(16 * 1024);  // Printer buffer
 
@@ -1005,9 +1005,9 @@ namespace GALVILIX
                         }
                         while (iRetVal != 0);
 
-                        // EndReceive returning 0 means the remote side closed the connection in an
-                        // orderly way.
-                        bytesReceived = clientSocket.EndReceive(asyncSocketOperation);
+                        // EndReceive returning 0 means the remote side closed the connection, in an
+                        // orderly way or by a reset (receiveError), and the next one is awaited.
+                        bytesReceived = clientSocket.EndReceive(asyncSocketOperation, out receiveError);
 
                         // Remote close?
                         if (bytesReceived == 0) break;

@@ -342,6 +342,7 @@ namespace GALVILIX
             IAsyncResult asyncSocketOperation;
             byte[] socketBuffer = new byte[8 * 1024 + 1];
             int bytesReceived;
+            SocketError receiveError;
             int iRetVal = 0;
             StringBuilder LOGStrBuf = new StringBuilder(16 * 1024);  // Printer buffer
 
@@ -385,7 +386,7 @@ namespace GALVILIX
                         }
                         while (iRetVal != 0);
 
-                        bytesReceived = clientSocket.EndReceive(asyncSocketOperation);
+                        bytesReceived = clientSocket.EndReceive(asyncSocketOperation, out receiveError);
                         if (bytesReceived == 0) break;
 
                         Increment_Statistics(0);

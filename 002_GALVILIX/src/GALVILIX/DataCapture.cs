@@ -570,7 +570,7 @@ namespace GALVILIX
 				[DllImport("kernel32.dll", SetLastError = true)] 
 				static extern int PurgeComm(IntPtr hFile, int dwFlags);
 				[DllImport("kernel32.dll", SetLastError = true)] 
-				static extern bool EscapeCommFunction(IntPtr hFile, long ifunc);
+				static extern bool EscapeCommFunction(IntPtr hFile, int ifunc);
 				[DllImport("kernel32.dll", SetLastError = true)] 
 				static extern int WaitCommEvent(IntPtr hFile, out EventMasks Mask, ref OVERLAPPED lpOverlap);
 				[DllImport("kernel32.dll", SetLastError = true)] 

@@ -551,9 +551,11 @@ namespace GALVILIX
                 // strip of the trailing RT fields, and then append the LOG fields.
                 // this assumes that every LOG record has complete RT fields, but this is always true in the RCER
                 // everything is now treated like a single RCER record
-                RCER1 = RCER1.Insert(RCERFields[2].Index + 8, "        ").PadRight(RCERFields[9].Index);
-                // String.Insert throws when the index is past the end, so a short second line gets
-                // no padding.
+                // String.Insert throws when the index is past the end, so a short line gets no
+                // padding.
+                if (RCER1.Length >= RCERFields[2].Index + 8)
+                    RCER1 = RCER1.Insert(RCERFields[2].Index + 8, "        ");
+                RCER1 = RCER1.PadRight(RCERFields[9].Index);
                 if (RCER2.Length >= RCERFields[IDX_RCER_XFR_PSAPNAME].Index - RCERFields[9].Index + 8)
                     RCER2 = RCER2.Insert(RCERFields[IDX_RCER_XFR_PSAPNAME].Index - RCERFields[9].Index + 8, "        ");
                 // RCER2 is used only when LastLOGMatchIndex is 1; in every other case RCER1 is

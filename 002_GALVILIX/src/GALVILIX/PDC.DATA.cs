@@ -73,7 +73,8 @@ public partial class DataCapture
 				}
 				catch (SqlException ex) 
 				{
-					if (ex.ErrorCode == -2146232060)
+					// SQL Server error 208: invalid object name, the table is missing.
+					if (ex.Number == 208)
 					{
 						PDCLogger.Log(String.Format("SQL Server database {0} {1} does not contain a {2} table",PDCSettings.SQLServer, PDCSettings.SQLDatabase, PDCSettings.TableName ),null,false,true);
 					}
@@ -240,12 +241,19 @@ public partial class DataCapture
 				catch (SqlException ex) 
 				{
 					PDCLogger.Log(string.Format("SQL error retrieving schema of SQL database {0} table\r\n   Error Code: {1} ({1:X8})\r\nError Message: {2}\r\n       Number: {3} ({3:X8})\r\n     SQLState: {4}",PDCSettings.TableName, ex.ErrorCode, ex.Errors[0].Message, ex.Errors[0].Number, ex.Errors[0].State), null, false, true);        
+					SQLcon.Close();
 				}
 				catch (Exception ex)
 				{
 					PDCLogger.Log("SQL exception building SQL command", ex.Message, false, true);
+					SQLcon.Close();
 				}
+			}
 
+			// A schema that could not be read closed its connection, so no commands are built
+			// from another database's schema, or from none.
+			if (SQLcon.State == ConnectionState.Open)
+			{
 				//Build insert and update commands
 				SQLInsertLOG.Parameters.Clear();
 				SQLInsertLOG.CommandTimeout = CommandTimeout;
@@ -387,12 +395,17 @@ public partial class DataCapture
 				catch (OleDbException ex) 
 				{
 					PDCLogger.Log(string.Format("OLEDB error retrieving schema of Access database {0} table\r\n   Error Code: {1} ({1:X8})\r\nError Message: {2}\r\n Native Error: {3} ({3:X8})\r\n     SQLState: {4}",PDCSettings.TableName, ex.ErrorCode, ex.Errors[0].Message, ex.Errors[0].NativeError, ex.Errors[0].SQLState), null,false,true);
+					OLEDBcon.Close();
 				}
 				catch (Exception ex)
 				{
 					PDCLogger.Log("OLEDB exception building SQL command", ex.Message, false, true);
+					OLEDBcon.Close();
 				}
+			}
 
+			if (OLEDBcon != null && OLEDBcon.State == ConnectionState.Open)
+			{
 				OLEDBInsertLOG.Parameters.Clear();
 				OLEDBInsertLOG.CommandTimeout = CommandTimeout;
 				CommandText.Length = 0;
@@ -524,12 +537,17 @@ public partial class DataCapture
 				catch (OdbcException ex) 
 				{
 					PDCLogger.Log(string.Format("ODBC error retrieving schema of database {0} table\r\n   Error Code: {1} ({1:X8})\r\nError Message: {2}\r\n Native Error: {3} ({3:X8})\r\n     SQLState: {4}",PDCSettings.TableName, ex.ErrorCode, ex.Errors[0].Message, ex.Errors[0].NativeError, ex.Errors[0].SQLState), null,false,true);
+					ODBCcon.Close();
 				}
 				catch (Exception ex)
 				{
 					PDCLogger.Log("ODBC exception building SQL command", ex.Message, false, true);
+					ODBCcon.Close();
 				}
+			}
 
+			if (ODBCcon.State == ConnectionState.Open)
+			{
 				// Build the Log Insert Command
 				ODBCInsertLOG.Parameters.Clear();
 				ODBCInsertLOG.CommandTimeout = CommandTimeout;
