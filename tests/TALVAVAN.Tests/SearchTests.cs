@@ -219,19 +219,12 @@ namespace TALVAVAN.Tests
                 show.Invoke(main, new object[] { rig.Fields(type)[0] });
             }
 
-            TextWriter stdout = Console.Out;
-            StringWriter printed = new StringWriter();
-            Console.SetOut(printed);
-            try
+            string printed = Printed(() =>
             {
                 Click(main, "btnLOGPrint_Click");
                 Click(main, "btnRTPrint_Click");
-            }
-            finally
-            {
-                Console.SetOut(stdout);
-            }
-            string[] lines = printed.ToString().Split(new[] { Environment.NewLine }, StringSplitOptions.RemoveEmptyEntries);
+            });
+            string[] lines = printed.Split(new[] { Environment.NewLine }, StringSplitOptions.RemoveEmptyEntries);
             Assert.Equal(2, lines.Length);
             Assert.Contains("|6135550231|OTTAWA PSAP|P07|1234|15-Dec-2026 10:00:01|", lines[0]);
             Assert.Contains("|6135550232|KANATA PSAP|P03|6135559999|JOHN SMITH|", lines[1]);

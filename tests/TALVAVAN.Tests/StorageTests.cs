@@ -24,6 +24,15 @@ namespace TALVAVAN.Tests
             return Env.Query("SELECT * FROM callstats WHERE ANI='" + ani + "' ORDER BY RecordNo");
         }
 
+        /// <summary>
+        /// The server drops every connection of the program's database user.
+        /// </summary>
+        static void KillProgramConnections()
+        {
+            foreach (DataRow r in Env.Query("SELECT ID FROM information_schema.PROCESSLIST WHERE USER='talvavan' AND ID<>CONNECTION_ID()").Rows)
+                Env.Query("KILL " + r[0]);
+        }
+
         static DataTable WaitForRows(string ani, Func<DataTable, bool> done)
         {
             DataTable t = null;
@@ -140,8 +149,7 @@ namespace TALVAVAN.Tests
             {
                 rig.Capture.StartAll(false);
                 // The server drops the program's connection.
-                foreach (DataRow r in Env.Query("SELECT ID FROM information_schema.PROCESSLIST WHERE USER='talvavan' AND ID<>CONNECTION_ID()").Rows)
-                    Env.Query("KILL " + r[0]);
+                KillProgramConnections();
 
                 Env.Send(rig.LOGPort, LOGRecord("6135550106", "10:00:07"));
 
@@ -178,8 +186,7 @@ namespace TALVAVAN.Tests
             using (CaptureRig rig = new CaptureRig())
             {
                 rig.Capture.StartAll(false);
-                foreach (DataRow r in Env.Query("SELECT ID FROM information_schema.PROCESSLIST WHERE USER='talvavan' AND ID<>CONNECTION_ID()").Rows)
-                    Env.Query("KILL " + r[0]);
+                KillProgramConnections();
                 Env.Query("RENAME TABLE callstats TO callstats_away");
                 int logged = Env.LogText.Length;
                 try
@@ -188,7 +195,7 @@ namespace TALVAVAN.Tests
                     Env.WaitUntil(() => rig.Logged("Retrying database connection"), "the retry");
                     // The reopened database has no table to read the schema of.
                     Env.WaitUntil(() => rig.Logged("ODBC error retrieving schema of database callstats table"), "the schema error");
-                    Env.WaitUntil(() => Env.LogText.Substring(logged).Contains("LOGDATARECORD: ") && Env.LogText.Substring(logged).Contains("|6135550115|"), "the record in the log file");
+                    Env.WaitUntil(() => { string added = Env.LogText.Substring(logged); return added.Contains("LOGDATARECORD: ") && added.Contains("|6135550115|"); }, "the record in the log file");
                 }
                 finally
                 {

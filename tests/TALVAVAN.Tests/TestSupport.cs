@@ -282,6 +282,19 @@ namespace TALVAVAN.Tests
         }
 
         /// <summary>
+        /// What the report stand-in prints to standard output while print runs.
+        /// </summary>
+        public static string Printed(Action print)
+        {
+            System.IO.TextWriter stdout = Console.Out;
+            System.IO.StringWriter printed = new System.IO.StringWriter();
+            Console.SetOut(printed);
+            try { print(); }
+            finally { Console.SetOut(stdout); }
+            return printed.ToString();
+        }
+
+        /// <summary>
         /// Runs a handler that opens a modal window of type T, hands the window to inspect once
         /// it is up, and closes it if inspect did not. What inspect throws is thrown here, after
         /// the window has closed. Returns whether the window opened.

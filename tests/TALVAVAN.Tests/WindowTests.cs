@@ -34,13 +34,9 @@ namespace TALVAVAN.Tests
 
             frmAlarm alarm = Application.OpenForms.OfType<frmAlarm>().Single();
             Assert.Contains("ANI: 613.555.0401", alarm.txtRecord.Text);
-            TextWriter stdout = Console.Out;
-            StringWriter printed = new StringWriter();
-            Console.SetOut(printed);
-            try { alarm.btnPrint.PerformClick(); }
-            finally { Console.SetOut(stdout); }
-            Assert.Contains("|6135550401|", printed.ToString());
-            Assert.Contains("|(abandoned call)|", printed.ToString());
+            string printed = Printed(() => alarm.btnPrint.PerformClick());
+            Assert.Contains("|6135550401|", printed);
+            Assert.Contains("|(abandoned call)|", printed);
             alarm.btnClose.PerformClick();
             Assert.Empty(Application.OpenForms.OfType<frmAlarm>());
 
@@ -68,12 +64,7 @@ namespace TALVAVAN.Tests
             }
             Assert.Equal("613.555.0402", main.txtANI.Text);
             Assert.Equal("1", main.txtLOGCurrent.Text);
-            TextWriter stdout = Console.Out;
-            StringWriter printed = new StringWriter();
-            Console.SetOut(printed);
-            try { Click(main, "btnLOGPrint_Click"); }
-            finally { Console.SetOut(stdout); }
-            Assert.Contains("|6135550402|", printed.ToString());
+            Assert.Contains("|6135550402|", Printed(() => Click(main, "btnLOGPrint_Click")));
 
             Handle(main, new DataMessage(DataMessage.MessageTypes.LOGPrinterRaw, "short\r\n"));
             Handle(main, new DataMessage(DataMessage.MessageTypes.LOGPrinterRaw, new string('x', 8200)));
