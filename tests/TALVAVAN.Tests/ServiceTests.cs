@@ -144,7 +144,7 @@ namespace TALVAVAN.Tests
                 {
                     Env.WaitUntil(() => File.Exists(lockFile) && File.ReadAllText(lockFile).Trim() != "", "the service to start");
                     service = Process.GetProcessById(int.Parse(File.ReadAllText(lockFile).Trim()));
-                    Env.WaitUntil(() => File.ReadAllText(log).Substring(logged).Contains("Client listener stopped."), "its client listener to stop");
+                    Env.WaitUntil(() => File.Exists(log) && File.ReadAllText(log).Substring(logged).Contains("Client listener stopped."), "its client listener to stop");
                     Thread.Sleep(1000);
                     Assert.False(service.HasExited);
                 }
