@@ -17,8 +17,8 @@ namespace GALVILIX
     public partial class DataCapture
     {
         //Declare variables used throughout
-        private IntPtr hLOGCommPort = new IntPtr(-1);
-        private IntPtr hRTCommPort = new IntPtr(-1);
+        private IntPtr hLOGCommPort = new IntPtr(INVALID_HANDLE_VALUE);
+        private IntPtr hRTCommPort = new IntPtr(INVALID_HANDLE_VALUE);
 
         private ManualResetEvent hLOGCOmmPortEvt = new ManualResetEvent(false);
         private ManualResetEvent hRTCOmmPortEvt = new ManualResetEvent(false);
@@ -320,13 +320,13 @@ namespace GALVILIX
                 case 0:
                     // A handle of 0 or -1 means the port is not open, so the port is opened only
                     // then.
-                    if ((hLOGCommPort.ToInt32() == 0) || (hLOGCommPort.ToInt32() == -1))
+                    if ((hLOGCommPort.ToInt32() == 0) || (hLOGCommPort.ToInt32() == INVALID_HANDLE_VALUE))
                     {
                         SetupSerialPort(ref hLOGCommPort, PDCSettings.LOGPortName, PDCSettings.LOGPortSpeed, PDCSettings.LOGParity, PDCSettings.LOGDataBits, PDCSettings.LOGStopBits, PDCSettings.LOGFlowControl);
                     }
                     // If setup left the handle invalid, or an I/O thread is already running, no
                     // new thread is started.
-                    if ((hLOGCommPort.ToInt32() == 0) || (hLOGCommPort.ToInt32() == -1) || ((threadLOGCommIO != null) && (threadLOGCommIO.IsAlive == true)))
+                    if ((hLOGCommPort.ToInt32() == 0) || (hLOGCommPort.ToInt32() == INVALID_HANDLE_VALUE) || ((threadLOGCommIO != null) && (threadLOGCommIO.IsAlive == true)))
                         return;
                     try
                     {
@@ -377,11 +377,11 @@ namespace GALVILIX
             {
                 //SerialPort Mode
                 case 0:
-                    if ((hRTCommPort.ToInt32() == 0) || (hRTCommPort.ToInt32() == -1))
+                    if ((hRTCommPort.ToInt32() == 0) || (hRTCommPort.ToInt32() == INVALID_HANDLE_VALUE))
                     {
                         SetupSerialPort(ref hRTCommPort, PDCSettings.RTPortName, PDCSettings.RTPortSpeed, PDCSettings.RTParity, PDCSettings.RTDataBits, PDCSettings.RTStopBits, PDCSettings.RTFlowControl);
                     }
-                    if ((hRTCommPort.ToInt32() == 0) || (hRTCommPort.ToInt32() == -1) || ((threadRTPCommIO != null) && (threadRTPCommIO.IsAlive == true)))
+                    if ((hRTCommPort.ToInt32() == 0) || (hRTCommPort.ToInt32() == INVALID_HANDLE_VALUE) || ((threadRTPCommIO != null) && (threadRTPCommIO.IsAlive == true)))
                         return;
                     try
                     {

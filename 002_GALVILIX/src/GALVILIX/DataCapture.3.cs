@@ -44,13 +44,13 @@ namespace GALVILIX
                             if (StorageQueueSync.Count > 0)
                             {
                                 StorageQueueEntryPtr = (StorageQueueEntry)StorageQueueSync.Dequeue();
-                                // Slot 23 mirrors the storage queue depth. It is published to
+                                // This slot mirrors the storage queue depth. It is published to
                                 // listeners when the queue drains.
-                                Statistics[23] = StorageQueueSync.Count;
+                                Statistics[(int)StatisticsFields.StorageQueue] = StorageQueueSync.Count;
                             }
                             else
                             {
-                                Statistics[23] = 0;
+                                Statistics[(int)StatisticsFields.StorageQueue] = 0;
                                 StorageQueueEntryPtr = null;
                                 OnDataCaptured(new DataMessage(Statistics));
 
@@ -322,11 +322,11 @@ namespace GALVILIX
                             if (RecordQueueSync.Count > 0)
                             {
                                 RecordQueueEntryPtr = (RecordQueueEntry)RecordQueueSync.Dequeue();
-                                Statistics[22] = RecordQueueSync.Count;
+                                Statistics[(int)StatisticsFields.RecordQueue] = RecordQueueSync.Count;
                             }
                             else
                             {
-                                Statistics[22] = 0;
+                                Statistics[(int)StatisticsFields.RecordQueue] = 0;
                                 RecordQueueEntryPtr = null;
                                 OnDataCaptured(new DataMessage(Statistics));
 
@@ -433,7 +433,7 @@ namespace GALVILIX
                                         for (i = 0; i < sRCER.GetLength(0); i++) if (sRCER[(int)i] != null) if (sRCER[(int)i] == "") sRCER[(int)i] = null;
 
                                         OnDataCaptured(new DataMessage(DataMessage.MessageTypes.LOGPrinterFields, sRCER));
-                                        Increment_Statistics(3);
+                                        Increment_Statistics((int)StatisticsFields.LOGRecordParsed);
 
                                         StorageQueueEntryPtr = new StorageQueueEntry(RecordQueueEntryPtr.Type, sRCER, RecordQueueEntryPtr.DataRecord, LastLOGMatchIndex);
                                     }
@@ -441,7 +441,7 @@ namespace GALVILIX
                                     {
                                         // Log unparseable records for later pattern analysis and debugging
                                         PDCLogger.Log("Unable to parse LOG printer record", RecordQueueEntryPtr.DataRecord);
-                                        Increment_Statistics(4);
+                                        Increment_Statistics((int)StatisticsFields.LOGRecordUnparseable);
                                     }
 
                                     break;
@@ -499,7 +499,7 @@ namespace GALVILIX
                                             if (sRTP[(int)i] != null) if (sRTP[(int)i] == "") sRTP[(int)i] = null;
 
                                         OnDataCaptured(new DataMessage(DataMessage.MessageTypes.RTPrinterFields, sRTP));
-                                        Increment_Statistics(8);
+                                        Increment_Statistics((int)StatisticsFields.RTRecordParsed);
 
                                         StorageQueueEntryPtr = new StorageQueueEntry(RecordQueueEntryPtr.Type, sRTP, RecordQueueEntryPtr.DataRecord, LastRTMatchIndex);
                                     }
@@ -507,13 +507,13 @@ namespace GALVILIX
                                     {
                                         // Log unparseable records for later pattern analysis and debugging
                                         PDCLogger.Log("Unable to parse Realtime printer record", RecordQueueEntryPtr.DataRecord);
-                                        Increment_Statistics(9);
+                                        Increment_Statistics((int)StatisticsFields.RTRecordUnparseable);
                                     }
 
                                     break;
                             }
 
-                            Statistics[23] = StorageQueueSync.Count;
+                            Statistics[(int)StatisticsFields.StorageQueue] = StorageQueueSync.Count;
                             OnDataCaptured(new DataMessage(Statistics));
 
                             // And update DB
@@ -588,7 +588,7 @@ namespace GALVILIX
             {
                 // A handle of 0 or -1 is treated as "not open". Any other value is closed first,
                 // so calling this again reconfigures an already-open port.
-                if ((hCommPort.ToInt32() != 0) & (hCommPort.ToInt32() != -1))
+                if ((hCommPort.ToInt32() != 0) & (hCommPort.ToInt32() != INVALID_HANDLE_VALUE))
                 {
                     // Port already open. Shut it down before reopening
                     if (!CloseHandle(hCommPort))
@@ -609,7 +609,7 @@ namespace GALVILIX
                 }
 
                 // Get handle to serial port
-                hCommPort = CreateFile(PortName, GENERIC_READ | GENERIC_WRITE, 0/*Exclusive*/, 0, OPEN_EXISTING, 0x40000000/*FILE_FLAG_OVERLAPPED*/, 0);
+                hCommPort = CreateFile(PortName, GENERIC_READ | GENERIC_WRITE, 0/*Exclusive*/, 0, OPEN_EXISTING, FILE_FLAG_OVERLAPPED, 0);
                 if (hCommPort.ToInt32() == INVALID_HANDLE_VALUE)
                 {
                     throw new ApplicationException("Error opening serial port " + PortName, new Win32Exception());
@@ -671,7 +671,7 @@ namespace GALVILIX
                 }
 
                 // Set event mask
-                if (SetCommMask(hCommPort, 0x0002/*EV_RXFLAG*/ | EV_ERR) == 0)
+                if (SetCommMask(hCommPort, (int)EventMasks.EV_RXFLAG | EV_ERR) == 0)
                 {
                     throw new ApplicationException("Error setting event mask for serial port " + PortName, new Win32Exception());
                 }
@@ -718,7 +718,7 @@ namespace GALVILIX
                     if (StrBufPtr.ToString(0, MatchPtr.Index).Trim('\n').Length != 0)
                     {
                         PDCLogger.Log( "Removed unprocessed characters from printer buffer:", StrBufPtr.ToString(0, MatchPtr.Index));
-                        Increment_Statistics((MessageType == DataMessage.MessageTypes.LOGPrinterRaw) ? 2 : 7);
+                        Increment_Statistics((int)(MessageType == DataMessage.MessageTypes.LOGPrinterRaw ? StatisticsFields.LOGTextDiscarded : StatisticsFields.RTTextDiscarded));
                     }
                 }
 
@@ -752,7 +752,7 @@ namespace GALVILIX
             if (StrBufPtr.Length > 2048 && MatchCount == 0)
             {
                 // No more matches and we've built up a lot of junk.  We may have missed the termination string.
-                Increment_Statistics((MessageType == DataMessage.MessageTypes.LOGPrinterRaw) ? 2 : 7);
+                Increment_Statistics((int)(MessageType == DataMessage.MessageTypes.LOGPrinterRaw ? StatisticsFields.LOGTextDiscarded : StatisticsFields.RTTextDiscarded));
 
                 OnDataCaptured(new DataMessage(MessageType, StrBufPtr.ToString(), Statistics));
 
@@ -837,7 +837,7 @@ namespace GALVILIX
                             PDCLogger.Log("Realtime printer serial port comm error: " + messageBuilder.ToString(), true);
                         }
 
-                        Increment_Statistics(6);
+                        Increment_Statistics((int)StatisticsFields.RTCommError);
                     }
                     while (stat.cbInQue > 0)
                         {
@@ -852,7 +852,7 @@ namespace GALVILIX
                                 else
                                 {
                                     // Block until ReadFile completes
-                                    if (WaitForSingleObject(povlpRTCommWait.hEvent, INFINITE) != 0)
+                                    if (WaitForSingleObject(povlpRTCommWait.hEvent, INFINITE) != WAIT_OBJECT_0)
                                     {
                                         throw new ApplicationException("Error waiting for Realtime printer serial port I/O to complete", new Win32Exception());
                                     }
@@ -868,7 +868,7 @@ namespace GALVILIX
                             // earlier, longer read remains.
                             TempStrBuf.Length = dwStoredflags;
 
-                            Increment_Statistics(5);
+                            Increment_Statistics((int)StatisticsFields.RTDataReceived);
 
                             // Clear CommError and continue
                             if (ClearCommError(hRTCommPort, out ce, out stat) == 0)
@@ -1012,7 +1012,7 @@ namespace GALVILIX
                         // Remote close?
                         if (bytesReceived == 0) break;
 
-                        Increment_Statistics(5);
+                        Increment_Statistics((int)StatisticsFields.RTDataReceived);
 
                         // ASCII decoding turns any byte above 127 into '?'.
                         RTStrBuf.Append(Encoding.ASCII.GetString(socketBuffer, 0, bytesReceived));

@@ -70,10 +70,10 @@ namespace GALVILIX
                 if ((t != null) && t.IsAlive && !t.Join(5000))
                     t.Abort();
             }
-            if ((hLOGCommPort.ToInt32() != 0) && (hLOGCommPort.ToInt32() != -1) && CloseHandle(hLOGCommPort))
-                hLOGCommPort = new IntPtr(-1);
-            if ((hRTCommPort.ToInt32() != 0) && (hRTCommPort.ToInt32() != -1) && CloseHandle(hRTCommPort))
-                hRTCommPort = new IntPtr(-1);
+            if ((hLOGCommPort.ToInt32() != 0) && (hLOGCommPort.ToInt32() != INVALID_HANDLE_VALUE) && CloseHandle(hLOGCommPort))
+                hLOGCommPort = new IntPtr(INVALID_HANDLE_VALUE);
+            if ((hRTCommPort.ToInt32() != 0) && (hRTCommPort.ToInt32() != INVALID_HANDLE_VALUE) && CloseHandle(hRTCommPort))
+                hRTCommPort = new IntPtr(INVALID_HANDLE_VALUE);
 
             StopProcessing();
             CloseDatabases();
@@ -261,7 +261,7 @@ namespace GALVILIX
                             PDCLogger.Log("LOG printer serial port comm error: " + messageBuilder.ToString(), true);
                         }
 
-                        Increment_Statistics(1);
+                        Increment_Statistics((int)StatisticsFields.LOGCommError);
                     }
                     while (stat.cbInQue > 0)
                     {
@@ -273,14 +273,14 @@ namespace GALVILIX
                                 throw new ApplicationException("Error reading LOG printer serial port", eException);
 
                             // Block until ReadFile completes
-                            if (WaitForSingleObject(povlpLOGCommWait.hEvent, INFINITE) != 0)
+                            if (WaitForSingleObject(povlpLOGCommWait.hEvent, INFINITE) != WAIT_OBJECT_0)
                                 throw new ApplicationException("Error waiting for LOG printer serial port I/O to complete", new Win32Exception());
                             if (GetOverlappedResult(hLOGCommPort, ref povlpLOGCommWait, out dwStoredflags, 0) == 0)
                                 throw new ApplicationException("Error retrieving LOG printer serial port overlapped I/O result", new Win32Exception());
                         }
                         TempStrBuf.Length = dwStoredflags;
 
-                        Increment_Statistics(0);
+                        Increment_Statistics((int)StatisticsFields.LOGDataReceived);
 
                         if (ClearCommError(hLOGCommPort, out ce, out stat) == 0)
                             throw new ApplicationException("Error clearing LOG printer serial port error", new Win32Exception());
@@ -389,7 +389,7 @@ namespace GALVILIX
                         bytesReceived = clientSocket.EndReceive(asyncSocketOperation, out receiveError);
                         if (bytesReceived == 0) break;
 
-                        Increment_Statistics(0);
+                        Increment_Statistics((int)StatisticsFields.LOGDataReceived);
 
                         LOGStrBuf.Append(Encoding.ASCII.GetString(socketBuffer, 0, bytesReceived));
 

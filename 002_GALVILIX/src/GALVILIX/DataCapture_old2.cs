@@ -54,8 +54,8 @@ namespace GALVILIX
                         // Answered calls may differ by up to 30 seconds between feeds. The learned
                         // offset then decides among the candidates.
                         SQLString.Append("(AnswerTime BETWEEN @DateTimeLower AND @DateTimeUpper)");
-                        SQLcmd.Parameters.AddWithValue("@DateTimeLower", RTDate.AddSeconds(-30));
-                        SQLcmd.Parameters.AddWithValue("@DateTimeUpper", RTDate.AddSeconds(+30));
+                        SQLcmd.Parameters.AddWithValue("@DateTimeLower", RTDate.AddSeconds(-MatchWindow));
+                        SQLcmd.Parameters.AddWithValue("@DateTimeUpper", RTDate.AddSeconds(+MatchWindow));
                     }
                     else
                     {
@@ -119,7 +119,7 @@ namespace GALVILIX
                         if (!IsAbandoned)
                         {
                             // does the offset seem valid
-                            if ((SQL_CountOffset != 0) && Math.Abs(X) > 15)
+                            if ((SQL_CountOffset != 0) && Math.Abs(X) > MaxDiffFromMean)
                             {
                                 // no, invalid offset use URI match
                                 if (PDCSettings.Trace)
@@ -165,7 +165,7 @@ namespace GALVILIX
                             // Before any offset is learned, every candidate is eligible and the
                             // one nearest 0.0 wins. If no candidate is within 15 seconds, SQLDRLOG
                             // stays null and a new row is inserted.
-                            if ((SQL_CountOffset == 0) || (XX <= 15))
+                            if ((SQL_CountOffset == 0) || (XX <= MaxDiffFromMean))
                             {
                                 if (XX < X)
                                 {
@@ -285,8 +285,8 @@ namespace GALVILIX
                         // Abandoned real-time rows are excluded here because they are matched only
                         // through the exact-time branch below.
                         SQLString.Append("(RTCallTime BETWEEN @DateTimeLower AND @DateTimeUpper) AND (RTPosition<>'(abandoned call)')");
-                        SQLcmd.Parameters.AddWithValue("@DateTimeLower", LOGDate.AddSeconds(-30));
-                        SQLcmd.Parameters.AddWithValue("@DateTimeUpper", LOGDate.AddSeconds(+30));
+                        SQLcmd.Parameters.AddWithValue("@DateTimeLower", LOGDate.AddSeconds(-MatchWindow));
+                        SQLcmd.Parameters.AddWithValue("@DateTimeUpper", LOGDate.AddSeconds(+MatchWindow));
                     }
                     else
                     {
@@ -343,7 +343,7 @@ namespace GALVILIX
                         if (!IsAbandoned)
                         {
                             // does the offset seem valid
-                            if ((SQL_CountOffset != 0) && Math.Abs(X) > 15)
+                            if ((SQL_CountOffset != 0) && Math.Abs(X) > MaxDiffFromMean)
                             {
                                 // no, invalid offset use URI match
                                 if (PDCSettings.Trace)
@@ -385,7 +385,7 @@ namespace GALVILIX
 
                             // Same selection rules as in SQLStoreRTP: strict less-than keeps the
                             // first of equal rows, and no eligible row means an insert.
-                            if ((SQL_CountOffset == 0) || (XX <= 15))
+                            if ((SQL_CountOffset == 0) || (XX <= MaxDiffFromMean))
                             {
                                 if (XX < X)
                                 {
@@ -540,8 +540,8 @@ namespace GALVILIX
 
             DateTime D_OFFER, D_DISC;
             string D_PREFIX;
-            // One slot for each of RCERFields 0 to 12; IDX_RCER_* must fall inside this range.
-            string[] Fields = new string[13];
+            // One slot for each of RCERFields 0 to iMaxRCER; IDX_RCER_* must fall inside this range.
+            string[] Fields = new string[iMaxRCER + 1];
             Match MX;
 
             // this just simplifies the parsing/coding
@@ -553,11 +553,11 @@ namespace GALVILIX
                 // everything is now treated like a single RCER record
                 // String.Insert throws when the index is past the end, so a short line gets no
                 // padding.
-                if (RCER1.Length >= RCERFields[2].Index + 8)
-                    RCER1 = RCER1.Insert(RCERFields[2].Index + 8, "        ");
-                RCER1 = RCER1.PadRight(RCERFields[9].Index);
-                if (RCER2.Length >= RCERFields[IDX_RCER_XFR_PSAPNAME].Index - RCERFields[9].Index + 8)
-                    RCER2 = RCER2.Insert(RCERFields[IDX_RCER_XFR_PSAPNAME].Index - RCERFields[9].Index + 8, "        ");
+                if (RCER1.Length >= RCERFields[IDX_RCER_PSAPNAME].Index + 8)
+                    RCER1 = RCER1.Insert(RCERFields[IDX_RCER_PSAPNAME].Index + 8, "        ");
+                RCER1 = RCER1.PadRight(RCERFields[IDX_RCER_XFR_DN].Index);
+                if (RCER2.Length >= RCERFields[IDX_RCER_XFR_PSAPNAME].Index - RCERFields[IDX_RCER_XFR_DN].Index + 8)
+                    RCER2 = RCER2.Insert(RCERFields[IDX_RCER_XFR_PSAPNAME].Index - RCERFields[IDX_RCER_XFR_DN].Index + 8, "        ");
                 // RCER2 is used only when LastLOGMatchIndex is 1; in every other case RCER1 is
                 // parsed alone.
                 sRCER = RCER1 + RCER2;
@@ -571,20 +571,20 @@ namespace GALVILIX
                 sRCER = sRCER.Replace("\r\n", "").Trim();
 
                 // extract all the fields
-                for (int i=0; i <= 12; i++)
+                for (int i=0; i <= iMaxRCER; i++)
                     if (RCERFields[i].Index + RCERFields[i].Length <= sRCER.Length)
                         Fields[i] = sRCER.Substring(RCERFields[i].Index, RCERFields[i].Length).Trim();
 
                 // make sure all the required fields have a value, then check their format
-                if ((Fields[0] == null) || 
-                    (Fields[1] == null) ||
-                    (Fields[2] == null) ||
-                    (Fields[3] == null) ||
-                    (Fields[4] == null) ||
-                    (Fields[5] == null) ||
-                    (Fields[6] == null) ||
-                    (Fields[7] == null) ||
-                    (Fields[8] == null))
+                if ((Fields[IDX_RCER_DATE] == null) || 
+                    (Fields[IDX_RCER_ANI] == null) ||
+                    (Fields[IDX_RCER_PSAPNAME] == null) ||
+                    (Fields[IDX_RCER_POSID] == null) ||
+                    (Fields[IDX_RCER_LOGIN] == null) ||
+                    (Fields[IDX_RCER_OFFER] == null) ||
+                    (Fields[IDX_RCER_ANSW] == null) ||
+                    (Fields[IDX_RCER_XFR] == null) ||
+                    (Fields[IDX_RCER_DISC] == null))
                 {
                     PDCLogger.Log("Invalid RCER record: " + sRCER);
                     return false;
@@ -595,7 +595,7 @@ namespace GALVILIX
                 // The record date is read as yy/mm/dd. The first two digits of the current year
                 // are placed before the two-digit year, and the month number is turned into its
                 // Months name.
-                MX = DateRegEx.Match(Fields[0]);
+                MX = DateRegEx.Match(Fields[IDX_RCER_DATE]);
                 if (MX.Success)
                 {
                     try
@@ -622,7 +622,7 @@ namespace GALVILIX
                 {
                     // Disconnect is the anchor time; the other times are moved back a day when
                     // they would fall after it.
-                    D_DISC = DateTime.Parse(D_PREFIX+Fields[8]);
+                    D_DISC = DateTime.Parse(D_PREFIX+Fields[IDX_RCER_DISC]);
                     DISC = D_DISC.ToString(DateFormat);
                 }
                 catch
@@ -634,7 +634,7 @@ namespace GALVILIX
                 // validate OFFER time format
                 try
                 {
-                    D_OFFER = DateTime.Parse(D_PREFIX+Fields[5]);
+                    D_OFFER = DateTime.Parse(D_PREFIX+Fields[IDX_RCER_OFFER]);
                     // An offer later than the disconnect means the call crossed midnight. For
                     // example, offer 23:59:50 with disconnect 00:00:20 puts the offer on the
                     // previous day.
@@ -649,12 +649,12 @@ namespace GALVILIX
                 }
                 
                 // validate ANSW time format
-                if (Fields[6] != "NO ANSW")
+                if (Fields[IDX_RCER_ANSW] != "NO ANSW")
                 {
                     try
                     {
                         // D_OFFER is reused here to hold the answer time.
-                        D_OFFER = DateTime.Parse(D_PREFIX+Fields[6]);
+                        D_OFFER = DateTime.Parse(D_PREFIX+Fields[IDX_RCER_ANSW]);
                         if (D_OFFER > D_DISC)
                             D_OFFER = D_OFFER.AddDays(-1);
                         ANSW = D_OFFER.ToString(DateFormat);
@@ -667,11 +667,11 @@ namespace GALVILIX
                 }
 
                 // validate XFR time format
-                if ((Fields[7] != "NO XFR") && (Fields[7] != ""))
+                if ((Fields[IDX_RCER_XFR] != "NO XFR") && (Fields[IDX_RCER_XFR] != ""))
                 {
                     try
                     {
-                        D_OFFER = DateTime.Parse(D_PREFIX+Fields[7]);
+                        D_OFFER = DateTime.Parse(D_PREFIX+Fields[IDX_RCER_XFR]);
                         if (D_OFFER > D_DISC)
                             D_OFFER = D_OFFER.AddDays(-1);
                         XFR = D_OFFER.ToString(DateFormat);
@@ -702,14 +702,14 @@ namespace GALVILIX
                 }
 
                 // validate other required fields
-                if ((ANI = Fields[1]) == "")
+                if ((ANI = Fields[IDX_RCER_ANI]) == "")
                 {
                     // ANI has already been assigned, so the caller sees the empty value even
                     // though false is returned.
                     PDCLogger.Log("Invalid RCER record: " + sRCER);
                     return false;
                 }
-                if ((PSAPNAME = Fields[2]) == "")
+                if ((PSAPNAME = Fields[IDX_RCER_PSAPNAME]) == "")
                 {
                     // PSAPNAME has already been assigned, so the caller sees the empty value even
                     // though false is returned.
@@ -718,16 +718,16 @@ namespace GALVILIX
                 }
 
                 // validate other optional fields
-                if (Fields[3] != "")
-                    POSID = Fields[3];
-                if (Fields[4] != "")
-                    LOGIN = Fields[4];
+                if (Fields[IDX_RCER_POSID] != "")
+                    POSID = Fields[IDX_RCER_POSID];
+                if (Fields[IDX_RCER_LOGIN] != "")
+                    LOGIN = Fields[IDX_RCER_LOGIN];
                 // The transfer fields sit at the end of the record and may be null when the record
                 // is short.
                 if ((Fields[IDX_RCER_XFR_PSAPNAME] != null) && (Fields[IDX_RCER_XFR_PSAPNAME] != ""))
                     XFR_PSAPNAME = Fields[IDX_RCER_XFR_PSAPNAME];
-                if ((Fields[9] != null) && (Fields[9] != ""))
-                    XFR_DN = Fields[9];
+                if ((Fields[IDX_RCER_XFR_DN] != null) && (Fields[IDX_RCER_XFR_DN] != ""))
+                    XFR_DN = Fields[IDX_RCER_XFR_DN];
             }
             catch (Exception e)
             {
