@@ -119,7 +119,7 @@ namespace GALVILIX
             LOGFields.ResultText
         };
 
-        //Fields thare can be updated using the rtx levels of ptr
+        //Fields that can be updated using the rtx levels of ptr
         private RTPFields[] RTPUpdateFields = {
             RTPFields.RTCaptureTime,
             RTPFields.RTCallTime,

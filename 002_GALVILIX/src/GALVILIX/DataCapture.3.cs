@@ -622,7 +622,7 @@ namespace GALVILIX
                     throw new ApplicationException("Error setting buffer size for serial port " + PortName, new Win32Exception());
                 }
 
-                // Retreive the current settings
+                // Retrieve the current settings
                 DCB dcbSerialParams;
                 if (GetCommState(hCommPort, out dcbSerialParams) == 0)
                 {

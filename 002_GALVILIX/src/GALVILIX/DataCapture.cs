@@ -8,7 +8,7 @@ namespace GALVILIX
 {
     public partial class DataCapture
     {
-				#region Constant Defination
+				#region Constant Definition
         /// <summary>
         /// Each RCER index is defined from the one before it, giving positions 0 through 12.
         /// Inserting a name in the middle shifts every later index by one.
@@ -534,7 +534,7 @@ namespace GALVILIX
         private int ODBC_CountOffset = 0;	// The number of samples that are included in the average
         private double ODBC_AverageOffset = 0;
 
-        // MYSQL specific offset computation variables
+        // SQL Server specific offset computation variables
         private int SQL_TotalOffset = 0;	// A running total of the Timer Offset used to compute the average
         private int SQL_CountOffset = 0;	// The number of samples that are included in the average
         private double SQL_AverageOffset = 0;

@@ -683,7 +683,7 @@ namespace GALVILIX
                     }
                 }
 
-                // validate TANSFER ANSW time format
+                // validate TRANSFER ANSW time format
                 if ((Fields[IDX_RCER_XFR_ANSW] != null) && (Fields[IDX_RCER_XFR_ANSW] != "NO ANSW") && (Fields[IDX_RCER_XFR_ANSW] != ""))
                 {
                     try
