@@ -1,7 +1,6 @@
 using System;
 using System.Net.Sockets;
 using System.IO;
-using System.Runtime.InteropServices;
 using System.Runtime.Serialization;
 using System.Runtime.Serialization.Formatters.Binary;
 using System.Threading;
@@ -185,8 +184,7 @@ public class SmartConnection
         if (m_State == 1)
         {
             m_BufferStream.Write(m_ClientBuffer, 0, count);
-            int Header = 0;
-            Header = Marshal.SizeOf(Header);
+            int Header = sizeof(int);
 
             if (m_BufferStream.Length >= Header)
             {

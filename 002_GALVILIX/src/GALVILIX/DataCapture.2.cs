@@ -252,10 +252,10 @@ namespace GALVILIX
         /// </summary>
         public void StopProcessing()
         {
-            System.Windows.Forms.Cursor varNotUsed = default(System.Windows.Forms.Cursor);
+            System.Windows.Forms.Cursor savedCursor = default(System.Windows.Forms.Cursor);
             if ((m_SyncObj != null))
             {
-                varNotUsed = m_SyncObj.Cursor;
+                savedCursor = m_SyncObj.Cursor;
                 m_SyncObj.Cursor = System.Windows.Forms.Cursors.WaitCursor;
             }
             //Stop the two processing threads
@@ -296,8 +296,8 @@ namespace GALVILIX
             }
             // The cursor is restored only if one was saved, which happens only when m_SyncObj is
             // not null.
-            if (varNotUsed != null)
-                m_SyncObj.Cursor = varNotUsed;
+            if (savedCursor != null)
+                m_SyncObj.Cursor = savedCursor;
         }
 
         public void StartLOGPrinter()
@@ -311,10 +311,9 @@ namespace GALVILIX
             m_bStopLOGPrinter = false;
 
             // Start the transparent printer processing thread
-            int LOGPort = Convert.ToInt32(PDCSettings.LOGUseTCPIP);
             // Convert.ToInt32 turns the boolean setting into 0 or 1, which picks serial mode or
             // socket mode.
-            switch (LOGPort)
+            switch (Convert.ToInt32(PDCSettings.LOGUseTCPIP))
             {
                 //SerialPort Mode
                 case 0:
@@ -372,8 +371,7 @@ namespace GALVILIX
             m_bStopRTPrinter = false;
 
             // Start the realtime printer processing thread
-            int RTPort = Convert.ToInt32(PDCSettings.RTUseTCPIP);
-            switch (RTPort)
+            switch (Convert.ToInt32(PDCSettings.RTUseTCPIP))
             {
                 //SerialPort Mode
                 case 0:

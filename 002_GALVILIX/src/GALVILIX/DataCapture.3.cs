@@ -430,7 +430,7 @@ namespace GALVILIX
 
                                         // Empty fields become null, so the databases receive NULL
                                         // rather than an empty string.
-                                        for (i = 0; i < sRCER.GetLength(0); i++) if (sRCER[(int)i] != null) if (sRCER[(int)i] == "") sRCER[(int)i] = null;
+                                        for (i = 0; i < sRCER.GetLength(0); i++) if (sRCER[i] != null) if (sRCER[i] == "") sRCER[i] = null;
 
                                         OnDataCaptured(new DataMessage(DataMessage.MessageTypes.LOGPrinterFields, sRCER));
                                         Increment_Statistics((int)StatisticsFields.LOGRecordParsed);
@@ -496,7 +496,7 @@ namespace GALVILIX
                                         sRTP[(int)RTPFields.LSPPhone] = MatchPtr.Groups["LSPPhone"].Value.Trim().Replace("(", "").Replace(")", "").Replace("-", "").Replace(" ", "");
 
                                         for (i = 0; i < sRTP.GetLength(0); i++)
-                                            if (sRTP[(int)i] != null) if (sRTP[(int)i] == "") sRTP[(int)i] = null;
+                                            if (sRTP[i] != null) if (sRTP[i] == "") sRTP[i] = null;
 
                                         OnDataCaptured(new DataMessage(DataMessage.MessageTypes.RTPrinterFields, sRTP));
                                         Increment_Statistics((int)StatisticsFields.RTRecordParsed);
