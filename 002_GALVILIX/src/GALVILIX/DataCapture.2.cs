@@ -20,8 +20,8 @@ namespace GALVILIX
         private IntPtr hLOGCommPort = new IntPtr(INVALID_HANDLE_VALUE);
         private IntPtr hRTCommPort = new IntPtr(INVALID_HANDLE_VALUE);
 
-        private ManualResetEvent hLOGCOmmPortEvt = new ManualResetEvent(false);
-        private ManualResetEvent hRTCOmmPortEvt = new ManualResetEvent(false);
+        private ManualResetEvent hLOGCommPortEvt = new ManualResetEvent(false);
+        private ManualResetEvent hRTCommPortEvt = new ManualResetEvent(false);
         private ManualResetEvent hWakeUpEvt = new ManualResetEvent(false);
 
         /// <summary>

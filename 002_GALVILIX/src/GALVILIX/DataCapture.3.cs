@@ -774,12 +774,12 @@ namespace GALVILIX
             COMSTAT stat;
             CommErrorMasks ce;
             StringBuilder messageBuilder = new StringBuilder(256);
-            WaitHandle[] wh = new WaitHandle[2] { hRTCOmmPortEvt, hWakeUpEvt };
-            int dwStoredflags;
+            WaitHandle[] wh = new WaitHandle[2] { hRTCommPortEvt, hWakeUpEvt };
+            int dwBytesTransferred;
             StringBuilder TempStrBuf = new StringBuilder(16 * 1024);  // Local buffer
             StringBuilder RTStrBuf = new StringBuilder(32767);  // Printer buffer
 
-            povlpRTCommWait.hEvent = hRTCOmmPortEvt.SafeWaitHandle.DangerousGetHandle();
+            povlpRTCommWait.hEvent = hRTCommPortEvt.SafeWaitHandle.DangerousGetHandle();
 
             try  // Finally checks for restart needed
             {
@@ -812,7 +812,7 @@ namespace GALVILIX
                     while (iRetVal != 0);   // Get out when port event detected
 
                     // Clear CommError and see how many bytes available to read
-                    if (GetOverlappedResult(hRTCommPort, ref povlpRTCommWait, out dwStoredflags, 0) == 0)
+                    if (GetOverlappedResult(hRTCommPort, ref povlpRTCommWait, out dwBytesTransferred, 0) == 0)
                     {
                         throw new ApplicationException("Error retrieving Realtime printer serial port overlapped I/O result", new Win32Exception());
                     }
@@ -842,7 +842,7 @@ namespace GALVILIX
                     while (stat.cbInQue > 0)
                         {
                             // Read available data into buffer
-                            if (ReadFile(hRTCommPort, TempStrBuf, stat.cbInQue, out dwStoredflags, ref povlpRTCommWait) == 0)
+                            if (ReadFile(hRTCommPort, TempStrBuf, stat.cbInQue, out dwBytesTransferred, ref povlpRTCommWait) == 0)
                             {
                                 Win32Exception eException = new Win32Exception();
                                 if (eException.NativeErrorCode != ERROR_IO_PENDING)
@@ -858,7 +858,7 @@ namespace GALVILIX
                                     }
 
                                     // Read completed, see how many bytes written
-                                    if (GetOverlappedResult(hRTCommPort, ref povlpRTCommWait, out dwStoredflags, 0) == 0)
+                                    if (GetOverlappedResult(hRTCommPort, ref povlpRTCommWait, out dwBytesTransferred, 0) == 0)
                                     {
                                         throw new ApplicationException("Error retrieving Realtime printer serial port overlapped I/O result", new Win32Exception());
                                     }
@@ -866,7 +866,7 @@ namespace GALVILIX
                             }
                             // The buffer is cut to the bytes actually read, so nothing from an
                             // earlier, longer read remains.
-                            TempStrBuf.Length = dwStoredflags;
+                            TempStrBuf.Length = dwBytesTransferred;
 
                             Increment_Statistics((int)StatisticsFields.RTDataReceived);
 

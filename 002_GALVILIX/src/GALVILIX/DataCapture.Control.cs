@@ -212,12 +212,12 @@ namespace GALVILIX
             COMSTAT stat;
             CommErrorMasks ce;
             StringBuilder messageBuilder = new StringBuilder(256);
-            WaitHandle[] wh = new WaitHandle[2] { hLOGCOmmPortEvt, hWakeUpEvt };
-            int dwStoredflags;
+            WaitHandle[] wh = new WaitHandle[2] { hLOGCommPortEvt, hWakeUpEvt };
+            int dwBytesTransferred;
             StringBuilder TempStrBuf = new StringBuilder(16 * 1024);  // Local buffer
             StringBuilder LOGStrBuf = new StringBuilder(32767);  // Printer buffer
 
-            povlpLOGCommWait.hEvent = hLOGCOmmPortEvt.SafeWaitHandle.DangerousGetHandle();
+            povlpLOGCommWait.hEvent = hLOGCommPortEvt.SafeWaitHandle.DangerousGetHandle();
 
             try  // Finally checks for restart needed
             {
@@ -241,7 +241,7 @@ namespace GALVILIX
                     }
                     while (iRetVal != 0);
 
-                    if (GetOverlappedResult(hLOGCommPort, ref povlpLOGCommWait, out dwStoredflags, 0) == 0)
+                    if (GetOverlappedResult(hLOGCommPort, ref povlpLOGCommWait, out dwBytesTransferred, 0) == 0)
                         throw new ApplicationException("Error retrieving LOG printer serial port overlapped I/O result", new Win32Exception());
 
                     // Handle comm errors, if any
@@ -266,7 +266,7 @@ namespace GALVILIX
                     while (stat.cbInQue > 0)
                     {
                         // Read available data into buffer
-                        if (ReadFile(hLOGCommPort, TempStrBuf, stat.cbInQue, out dwStoredflags, ref povlpLOGCommWait) == 0)
+                        if (ReadFile(hLOGCommPort, TempStrBuf, stat.cbInQue, out dwBytesTransferred, ref povlpLOGCommWait) == 0)
                         {
                             Win32Exception eException = new Win32Exception();
                             if (eException.NativeErrorCode != ERROR_IO_PENDING)
@@ -275,10 +275,10 @@ namespace GALVILIX
                             // Block until ReadFile completes
                             if (WaitForSingleObject(povlpLOGCommWait.hEvent, INFINITE) != WAIT_OBJECT_0)
                                 throw new ApplicationException("Error waiting for LOG printer serial port I/O to complete", new Win32Exception());
-                            if (GetOverlappedResult(hLOGCommPort, ref povlpLOGCommWait, out dwStoredflags, 0) == 0)
+                            if (GetOverlappedResult(hLOGCommPort, ref povlpLOGCommWait, out dwBytesTransferred, 0) == 0)
                                 throw new ApplicationException("Error retrieving LOG printer serial port overlapped I/O result", new Win32Exception());
                         }
-                        TempStrBuf.Length = dwStoredflags;
+                        TempStrBuf.Length = dwBytesTransferred;
 
                         Increment_Statistics((int)StatisticsFields.LOGDataReceived);
 

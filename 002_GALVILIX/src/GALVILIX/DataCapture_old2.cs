@@ -468,7 +468,7 @@ namespace GALVILIX
         /// </summary>
         private void SQLStoreImport(ref StorageQueueEntry SQE)
         {
-            DataRow SQLDRRTP = null;
+            DataRow SQLDRImport = null;
             string[] ImportDataFields = SQE.Data;
             DataTable SQLTable = SQLds.Tables[PDCSettings.TableName];
  
@@ -480,17 +480,17 @@ namespace GALVILIX
                 SQLda.InsertCommand = SQLInsertImport;
                 SQLda.UpdateCommand = null;
 
-                SQLDRRTP = SQLTable.NewRow();
+                SQLDRImport = SQLTable.NewRow();
                 // Enum values index SQE.Data and enum names are column names; empty strings become
                 // NULL.
-                foreach (int varLFI in Enum.GetValues(typeof(ImportFields)))
+                foreach (int varIFI in Enum.GetValues(typeof(ImportFields)))
                 {
-                    string Field = System.Enum.GetName(typeof(ImportFields), varLFI);
+                    string Field = System.Enum.GetName(typeof(ImportFields), varIFI);
                     if (SQLInsertImport.Parameters.Contains("@" + Field))
-                        SQLDRRTP[Field] = ((ImportDataFields[varLFI] != null) && (ImportDataFields[varLFI] != "")) ? ImportDataFields[varLFI] : (object)DBNull.Value;
+                        SQLDRImport[Field] = ((ImportDataFields[varIFI] != null) && (ImportDataFields[varIFI] != "")) ? ImportDataFields[varIFI] : (object)DBNull.Value;
                 }
 
-                SQLTable.Rows.Add(SQLDRRTP);
+                SQLTable.Rows.Add(SQLDRImport);
 
                 // store string import to SQL
                 try
@@ -591,7 +591,7 @@ namespace GALVILIX
                 }
 
                 // validate date format
-                string Year = DateTime.Now.Year.ToString().Substring(0, 2);
+                string Century = DateTime.Now.Year.ToString().Substring(0, 2);
                 // The record date is read as yy/mm/dd. The first two digits of the current year
                 // are placed before the two-digit year, and the month number is turned into its
                 // Months name.
@@ -600,7 +600,7 @@ namespace GALVILIX
                 {
                     try
                     {
-                        D_PREFIX = String.Format("{0}-{1}-{2}{3} ", MX.Groups[3].Value, Enum.GetName(typeof(Months), Convert.ToInt32(MX.Groups[2].Value)), Year, MX.Groups[1].Value);
+                        D_PREFIX = String.Format("{0}-{1}-{2}{3} ", MX.Groups[3].Value, Enum.GetName(typeof(Months), Convert.ToInt32(MX.Groups[2].Value)), Century, MX.Groups[1].Value);
                         // This parse only validates the date. A month number with no Months name
                         // leaves an empty month, and the parse then fails.
                         DateTime.Parse(D_PREFIX);
