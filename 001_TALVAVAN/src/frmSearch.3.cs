@@ -11,7 +11,7 @@ namespace TALVAVAN
     public partial class frmSearch : Form
     {
         /// <summary>
-        /// 搜索LOG Print数据
+        /// Searches the LOG printer data.
         /// </summary>
         /// <returns></returns>
         bool SearchLOGPrinter(ref IDbCommand dbc, ref StringBuilder SQLSelect)
@@ -802,12 +802,12 @@ namespace TALVAVAN
             // failure above.
             if (SQLSelect.Length == originalLength)
             {
-                /// No condition
+                // No condition
                 return false;
             }
             else
             {
-                /// Sorting
+                // Sorting
                 SQLSelect.Append(" ORDER BY [CaptureTime]");
                 // The ORDER BY is added only after all the AND clauses, because the WHERE part
                 // must be complete first. Results come back ordered by CaptureTime, which the base

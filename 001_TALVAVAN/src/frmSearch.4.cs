@@ -38,8 +38,8 @@ namespace TALVAVAN
             DateTime tsRTCallTimeLower;
             DateTime tsRTCallTimeUpper;
 
-            // This is the length of the base SELECT with no criteria. Line 539 compares against it
-            // to tell whether any filter text was appended.
+            // This is the length of the base SELECT with no criteria. The check at the end compares
+            // against it to tell whether any filter text was appended.
             int iBaseSQLSelectCount = SQLSelect.Length;
 
             // MinValue stands for "no time entered". The checks below use it to choose between a
@@ -337,8 +337,8 @@ namespace TALVAVAN
             else
             {
                 // Checking "not answered" replaces any typed position with a fixed literal match.
-                // This appends text, so by itself it counts as a criterion for the check at line
-                // 539.
+                // This appends text, so by itself it counts as a criterion for the check at the
+                // end.
                 SQLSelect.Append(" AND ([RTPosition]='(abandoned call)')");
             }
 

@@ -14,7 +14,7 @@ namespace TALVAVAN
     /// </summary>
     public partial class frmSearch : Form
     {
-        #region Supplementary Code
+        #region Windows Form Designer generated code
         /// <summary>
         /// Creates the controls of the search form and sets up their layout 
         /// and event handlers.
