@@ -194,8 +194,8 @@ namespace TALVAVAN
                     // A '%' or '_' typed by the user means they wrote their own LIKE pattern,
                     // which is then used as is. Otherwise the text is wrapped for a contains
                     // match, so "12" becomes "%12%" and matches "A12B".
-                    bContainsWildCard = (txtCDPosition.Text.IndexOfAny(new char[]{'%','_'})== -1) ? false : true;
-                    if (Command == typeof(SqlCommand))
+                    bContainsWildCard = (txtCDPosition.Text.IndexOfAny(new char[]{'%','_'}) != -1);
+                    if (dbcType == typeof(SqlCommand))
                     {
                         SQLSelect.Append(" AND ((P.[Position] LIKE @Position) OR (P.[RTPosition] LIKE @Position))");
                         ((SqlCommand)dbc).Parameters.Add("@Position", SqlDbType.NVarChar).Value = (!bContainsWildCard) ? "%" + txtCDPosition.Text + "%" : txtCDPosition.Text;
@@ -259,8 +259,8 @@ namespace TALVAVAN
                     {
                         if (txtCDPosition1.Text != "")
                         {
-                            bContainsWildCard = (txtCDPosition1.Text.IndexOfAny(new char[]{'%','_'})== -1) ? false : true;
-                            if (Command == typeof(SqlCommand))
+                            bContainsWildCard = (txtCDPosition1.Text.IndexOfAny(new char[]{'%','_'}) != -1);
+                            if (dbcType == typeof(SqlCommand))
                             {
                                 SQLSelect.Append(" AND ((S01.[Position] LIKE @S01Position) OR (S01.[RTPosition] LIKE @S01Position))");
                                 ((SqlCommand)dbc).Parameters.Add("@S01Position", SqlDbType.NVarChar).Value = (!bContainsWildCard) ? "%" + txtCDPosition1.Text + "%" : txtCDPosition1.Text;
@@ -309,8 +309,8 @@ namespace TALVAVAN
                             {
                                 if (txtCDPosition2.Text != "")
                                 {
-                                    bContainsWildCard = (txtCDPosition2.Text.IndexOfAny(new char[]{'%','_'})== -1) ? false : true;
-                                    if (Command == typeof(SqlCommand))
+                                    bContainsWildCard = (txtCDPosition2.Text.IndexOfAny(new char[]{'%','_'}) != -1);
+                                    if (dbcType == typeof(SqlCommand))
                                     {
                                         SQLSelect.Append(" AND ((S02.[Position] LIKE @S02Position) OR (S02.[RTPosition] LIKE @S02Position))");
                                         ((SqlCommand)dbc).Parameters.Add("@S02Position", SqlDbType.NVarChar).Value = (!bContainsWildCard) ? "%" + txtCDPosition2.Text + "%" : txtCDPosition2.Text;
@@ -359,8 +359,8 @@ namespace TALVAVAN
                                     {
                                         if (txtCDPosition3.Text != "")
                                         {
-                                            bContainsWildCard = (txtCDPosition3.Text.IndexOfAny(new char[]{'%','_'})== -1) ? false : true;
-                                            if (Command == typeof(SqlCommand))
+                                            bContainsWildCard = (txtCDPosition3.Text.IndexOfAny(new char[]{'%','_'}) != -1);
+                                            if (dbcType == typeof(SqlCommand))
                                             {
                                                 SQLSelect.Append(" AND ((S03.[Position] LIKE @S03Position) OR (S03.[RTPosition] LIKE @S03Position))");
                                                 ((SqlCommand)dbc).Parameters.Add("@S03Position", SqlDbType.NVarChar).Value = (!bContainsWildCard) ? "%" + txtCDPosition3.Text + "%" : txtCDPosition3.Text;
@@ -409,8 +409,8 @@ namespace TALVAVAN
                                             {
                                                 if (txtCDPosition4.Text != "")
                                                 {
-                                                    bContainsWildCard = (txtCDPosition4.Text.IndexOfAny(new char[]{'%','_'})== -1) ? false : true;
-                                                    if (Command == typeof(SqlCommand))
+                                                    bContainsWildCard = (txtCDPosition4.Text.IndexOfAny(new char[]{'%','_'}) != -1);
+                                                    if (dbcType == typeof(SqlCommand))
                                                     {
                                                         SQLSelect.Append(" AND ((S04.[Position] LIKE @S04Position) OR (S04.[RTPosition] LIKE @S04Position))");
                                                         ((SqlCommand)dbc).Parameters.Add("@S04Position", SqlDbType.NVarChar).Value = (!bContainsWildCard) ? "%" + txtCDPosition4.Text + "%" : txtCDPosition4.Text;
@@ -442,8 +442,8 @@ namespace TALVAVAN
             }
             if (txtCDANI.Text != "")
             {
-                bContainsWildCard = (txtCDANI.Text.IndexOfAny(new char[]{'%','_'})== -1) ? false : true;
-                if (Command == typeof(SqlCommand))
+                bContainsWildCard = (txtCDANI.Text.IndexOfAny(new char[]{'%','_'}) != -1);
+                if (dbcType == typeof(SqlCommand))
                 {
                     // ANI uses an exact match unless the user typed a wildcard. Unlike Name or
                     // Address, the value is never wrapped in '%', so "555" alone matches only
@@ -464,8 +464,8 @@ namespace TALVAVAN
             }
             if (txtCDESRD.Text != "")
             {
-                bContainsWildCard = (txtCDESRD.Text.IndexOfAny(new char[]{'%','_'})== -1) ? false : true;
-                if (Command == typeof(SqlCommand))
+                bContainsWildCard = (txtCDESRD.Text.IndexOfAny(new char[]{'%','_'}) != -1);
+                if (dbcType == typeof(SqlCommand))
                 {
                     SQLSelect.Append((!bContainsWildCard) ? " AND (P.[ESRD]=@ESRD)" : " AND (P.[ESRD] LIKE @ESRD)");
                     ((SqlCommand)dbc).Parameters.Add("@ESRD", SqlDbType.NVarChar).Value = txtCDESRD.Text;
@@ -487,8 +487,8 @@ namespace TALVAVAN
             // pattern.
             if (txtCDName.Text != "")
             {
-                bContainsWildCard = (txtCDName.Text.IndexOfAny(new char[]{'%','_'})== -1) ? false : true;
-                if (Command == typeof(SqlCommand))
+                bContainsWildCard = (txtCDName.Text.IndexOfAny(new char[]{'%','_'}) != -1);
+                if (dbcType == typeof(SqlCommand))
                 {
                     SQLSelect.Append(" AND (P.[Name] LIKE @Name)");
                     ((SqlCommand)dbc).Parameters.Add("@Name", SqlDbType.NVarChar).Value = (!bContainsWildCard) ? "%" + txtCDName.Text + "%" : txtCDName.Text;
@@ -507,8 +507,8 @@ namespace TALVAVAN
             
             if (txtCDAddress.Text != "")
             {
-                bContainsWildCard = (txtCDAddress.Text.IndexOfAny(new char[]{'%','_'})== -1) ? false : true;
-                if (Command == typeof(SqlCommand))
+                bContainsWildCard = (txtCDAddress.Text.IndexOfAny(new char[]{'%','_'}) != -1);
+                if (dbcType == typeof(SqlCommand))
                 {
                     SQLSelect.Append(" AND (P.[Address] LIKE @Address)");
                     ((SqlCommand)dbc).Parameters.Add("@Address", SqlDbType.NVarChar).Value = (!bContainsWildCard) ? "%" + txtCDAddress.Text + "%" : txtCDAddress.Text;
@@ -527,8 +527,8 @@ namespace TALVAVAN
             
             if (txtCDMuncipality.Text != "")
             {
-                bContainsWildCard = (txtCDMuncipality.Text.IndexOfAny(new char[]{'%','_'})== -1) ? false : true;
-                if (Command == typeof(SqlCommand))
+                bContainsWildCard = (txtCDMuncipality.Text.IndexOfAny(new char[]{'%','_'}) != -1);
+                if (dbcType == typeof(SqlCommand))
                 {
                     SQLSelect.Append(" AND (P.[Municipality] LIKE @Municipality)");
                     ((SqlCommand)dbc).Parameters.Add("@Municipality", SqlDbType.NVarChar).Value = (!bContainsWildCard) ? "%" + txtCDMuncipality.Text + "%" : txtCDMuncipality.Text;
@@ -547,8 +547,8 @@ namespace TALVAVAN
 
             if (txtCDPostalCode.Text != "")
             {
-                bContainsWildCard = (txtCDPostalCode.Text.IndexOfAny(new char[]{'%','_'})== -1) ? false : true;
-                if (Command == typeof(SqlCommand))
+                bContainsWildCard = (txtCDPostalCode.Text.IndexOfAny(new char[]{'%','_'}) != -1);
+                if (dbcType == typeof(SqlCommand))
                 {
                     SQLSelect.Append(" AND (P.[PostalCode] LIKE @PostalCode)");
                     ((SqlCommand)dbc).Parameters.Add("@PostalCode", SqlDbType.NVarChar).Value = (!bContainsWildCard) ? "%" + txtCDPostalCode.Text + "%" : txtCDPostalCode.Text;

@@ -211,7 +211,7 @@ namespace TALVAVAN
                             else if (dbcType == typeof(OleDbCommand))
                             {
                                 SQLSelect.Append(" AND ([AnswerTime] BETWEEN @AnswerTimeLower AND @AnswerTimeUpper)");
-                                ((OleDbCommand)dbc).Parameters.Add("@AnswerTimeLower", OleDbType.Date).Value = TimeLower; ;
+                                ((OleDbCommand)dbc).Parameters.Add("@AnswerTimeLower", OleDbType.Date).Value = TimeLower;
                                 ((OleDbCommand)dbc).Parameters.Add("@AnswerTimeUpper", OleDbType.Date).Value = TimeUpper;
                             }
                             else if (dbcType == typeof(OdbcCommand))
@@ -444,7 +444,7 @@ namespace TALVAVAN
                         else if (dbcType == typeof(OleDbCommand))
                         {
                             SQLSelect.Append(" AND ([TransferAnswerTime] >= @TransferAnswerTimeLower)");
-                            ((OleDbCommand)dbc).Parameters.Add("@TransferAnswerTimeLower", OleDbType.Date).Value = TimeLower; ;
+                            ((OleDbCommand)dbc).Parameters.Add("@TransferAnswerTimeLower", OleDbType.Date).Value = TimeLower;
                         }
                         else if (dbcType == typeof(OdbcCommand))
                         {
@@ -463,7 +463,7 @@ namespace TALVAVAN
                     else if (dbcType == typeof(OleDbCommand))
                     {
                         SQLSelect.Append(" AND ([TransferAnswerTime] <= @TransferAnswerTimeUpper)");
-                        ((OleDbCommand)dbc).Parameters.Add("@TransferAnswerTimeUpper", OleDbType.Date).Value = TimeUpper; ;
+                        ((OleDbCommand)dbc).Parameters.Add("@TransferAnswerTimeUpper", OleDbType.Date).Value = TimeUpper;
                     }
                     else if (dbcType == typeof(OdbcCommand))
                     {

@@ -230,10 +230,9 @@ namespace TALVAVAN
 
         private void chkNotAnswered_CheckedChanged(object sender, EventArgs e)
         {
-            var _with1 = chkNotAnswered;
-            if (_with1.Checked)
+            if (chkNotAnswered.Checked)
             {
-                if (_with1.Checked == true)
+                if (chkNotAnswered.Checked == true)
                 {
                     txtAnswerTimeLower.Enabled = false;
                     txtAnswerTimeUpper.Enabled = false;
@@ -260,16 +259,15 @@ namespace TALVAVAN
 
         private void chkNotTransferred_CheckedChanged(object sender, EventArgs e)
         {
-            var _with2 = chkNotTransferred;
             // While not-answered is ticked, every transfer field is already off. Acting here would
             // turn them back on.
             if (!(chkNotAnswered.Checked))
             {
-                txtTransferTimeLower.Enabled = !(_with2.Checked);
-                txtTransferTimeUpper.Enabled = !(_with2.Checked);
-                txtTransferAnswerTimeLower.Enabled = !(_with2.Checked);
-                txtTransferAnswerTimeUpper.Enabled = !(_with2.Checked);
-                cmbTransferPSAPName.Enabled = !(_with2.Checked);
+                txtTransferTimeLower.Enabled = !(chkNotTransferred.Checked);
+                txtTransferTimeUpper.Enabled = !(chkNotTransferred.Checked);
+                txtTransferAnswerTimeLower.Enabled = !(chkNotTransferred.Checked);
+                txtTransferAnswerTimeUpper.Enabled = !(chkNotTransferred.Checked);
+                cmbTransferPSAPName.Enabled = !(chkNotTransferred.Checked);
             }
         }
 
@@ -328,12 +326,11 @@ namespace TALVAVAN
                     pnlLOGSearch.Visible = true;
                     pnlRTSearch.Visible = false;
                     pnlCallDetail.Visible = false;
-                    var _with3 = crystalReportViewer1;
                     // The viewer sits 4 pixels below the panel and stops 8 pixels short of the
                     // bottom. For example, with a client height of 700 and a panel height of 200,
                     // Top is 204 and Height is 700 - 204 - 8 = 488.
-                    _with3.Top = pnlLOGSearch.Height + 4;
-                    _with3.Height = this.ClientRectangle.Height - _with3.Top - 8;
+                    crystalReportViewer1.Top = pnlLOGSearch.Height + 4;
+                    crystalReportViewer1.Height = this.ClientRectangle.Height - crystalReportViewer1.Top - 8;
                     PopulateDropdown(cmbPSAPName, string.Format("SELECT DISTINCT [PSAPName] FROM {0} WHERE [CaptureTime] Is Not Null ORDER BY [PSAPName]", ((frmTALVAVAN)(Owner)).PDCSettings.TableName));
                     PopulateDropdown(cmbTransferPSAPName, string.Format("SELECT DISTINCT [TransferPSAPName] FROM {0} ORDER BY [TransferPSAPName]", ((frmTALVAVAN)Owner).PDCSettings.TableName));
                     PopulateDropdown(cmbESZ, string.Format("SELECT DISTINCT [ESZ] FROM {0} ORDER BY [ESZ]", ((frmTALVAVAN)Owner).PDCSettings.TableName));
@@ -351,9 +348,8 @@ namespace TALVAVAN
                     pnlRTSearch.Visible = true;
                     pnlLOGSearch.Visible = false;
                     pnlCallDetail.Visible = false;
-                    var _with4 = crystalReportViewer1;
-                    _with4.Top = pnlRTSearch.Height + 4;
-                    _with4.Height = this.ClientRectangle.Height - _with4.Top - 8;
+                    crystalReportViewer1.Top = pnlRTSearch.Height + 4;
+                    crystalReportViewer1.Height = this.ClientRectangle.Height - crystalReportViewer1.Top - 8;
                     PopulateDropdown(cmbRTPSAPName, string.Format("SELECT DISTINCT [PSAPName] FROM {0} WHERE [RTCaptureTime] Is Not Null ORDER BY [PSAPName]", ((frmTALVAVAN)Owner).PDCSettings.TableName));
                     PopulateDropdown(cmbLSPName, string.Format("SELECT DISTINCT [LSPName] FROM {0} ORDER BY [LSPName]", ((frmTALVAVAN)Owner).PDCSettings.TableName));
                     PopulateDropdown(cmbRTESZ, string.Format("SELECT DISTINCT [ESZ] FROM {0} ORDER BY [ESZ]", ((frmTALVAVAN)Owner).PDCSettings.TableName));
@@ -371,9 +367,8 @@ namespace TALVAVAN
                     pnlCallDetail.Visible = true;
                     pnlLOGSearch.Visible = false;
                     pnlRTSearch.Visible = false;
-                    var _with5 = crystalReportViewer1;
-                    _with5.Top = pnlCallDetail.Height + 4;
-                    _with5.Height = this.ClientRectangle.Height - _with5.Top - 8;
+                    crystalReportViewer1.Top = pnlCallDetail.Height + 4;
+                    crystalReportViewer1.Height = this.ClientRectangle.Height - crystalReportViewer1.Top - 8;
                     PopulateDropdown(cmbCDPSAPName, string.Format("SELECT DISTINCT [PSAPName] FROM {0} WHERE [CaptureTime] Is Not Null ORDER BY [PSAPName]", ((frmTALVAVAN)Owner).PDCSettings.TableName));
                     PopulateDropdown(cmbCDTransferPSAPName1, string.Format("SELECT DISTINCT [TransferPSAPName] FROM {0} ORDER BY [TransferPSAPName]", ((frmTALVAVAN)this.Owner).PDCSettings.TableName));
 
@@ -412,11 +407,10 @@ namespace TALVAVAN
         /// </summary>
         private void chkCDNotAnswered_CheckedChanged(object sender, EventArgs e)
         {
-            var _with6 = chkCDNotAnswered;
-            chkCDNotAnswered1.Enabled = chkCDNotAnswered2.Enabled = chkCDNotAnswered3.Enabled = chkCDNotAnswered4.Enabled = !(_with6.Checked);
-            chkCDNotTransferred.Enabled = chkCDNotTransferred1.Enabled = chkCDNotTransferred2.Enabled = chkCDNotTransferred3.Enabled = chkCDNotTransferred4.Enabled = !(_with6.Checked);
-            cmbCDTransferPSAPName1.Enabled = cmbCDTransferPSAPName2.Enabled = cmbCDTransferPSAPName3.Enabled = cmbCDTransferPSAPName4.Enabled = !(_with6.Checked);
-            txtCDPosition.Enabled = txtCDPosition1.Enabled = txtCDPosition2.Enabled = txtCDPosition3.Enabled = txtCDPosition4.Enabled = !(_with6.Checked);
+            chkCDNotAnswered1.Enabled = chkCDNotAnswered2.Enabled = chkCDNotAnswered3.Enabled = chkCDNotAnswered4.Enabled = !(chkCDNotAnswered.Checked);
+            chkCDNotTransferred.Enabled = chkCDNotTransferred1.Enabled = chkCDNotTransferred2.Enabled = chkCDNotTransferred3.Enabled = chkCDNotTransferred4.Enabled = !(chkCDNotAnswered.Checked);
+            cmbCDTransferPSAPName1.Enabled = cmbCDTransferPSAPName2.Enabled = cmbCDTransferPSAPName3.Enabled = cmbCDTransferPSAPName4.Enabled = !(chkCDNotAnswered.Checked);
+            txtCDPosition.Enabled = txtCDPosition1.Enabled = txtCDPosition2.Enabled = txtCDPosition3.Enabled = txtCDPosition4.Enabled = !(chkCDNotAnswered.Checked);
             // Enabling the later tiers above can undo limits set by a later box that is still
             // ticked. So the handler of the earliest ticked box runs again, and each handler
             // chains on to the next ticked one, leaving every restriction in force.
@@ -444,11 +438,10 @@ namespace TALVAVAN
         /// </summary>
         private void chkCDNotAnswered1_CheckedChanged(object sender, EventArgs e)
         {
-            var _with7 = chkCDNotAnswered;
             // While the top-level not-answered box is ticked, this tier and all later ones are
             // already disabled, so nothing here may enable them. The chaining below still runs
             // either way.
-            if (!(_with7.Checked))
+            if (!(chkCDNotAnswered.Checked))
             {
                 chkCDNotAnswered2.Enabled = chkCDNotAnswered3.Enabled = chkCDNotAnswered4.Enabled = !(chkCDNotAnswered1.Checked);
                 chkCDNotTransferred1.Enabled = chkCDNotTransferred2.Enabled = chkCDNotTransferred3.Enabled = chkCDNotTransferred4.Enabled = !(chkCDNotAnswered1.Checked);
@@ -471,8 +464,7 @@ namespace TALVAVAN
 
         private void chkCDNotAnswered2_CheckedChanged(object sender, EventArgs e)
         {
-            var _with8 = chkCDNotAnswered;
-            if (!(_with8.Checked))
+            if (!(chkCDNotAnswered.Checked))
             {
                 chkCDNotAnswered3.Enabled = chkCDNotAnswered4.Enabled = !(chkCDNotAnswered2.Checked);
                 chkCDNotTransferred2.Enabled = chkCDNotTransferred3.Enabled = chkCDNotTransferred4.Enabled = !(chkCDNotAnswered2.Checked);
@@ -491,8 +483,7 @@ namespace TALVAVAN
 
         private void chkCDNotAnswered3_CheckedChanged(object sender, EventArgs e)
         {
-            var _with9 = chkCDNotAnswered;
-            if (!(_with9.Checked))
+            if (!(chkCDNotAnswered.Checked))
             {
                 chkCDNotTransferred3.Enabled = chkCDNotTransferred4.Enabled = chkCDNotAnswered4.Enabled = !(chkCDNotAnswered3.Checked);
                 cmbCDTransferPSAPName4.Enabled = !(chkCDNotAnswered3.Checked);
@@ -510,8 +501,7 @@ namespace TALVAVAN
         /// </summary>
         private void chkCDNotAnswered4_CheckedChanged(object sender, EventArgs e)
         {
-            var _with10 = chkCDNotAnswered;
-            if (!(_with10.Checked))
+            if (!(chkCDNotAnswered.Checked))
             {
                 chkCDNotTransferred4.Enabled = txtCDPosition4.Enabled = !(chkCDNotAnswered4.Checked);
             }
@@ -523,11 +513,10 @@ namespace TALVAVAN
         /// </summary>
         private void chkCDNotTransferred_CheckedChanged(object sender, EventArgs e)
         {
-            var _with11 = chkCDNotTransferred;
-            chkCDNotAnswered1.Enabled = chkCDNotAnswered2.Enabled = chkCDNotAnswered3.Enabled = chkCDNotAnswered4.Enabled = !(_with11.Checked);
-            chkCDNotTransferred1.Enabled = chkCDNotTransferred2.Enabled = chkCDNotTransferred3.Enabled = chkCDNotTransferred4.Enabled = !(_with11.Checked);
-            cmbCDTransferPSAPName1.Enabled = cmbCDTransferPSAPName2.Enabled = cmbCDTransferPSAPName3.Enabled = cmbCDTransferPSAPName4.Enabled = !(_with11.Checked);
-            txtCDPosition1.Enabled = txtCDPosition2.Enabled = txtCDPosition3.Enabled = txtCDPosition4.Enabled = !(_with11.Checked);
+            chkCDNotAnswered1.Enabled = chkCDNotAnswered2.Enabled = chkCDNotAnswered3.Enabled = chkCDNotAnswered4.Enabled = !(chkCDNotTransferred.Checked);
+            chkCDNotTransferred1.Enabled = chkCDNotTransferred2.Enabled = chkCDNotTransferred3.Enabled = chkCDNotTransferred4.Enabled = !(chkCDNotTransferred.Checked);
+            cmbCDTransferPSAPName1.Enabled = cmbCDTransferPSAPName2.Enabled = cmbCDTransferPSAPName3.Enabled = cmbCDTransferPSAPName4.Enabled = !(chkCDNotTransferred.Checked);
+            txtCDPosition1.Enabled = txtCDPosition2.Enabled = txtCDPosition3.Enabled = txtCDPosition4.Enabled = !(chkCDNotTransferred.Checked);
             if (chkCDNotAnswered1.Checked)
                 chkCDNotAnswered1_CheckedChanged(sender, e);
             else if (chkCDNotTransferred1.Checked)
