@@ -25,14 +25,14 @@ namespace TALVAVAN
 
             // One line per field; phone numbers in the owner's format.
             Type Fields = (MessageType == DataMessage.MessageTypes.LOGPrinterFields) ? typeof(DataCapture.LOGFields) : typeof(DataCapture.RTPFields);
-            StringBuilder Text = new StringBuilder();
+            StringBuilder Record = new StringBuilder();
             for (int i = 0; i < Data.Length && i < Enum.GetValues(Fields).Length; i++)
             {
-                string Name = Enum.GetName(Fields, i);
-                string Value = (Name == "ANI" || Name == "ESRD" || Name.EndsWith("Phone")) ? Owner.FormatPhoneNumber(Data[i], Owner.PDCSettings) : Data[i];
-                Text.AppendFormat("{0}: {1}\r\n", Name, Value);
+                string FieldName = Enum.GetName(Fields, i);
+                string Value = (FieldName == "ANI" || FieldName == "ESRD" || FieldName.EndsWith("Phone")) ? Owner.FormatPhoneNumber(Data[i], Owner.PDCSettings) : Data[i];
+                Record.AppendFormat("{0}: {1}\r\n", FieldName, Value);
             }
-            txtRecord.Text = Text.ToString();
+            txtRecord.Text = Record.ToString();
 
             if (Owner.PDCSettings.DismissAlarmAfter > 0)
             {

@@ -31,7 +31,7 @@ namespace TALVAVAN
             // The concrete command type chooses the placeholder style and the parameter type enum.
             // A command of any other type matches none of the branches, so it gets no conditions
             // and the method returns false.
-            Type Command = dbc.GetType();
+            Type dbcType = dbc.GetType();
             // The builder is cleared so a caller can reuse the same instance across searches.
             // SQLCallDetails takes the configured table name as its format argument.
             SQLSelect.Length = 0;
@@ -94,7 +94,7 @@ namespace TALVAVAN
                     }
                     else
                     {
-                        if (Command == typeof(SqlCommand))
+                        if (dbcType == typeof(SqlCommand))
                         {
                             // BETWEEN includes both ends, so calls offered exactly at either bound
                             // are returned.
@@ -102,13 +102,13 @@ namespace TALVAVAN
                             ((SqlCommand)dbc).Parameters.Add("@CallTimeLower", SqlDbType.DateTime).Value = CallTimeLower;
                             ((SqlCommand)dbc).Parameters.Add("@CallTimeUpper", SqlDbType.DateTime).Value = CallTimeUpper;
                         }
-                        else if (Command == typeof(OleDbCommand))
+                        else if (dbcType == typeof(OleDbCommand))
                         {
                             SQLSelect.Append(" AND (P.[OfferTime] BETWEEN @CallTimeLower AND @CallTimeUpper)");
                             ((OleDbCommand)dbc).Parameters.Add("@CallTimeLower", OleDbType.Date).Value = CallTimeLower;
                             ((OleDbCommand)dbc).Parameters.Add("@CallTimeUpper", OleDbType.Date).Value = CallTimeUpper;
                         }
-                        else if (Command == typeof(OdbcCommand))
+                        else if (dbcType == typeof(OdbcCommand))
                         {
                             // ODBC binds by position, not by name, so each filter uses "?" in the
                             // text and adds its parameters in the same order the placeholders
@@ -123,17 +123,17 @@ namespace TALVAVAN
                 }
                 else
                 {
-                    if (Command == typeof(SqlCommand))
+                    if (dbcType == typeof(SqlCommand))
                     {
                         SQLSelect.Append(" AND (P.[OfferTime] >= @CallTimeLower)");
                         ((SqlCommand)dbc).Parameters.Add("@CallTimeLower", SqlDbType.DateTime).Value = CallTimeLower;
                     }
-                    else if (Command == typeof(OleDbCommand))
+                    else if (dbcType == typeof(OleDbCommand))
                     {
                         SQLSelect.Append(" AND (P.[OfferTime] >= @CallTimeLower)");
                         ((OleDbCommand)dbc).Parameters.Add("@CallTimeLower", OleDbType.Date).Value = CallTimeLower;
                     }
-                    else if (Command == typeof(OdbcCommand))
+                    else if (dbcType == typeof(OdbcCommand))
                     {
                         SQLSelect.Append(" AND (P.[OfferTime] >= ?)");
                         ((OdbcCommand)dbc).Parameters.Add("@CallTimeLower", OdbcType.DateTime).Value = CallTimeLower;
@@ -142,17 +142,17 @@ namespace TALVAVAN
             }
             else if (CallTimeUpper != DateTime.MinValue)
             {
-                if (Command == typeof(SqlCommand))
+                if (dbcType == typeof(SqlCommand))
                 {
                     SQLSelect.Append(" AND (P.[OfferTime] <= @CallTimeUpper)");
                     ((SqlCommand)dbc).Parameters.Add("@CallTimeUpper", SqlDbType.DateTime).Value = CallTimeUpper;
                 }
-                else if (Command == typeof(OleDbCommand))
+                else if (dbcType == typeof(OleDbCommand))
                 {
                     SQLSelect.Append(" AND (P.[OfferTime] <= @CallTimeUpper)");
                     ((OleDbCommand)dbc).Parameters.Add("@CallTimeUpper", OleDbType.Date).Value = CallTimeUpper;
                 }
-                else if (Command == typeof(OdbcCommand))
+                else if (dbcType == typeof(OdbcCommand))
                 {
                     SQLSelect.Append(" AND (P.[OfferTime] <= ?)");
                     ((OdbcCommand)dbc).Parameters.Add("@CallTimeUpper", OdbcType.DateTime).Value = CallTimeUpper;
@@ -163,17 +163,17 @@ namespace TALVAVAN
             // text-box fields get the wildcard handling.
             if (cmbCDPSAPName.Text != "")
             {
-                if (Command == typeof(SqlCommand))
+                if (dbcType == typeof(SqlCommand))
                 {
                     SQLSelect.Append(" AND (P.[PSAPName]=@PSAPName)");
                     ((SqlCommand)dbc).Parameters.Add("@PSAPName", SqlDbType.NVarChar).Value = cmbCDPSAPName.Text;
                 }
-                else if (Command == typeof(OleDbCommand))
+                else if (dbcType == typeof(OleDbCommand))
                 {
                     SQLSelect.Append(" AND (P.[PSAPName]=@PSAPName)");
                     ((OleDbCommand)dbc).Parameters.Add("@PSAPName", OleDbType.VarWChar).Value = cmbCDPSAPName.Text;
                 }
-                else if (Command == typeof(OdbcCommand))
+                else if (dbcType == typeof(OdbcCommand))
                 {
                     SQLSelect.Append(" AND (P.[PSAPName]=?)");
                     ((OdbcCommand)dbc).Parameters.Add("@PSAPName", OdbcType.VarChar).Value = cmbCDPSAPName.Text;
@@ -200,12 +200,12 @@ namespace TALVAVAN
                         SQLSelect.Append(" AND ((P.[Position] LIKE @Position) OR (P.[RTPosition] LIKE @Position))");
                         ((SqlCommand)dbc).Parameters.Add("@Position", SqlDbType.NVarChar).Value = (!bContainsWildCard) ? "%" + txtCDPosition.Text + "%" : txtCDPosition.Text;
                     }
-                    else if (Command == typeof(OleDbCommand))
+                    else if (dbcType == typeof(OleDbCommand))
                     {
                         SQLSelect.Append(" AND ((P.[Position] LIKE @Position) OR (P.[RTPosition] LIKE @Position))");
                         ((OleDbCommand)dbc).Parameters.Add("@Position", OleDbType.VarWChar).Value = (!bContainsWildCard) ? "%" + txtCDPosition.Text + "%" : txtCDPosition.Text;
                     }
-                    else if (Command == typeof(OdbcCommand))
+                    else if (dbcType == typeof(OdbcCommand))
                     {
                         // The text has two "?" here, one for Position and one for RTPosition, so
                         // ODBC needs the same value added twice. SQL Server can reuse the single
@@ -232,17 +232,17 @@ namespace TALVAVAN
                     // can have no conditions.
                     if (cmbCDTransferPSAPName1.Text != "")
                     {
-                        if (Command == typeof(SqlCommand))
+                        if (dbcType == typeof(SqlCommand))
                         {
                             SQLSelect.Append(" AND (P.[TransferPSAPName]=@TransferPSAPName)");
                             ((SqlCommand)dbc).Parameters.Add("@TransferPSAPName", SqlDbType.NVarChar).Value = cmbCDTransferPSAPName1.Text;
                         }
-                        else if (Command == typeof(OleDbCommand))
+                        else if (dbcType == typeof(OleDbCommand))
                         {
                             SQLSelect.Append(" AND (P.[TransferPSAPName]=@TransferPSAPName)");
                             ((OleDbCommand)dbc).Parameters.Add("@TransferPSAPName", OleDbType.VarWChar).Value = cmbCDTransferPSAPName1.Text;
                         }
-                        else if (Command == typeof(OdbcCommand))
+                        else if (dbcType == typeof(OdbcCommand))
                         {
                             SQLSelect.Append(" AND (P.[TransferPSAPName]=?)");
                             ((OdbcCommand)dbc).Parameters.Add("@TransferPSAPName", OdbcType.VarChar).Value = cmbCDTransferPSAPName1.Text;
@@ -265,12 +265,12 @@ namespace TALVAVAN
                                 SQLSelect.Append(" AND ((S01.[Position] LIKE @S01Position) OR (S01.[RTPosition] LIKE @S01Position))");
                                 ((SqlCommand)dbc).Parameters.Add("@S01Position", SqlDbType.NVarChar).Value = (!bContainsWildCard) ? "%" + txtCDPosition1.Text + "%" : txtCDPosition1.Text;
                             }
-                            else if (Command == typeof(OleDbCommand))
+                            else if (dbcType == typeof(OleDbCommand))
                             {
                                 SQLSelect.Append(" AND ((S01.[Position] LIKE @S01Position) OR (S01.[RTPosition] LIKE @S01Position))");
                                 ((OleDbCommand)dbc).Parameters.Add("@S01Position", OleDbType.VarWChar).Value = (!bContainsWildCard) ? "%" + txtCDPosition1.Text + "%" : txtCDPosition1.Text;
                             }
-                            else if (Command == typeof(OdbcCommand))
+                            else if (dbcType == typeof(OdbcCommand))
                             {
                                 SQLSelect.Append(" AND ((S01.[Position] LIKE ?) OR (S01.[RTPosition] LIKE ?))");
                                 ((OdbcCommand)dbc).Parameters.Add("@S01Position", OdbcType.VarChar).Value = (!bContainsWildCard) ? "%" + txtCDPosition1.Text + "%" : txtCDPosition1.Text;
@@ -285,17 +285,17 @@ namespace TALVAVAN
                         {
                             if (cmbCDTransferPSAPName2.Text != "")
                             {
-                                if (Command == typeof(SqlCommand))
+                                if (dbcType == typeof(SqlCommand))
                                 {
                                     SQLSelect.Append(" AND (S01.[TransferPSAPName]=@S01TransferPSAPName)");
                                     ((SqlCommand)dbc).Parameters.Add("@S01TransferPSAPName", SqlDbType.NVarChar).Value = cmbCDTransferPSAPName2.Text;
                                 }
-                                else if (Command == typeof(OleDbCommand))
+                                else if (dbcType == typeof(OleDbCommand))
                                 {
                                     SQLSelect.Append(" AND (S01.[TransferPSAPName]=@S01TransferPSAPName)");
                                     ((OleDbCommand)dbc).Parameters.Add("@S01TransferPSAPName", OleDbType.VarWChar).Value = cmbCDTransferPSAPName2.Text;
                                 }
-                                else if (Command == typeof(OdbcCommand))
+                                else if (dbcType == typeof(OdbcCommand))
                                 {
                                     SQLSelect.Append(" AND (S01.[TransferPSAPName]=?)");
                                     ((OdbcCommand)dbc).Parameters.Add("@S01TransferPSAPName", OdbcType.VarChar).Value = cmbCDTransferPSAPName2.Text;
@@ -315,12 +315,12 @@ namespace TALVAVAN
                                         SQLSelect.Append(" AND ((S02.[Position] LIKE @S02Position) OR (S02.[RTPosition] LIKE @S02Position))");
                                         ((SqlCommand)dbc).Parameters.Add("@S02Position", SqlDbType.NVarChar).Value = (!bContainsWildCard) ? "%" + txtCDPosition2.Text + "%" : txtCDPosition2.Text;
                                     }
-                                    else if (Command == typeof(OleDbCommand))
+                                    else if (dbcType == typeof(OleDbCommand))
                                     {
                                         SQLSelect.Append(" AND ((S02.[Position] LIKE @S02Position) OR (S02.[RTPosition] LIKE @S02Position))");
                                         ((OleDbCommand)dbc).Parameters.Add("@S02Position", OleDbType.VarWChar).Value = (!bContainsWildCard) ? "%" + txtCDPosition2.Text + "%" : txtCDPosition2.Text;
                                     }
-                                    else if (Command == typeof(OdbcCommand))
+                                    else if (dbcType == typeof(OdbcCommand))
                                     {
                                         SQLSelect.Append(" AND ((S02.[Position] LIKE ?) OR (S02.[RTPosition] LIKE ?))");
                                         ((OdbcCommand)dbc).Parameters.Add("@S02Position", OdbcType.VarChar).Value = (!bContainsWildCard) ? "%" + txtCDPosition2.Text + "%" : txtCDPosition2.Text;
@@ -335,17 +335,17 @@ namespace TALVAVAN
                                 {
                                     if (cmbCDTransferPSAPName3.Text != "")
                                     {
-                                        if (Command == typeof(SqlCommand))
+                                        if (dbcType == typeof(SqlCommand))
                                         {
                                             SQLSelect.Append(" AND (S02.[TransferPSAPName]=@S02TransferPSAPName)");
                                             ((SqlCommand)dbc).Parameters.Add("@S02TransferPSAPName", SqlDbType.NVarChar).Value = cmbCDTransferPSAPName3.Text;
                                         }
-                                        else if (Command == typeof(OleDbCommand))
+                                        else if (dbcType == typeof(OleDbCommand))
                                         {
                                             SQLSelect.Append(" AND (S02.[TransferPSAPName]=@S02TransferPSAPName)");
                                             ((OleDbCommand)dbc).Parameters.Add("@S02TransferPSAPName", OleDbType.VarWChar).Value = cmbCDTransferPSAPName3.Text;
                                         }
-                                        else if (Command == typeof(OdbcCommand))
+                                        else if (dbcType == typeof(OdbcCommand))
                                         {
                                             SQLSelect.Append(" AND (S02.[TransferPSAPName]=?)");
                                             ((OdbcCommand)dbc).Parameters.Add("@S02TransferPSAPName", OdbcType.VarChar).Value = cmbCDTransferPSAPName3.Text;
@@ -365,12 +365,12 @@ namespace TALVAVAN
                                                 SQLSelect.Append(" AND ((S03.[Position] LIKE @S03Position) OR (S03.[RTPosition] LIKE @S03Position))");
                                                 ((SqlCommand)dbc).Parameters.Add("@S03Position", SqlDbType.NVarChar).Value = (!bContainsWildCard) ? "%" + txtCDPosition3.Text + "%" : txtCDPosition3.Text;
                                             }
-                                            else if (Command == typeof(OleDbCommand))
+                                            else if (dbcType == typeof(OleDbCommand))
                                             {
                                                 SQLSelect.Append(" AND ((S03.[Position] LIKE @S03Position) OR (S03.[RTPosition] LIKE @S03Position))");
                                                 ((OleDbCommand)dbc).Parameters.Add("@S03Position", OleDbType.VarWChar).Value = (!bContainsWildCard) ? "%" + txtCDPosition3.Text + "%" : txtCDPosition3.Text;
                                             }
-                                            else if (Command == typeof(OdbcCommand))
+                                            else if (dbcType == typeof(OdbcCommand))
                                             {
                                                 SQLSelect.Append(" AND ((S03.[Position] LIKE ?) OR (S03.[RTPosition] LIKE ?))");
                                                 ((OdbcCommand)dbc).Parameters.Add("@S03Position", OdbcType.VarChar).Value = (!bContainsWildCard) ? "%" + txtCDPosition3.Text + "%" : txtCDPosition3.Text;
@@ -385,17 +385,17 @@ namespace TALVAVAN
                                         {
                                             if (cmbCDTransferPSAPName4.Text != "")
                                             {
-                                                if (Command == typeof(SqlCommand))
+                                                if (dbcType == typeof(SqlCommand))
                                                 {
                                                     SQLSelect.Append(" AND (S03.[TransferPSAPName]=@S03TransferPSAPName)");
                                                     ((SqlCommand)dbc).Parameters.Add("@S03TransferPSAPName", SqlDbType.NVarChar).Value = cmbCDTransferPSAPName4.Text;
                                                 }
-                                                else if (Command == typeof(OleDbCommand))
+                                                else if (dbcType == typeof(OleDbCommand))
                                                 {
                                                     SQLSelect.Append(" AND (S03.[TransferPSAPName]=@S03TransferPSAPName)");
                                                     ((OleDbCommand)dbc).Parameters.Add("@S03TransferPSAPName", OleDbType.VarWChar).Value = cmbCDTransferPSAPName4.Text;
                                                 }
-                                                else if (Command == typeof(OdbcCommand))
+                                                else if (dbcType == typeof(OdbcCommand))
                                                 {
                                                     SQLSelect.Append(" AND (S03.[TransferPSAPName]=?)");
                                                     ((OdbcCommand)dbc).Parameters.Add("@S03TransferPSAPName", OdbcType.VarChar).Value = cmbCDTransferPSAPName4.Text;
@@ -415,12 +415,12 @@ namespace TALVAVAN
                                                         SQLSelect.Append(" AND ((S04.[Position] LIKE @S04Position) OR (S04.[RTPosition] LIKE @S04Position))");
                                                         ((SqlCommand)dbc).Parameters.Add("@S04Position", SqlDbType.NVarChar).Value = (!bContainsWildCard) ? "%" + txtCDPosition4.Text + "%" : txtCDPosition4.Text;
                                                     }
-                                                    else if (Command == typeof(OleDbCommand))
+                                                    else if (dbcType == typeof(OleDbCommand))
                                                     {
                                                         SQLSelect.Append(" AND ((S04.[Position] LIKE @S04Position) OR (S04.[RTPosition] LIKE @S04Position))");
                                                         ((OleDbCommand)dbc).Parameters.Add("@S04Position", OleDbType.VarWChar).Value = (!bContainsWildCard) ? "%" + txtCDPosition4.Text + "%" : txtCDPosition4.Text;
                                                     }
-                                                    else if (Command == typeof(OdbcCommand))
+                                                    else if (dbcType == typeof(OdbcCommand))
                                                     {
                                                         SQLSelect.Append(" AND ((S04.[Position] LIKE ?) OR (S04.[RTPosition] LIKE ?))");
                                                         ((OdbcCommand)dbc).Parameters.Add("@S04Position", OdbcType.VarChar).Value = (!bContainsWildCard) ? "%" + txtCDPosition4.Text + "%" : txtCDPosition4.Text;
@@ -451,12 +451,12 @@ namespace TALVAVAN
                     SQLSelect.Append((!bContainsWildCard) ? " AND (P.[ANI]=@ANI)" : " AND (P.[ANI] LIKE @ANI)");
                     ((SqlCommand)dbc).Parameters.Add("@ANI", SqlDbType.NVarChar).Value = txtCDANI.Text;
                 }
-                else if (Command == typeof(OleDbCommand))
+                else if (dbcType == typeof(OleDbCommand))
                 {
                     SQLSelect.Append((!bContainsWildCard) ? " AND (P.[ANI]=@ANI)" : " AND (P.[ANI] LIKE @ANI)");
                     ((OleDbCommand)dbc).Parameters.Add("@ANI", OleDbType.VarWChar).Value = txtCDANI.Text;
                 }
-                else if (Command == typeof(OdbcCommand))
+                else if (dbcType == typeof(OdbcCommand))
                 {
                     SQLSelect.Append((!bContainsWildCard) ? " AND (P.[ANI]=?)" : " AND (P.[ANI] LIKE ?)");
                     ((OdbcCommand)dbc).Parameters.Add("@ANI", OdbcType.VarChar).Value = txtCDANI.Text;
@@ -470,12 +470,12 @@ namespace TALVAVAN
                     SQLSelect.Append((!bContainsWildCard) ? " AND (P.[ESRD]=@ESRD)" : " AND (P.[ESRD] LIKE @ESRD)");
                     ((SqlCommand)dbc).Parameters.Add("@ESRD", SqlDbType.NVarChar).Value = txtCDESRD.Text;
                 }
-                else if (Command == typeof(OleDbCommand))
+                else if (dbcType == typeof(OleDbCommand))
                 {
                     SQLSelect.Append((!bContainsWildCard) ? " AND (P.[ESRD]=@ESRD)" : " AND (P.[ESRD] LIKE @ESRD)");
                     ((OleDbCommand)dbc).Parameters.Add("@ESRD", OleDbType.VarWChar).Value = txtCDESRD.Text;
                 }
-                else if (Command == typeof(OdbcCommand))
+                else if (dbcType == typeof(OdbcCommand))
                 {
                     SQLSelect.Append((!bContainsWildCard) ? " AND (P.[ESRD]=?)" : " AND (P.[ESRD] LIKE ?)");
                     ((OdbcCommand)dbc).Parameters.Add("@ESRD", OdbcType.VarChar).Value = txtCDESRD.Text;
@@ -493,12 +493,12 @@ namespace TALVAVAN
                     SQLSelect.Append(" AND (P.[Name] LIKE @Name)");
                     ((SqlCommand)dbc).Parameters.Add("@Name", SqlDbType.NVarChar).Value = (!bContainsWildCard) ? "%" + txtCDName.Text + "%" : txtCDName.Text;
                 }
-                else if (Command == typeof(OleDbCommand))
+                else if (dbcType == typeof(OleDbCommand))
                 {
                     SQLSelect.Append(" AND (P.[Name] LIKE @Name)");
                     ((OleDbCommand)dbc).Parameters.Add("@Name", OleDbType.VarWChar).Value = (!bContainsWildCard) ? "%" + txtCDName.Text + "%" : txtCDName.Text;
                 }
-                else if (Command == typeof(OdbcCommand))
+                else if (dbcType == typeof(OdbcCommand))
                 {
                     SQLSelect.Append(" AND (P.[Name] LIKE ?)");
                     ((OdbcCommand)dbc).Parameters.Add("@Name", OdbcType.VarChar).Value = (!bContainsWildCard) ? "%" + txtCDName.Text + "%" : txtCDName.Text;
@@ -513,12 +513,12 @@ namespace TALVAVAN
                     SQLSelect.Append(" AND (P.[Address] LIKE @Address)");
                     ((SqlCommand)dbc).Parameters.Add("@Address", SqlDbType.NVarChar).Value = (!bContainsWildCard) ? "%" + txtCDAddress.Text + "%" : txtCDAddress.Text;
                 }
-                else if (Command == typeof(OleDbCommand))
+                else if (dbcType == typeof(OleDbCommand))
                 {
                     SQLSelect.Append(" AND (P.[Address] LIKE @Address)");
                     ((OleDbCommand)dbc).Parameters.Add("@Address", OleDbType.VarWChar).Value = (!bContainsWildCard) ? "%" + txtCDAddress.Text + "%" : txtCDAddress.Text;
                 }
-                else if (Command == typeof(OdbcCommand))
+                else if (dbcType == typeof(OdbcCommand))
                 {
                     SQLSelect.Append(" AND (P.[Address] LIKE ?)");
                     ((OdbcCommand)dbc).Parameters.Add("@Address", OdbcType.VarChar).Value = (!bContainsWildCard) ? "%" + txtCDAddress.Text + "%" : txtCDAddress.Text;
@@ -533,12 +533,12 @@ namespace TALVAVAN
                     SQLSelect.Append(" AND (P.[Municipality] LIKE @Municipality)");
                     ((SqlCommand)dbc).Parameters.Add("@Municipality", SqlDbType.NVarChar).Value = (!bContainsWildCard) ? "%" + txtCDMuncipality.Text + "%" : txtCDMuncipality.Text;
                 }
-                else if (Command == typeof(OleDbCommand))
+                else if (dbcType == typeof(OleDbCommand))
                 {
                     SQLSelect.Append(" AND (P.[Municipality] LIKE @Municipality)");
                     ((OleDbCommand)dbc).Parameters.Add("@Municipality", OleDbType.VarWChar).Value = (!bContainsWildCard) ? "%" + txtCDMuncipality.Text + "%" : txtCDMuncipality.Text;
                 }
-                else if (Command == typeof(OdbcCommand))
+                else if (dbcType == typeof(OdbcCommand))
                 {
                     SQLSelect.Append(" AND (P.[Municipality] LIKE ?)");
                     ((OdbcCommand)dbc).Parameters.Add("@Municipality", OdbcType.VarChar).Value = (!bContainsWildCard) ? "%" + txtCDMuncipality.Text + "%" : txtCDMuncipality.Text;
@@ -553,12 +553,12 @@ namespace TALVAVAN
                     SQLSelect.Append(" AND (P.[PostalCode] LIKE @PostalCode)");
                     ((SqlCommand)dbc).Parameters.Add("@PostalCode", SqlDbType.NVarChar).Value = (!bContainsWildCard) ? "%" + txtCDPostalCode.Text + "%" : txtCDPostalCode.Text;
                 }
-                else if (Command == typeof(OleDbCommand))
+                else if (dbcType == typeof(OleDbCommand))
                 {
                     SQLSelect.Append(" AND (P.[PostalCode] LIKE @PostalCode)");
                     ((OleDbCommand)dbc).Parameters.Add("@PostalCode", OleDbType.VarWChar).Value = (!bContainsWildCard) ? "%" + txtCDPostalCode.Text + "%" : txtCDPostalCode.Text;
                 }
-                else if (Command == typeof(OdbcCommand))
+                else if (dbcType == typeof(OdbcCommand))
                 {
                     SQLSelect.Append(" AND (P.[PostalCode] LIKE ?)");
                     ((OdbcCommand)dbc).Parameters.Add("@PostalCode", OdbcType.VarChar).Value = (!bContainsWildCard) ? "%" + txtCDPostalCode.Text + "%" : txtCDPostalCode.Text;
@@ -569,17 +569,17 @@ namespace TALVAVAN
             // typed here is compared literally rather than treated as a pattern.
             if (cmbCDServiceClass.Text != "")
             {
-                if (Command == typeof(SqlCommand))
+                if (dbcType == typeof(SqlCommand))
                 {
                     SQLSelect.Append(" AND (P.[ServiceClass]=@ServiceClass)");
                     ((SqlCommand)dbc).Parameters.Add("@ServiceClass", SqlDbType.NVarChar).Value = cmbCDServiceClass.Text;
                 }
-                else if (Command == typeof(OleDbCommand))
+                else if (dbcType == typeof(OleDbCommand))
                 {
                     SQLSelect.Append(" AND (P.[ServiceClass]=@ServiceClass)");
                     ((OleDbCommand)dbc).Parameters.Add("@ServiceClass", OleDbType.VarWChar).Value = cmbCDServiceClass.Text;
                 }
-                else if (Command == typeof(OdbcCommand))
+                else if (dbcType == typeof(OdbcCommand))
                 {
                     SQLSelect.Append(" AND (P.[ServiceClass]=?)");
                     ((OdbcCommand)dbc).Parameters.Add("@ServiceClass", OdbcType.VarChar).Value = cmbCDServiceClass.Text;
@@ -588,17 +588,17 @@ namespace TALVAVAN
 
             if (cmbCDESZ.Text != "")
             {
-                if (Command == typeof(SqlCommand))
+                if (dbcType == typeof(SqlCommand))
                 {
                     SQLSelect.Append(" AND (P.[ESZ]=@ESZ)");
                     ((SqlCommand)dbc).Parameters.Add("@ESZ", SqlDbType.NVarChar).Value = cmbCDESZ.Text;
                 }
-                else if (Command == typeof(OleDbCommand))
+                else if (dbcType == typeof(OleDbCommand))
                 {
                     SQLSelect.Append(" AND (P.[ESZ]=@ESZ)");
                     ((OleDbCommand)dbc).Parameters.Add("@ESZ", OleDbType.VarWChar).Value = cmbCDESZ.Text;
                 }
-                else if (Command == typeof(OdbcCommand))
+                else if (dbcType == typeof(OdbcCommand))
                 {
                     SQLSelect.Append(" AND (P.[ESZ]=?)");
                     ((OdbcCommand)dbc).Parameters.Add("@ESZ", OdbcType.VarChar).Value = cmbCDESZ.Text;

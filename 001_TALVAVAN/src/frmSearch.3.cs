@@ -29,7 +29,7 @@ namespace TALVAVAN
             // that is always present.
             SQLSelect.AppendFormat("SELECT * from {0} WHERE ([CaptureTime] Is Not Null)", ((frmTALVAVAN)this.Owner).PDCSettings.TableName);
 
-            bool andExit;
+            bool noWildCard;
             DateTime TimeLower, TimeUpper;
             int originalLength;
 
@@ -585,27 +585,27 @@ namespace TALVAVAN
             #endregion DisconnectTime
 
             #region String value condition
-            // andExit is true when the text holds no '%' or '_'. For ANI and ESRD that means an
+            // noWildCard is true when the text holds no '%' or '_'. For ANI and ESRD that means an
             // exact match. Typing a wildcard switches the clause to LIKE, and the text is passed
             // unchanged as the pattern.
             if (txtANI.Text != "")
             {
                 // For example, "5551234" gives [ANI]=@ANI, while "555%" gives [ANI] LIKE @ANI and
                 // matches every value that starts with 555.
-                andExit = (txtANI.Text.IndexOfAny(new char[] { '%', '_' }) == -1);
+                noWildCard = (txtANI.Text.IndexOfAny(new char[] { '%', '_' }) == -1);
                 if (dbcType == typeof(SqlCommand))
                 {
-                    SQLSelect.Append(andExit ? " AND ([ANI]=@ANI)" : " AND ([ANI] LIKE @ANI)");
+                    SQLSelect.Append(noWildCard ? " AND ([ANI]=@ANI)" : " AND ([ANI] LIKE @ANI)");
                     ((SqlCommand)dbc).Parameters.Add("@ANI", SqlDbType.NVarChar).Value = txtANI.Text;
                 }
                 else if (dbcType == typeof(OleDbCommand))
                 {
-                    SQLSelect.Append(andExit ? " AND ([ANI]=@ANI)" : " AND ([ANI] LIKE @ANI)");
+                    SQLSelect.Append(noWildCard ? " AND ([ANI]=@ANI)" : " AND ([ANI] LIKE @ANI)");
                     ((OleDbCommand)dbc).Parameters.Add("@ANI", OleDbType.VarWChar).Value = txtANI.Text;
                 }
                 else if (dbcType == typeof(OdbcCommand))
                 {
-                    SQLSelect.Append(andExit ? " AND ([ANI]=?)" : " AND ([ANI] LIKE ?)");
+                    SQLSelect.Append(noWildCard ? " AND ([ANI]=?)" : " AND ([ANI] LIKE ?)");
                     ((OdbcCommand)dbc).Parameters.Add("@ANI", OdbcType.VarChar).Value = txtANI.Text;
                 }
             }
@@ -613,20 +613,20 @@ namespace TALVAVAN
             // wildcard.
             if (txtESRD.Text != "")
             {
-                andExit = (txtESRD.Text.IndexOfAny(new char[] { '%', '_' }) == -1);
+                noWildCard = (txtESRD.Text.IndexOfAny(new char[] { '%', '_' }) == -1);
                 if (dbcType == typeof(SqlCommand))
                 {
-                    SQLSelect.Append(andExit ? " AND ([ESRD]=@ESRD)" : " AND ([ESRD] LIKE @ESRD)");
+                    SQLSelect.Append(noWildCard ? " AND ([ESRD]=@ESRD)" : " AND ([ESRD] LIKE @ESRD)");
                     ((SqlCommand)dbc).Parameters.Add("@ESRD", SqlDbType.NVarChar).Value = txtESRD.Text;
                 }
                 else if (dbcType == typeof(OleDbCommand))
                 {
-                    SQLSelect.Append(andExit ? " AND ([ESRD]=@ESRD)" : " AND ([ESRD] LIKE @ESRD)");
+                    SQLSelect.Append(noWildCard ? " AND ([ESRD]=@ESRD)" : " AND ([ESRD] LIKE @ESRD)");
                     ((OleDbCommand)dbc).Parameters.Add("@ESRD", OleDbType.VarWChar).Value = txtESRD.Text;
                 }
                 else if (dbcType == typeof(OdbcCommand))
                 {
-                    SQLSelect.Append(andExit ? " AND ([ESRD]=?)" : " AND ([ESRD] LIKE ?)");
+                    SQLSelect.Append(noWildCard ? " AND ([ESRD]=?)" : " AND ([ESRD] LIKE ?)");
                     ((OdbcCommand)dbc).Parameters.Add("@ESRD", OdbcType.VarChar).Value = txtESRD.Text;
                 }
             }
@@ -636,84 +636,84 @@ namespace TALVAVAN
             // so "Sm_th" must match the whole value.
             if (txtName.Text != "")
             {
-                andExit = (txtName.Text.IndexOfAny(new char[] { '%', '_' }) == -1);
+                noWildCard = (txtName.Text.IndexOfAny(new char[] { '%', '_' }) == -1);
                 // The pattern is sent as a parameter value, so its quotes and brackets reach the
                 // server as data and never as SQL text.
                 if (dbcType == typeof(SqlCommand))
                 {
                     SQLSelect.Append(" AND ([Name] LIKE @Name)");
-                    ((SqlCommand)dbc).Parameters.Add("@Name", SqlDbType.NVarChar).Value = (andExit ? "%" + txtName.Text + "%" : txtName.Text);
+                    ((SqlCommand)dbc).Parameters.Add("@Name", SqlDbType.NVarChar).Value = (noWildCard ? "%" + txtName.Text + "%" : txtName.Text);
                 }
                 else if (dbcType == typeof(OleDbCommand))
                 {
                     SQLSelect.Append(" AND ([Name] LIKE @Name)");
-                    ((OleDbCommand)dbc).Parameters.Add("@Name", OleDbType.VarWChar).Value = (andExit ? "%" + txtName.Text + "%" : txtName.Text);
+                    ((OleDbCommand)dbc).Parameters.Add("@Name", OleDbType.VarWChar).Value = (noWildCard ? "%" + txtName.Text + "%" : txtName.Text);
                 }
                 else if (dbcType == typeof(OdbcCommand))
                 {
                     SQLSelect.Append(" AND ([Name] LIKE ?)");
-                    ((OdbcCommand)dbc).Parameters.Add("@Name", OdbcType.VarChar).Value = (andExit ? "%" + txtName.Text + "%" : txtName.Text);
+                    ((OdbcCommand)dbc).Parameters.Add("@Name", OdbcType.VarChar).Value = (noWildCard ? "%" + txtName.Text + "%" : txtName.Text);
                 }
             }
             // This uses the same contains-match rule as Name.
             if (txtAddress.Text != "")
             {
-                andExit = (txtAddress.Text.IndexOfAny(new char[] { '%', '_' }) == -1);
+                noWildCard = (txtAddress.Text.IndexOfAny(new char[] { '%', '_' }) == -1);
                 if (dbcType == typeof(SqlCommand))
                 {
                     SQLSelect.Append(" AND ([Address] LIKE @Address)");
-                    ((SqlCommand)dbc).Parameters.Add("@Address", SqlDbType.NVarChar).Value = (andExit ? "%" + txtAddress.Text + "%" : txtAddress.Text);
+                    ((SqlCommand)dbc).Parameters.Add("@Address", SqlDbType.NVarChar).Value = (noWildCard ? "%" + txtAddress.Text + "%" : txtAddress.Text);
                 }
                 else if (dbcType == typeof(OleDbCommand))
                 {
                     SQLSelect.Append(" AND ([Address] LIKE @Address)");
-                    ((OleDbCommand)dbc).Parameters.Add("@Address", OleDbType.VarWChar).Value = (andExit ? "%" + txtAddress.Text + "%" : txtAddress.Text);
+                    ((OleDbCommand)dbc).Parameters.Add("@Address", OleDbType.VarWChar).Value = (noWildCard ? "%" + txtAddress.Text + "%" : txtAddress.Text);
                 }
                 else if (dbcType == typeof(OdbcCommand))
                 {
                     SQLSelect.Append(" AND ([Address] LIKE ?)");
-                    ((OdbcCommand)dbc).Parameters.Add("@Address", OdbcType.VarChar).Value = (andExit ? "%" + txtAddress.Text + "%" : txtAddress.Text);
+                    ((OdbcCommand)dbc).Parameters.Add("@Address", OdbcType.VarChar).Value = (noWildCard ? "%" + txtAddress.Text + "%" : txtAddress.Text);
                 }
             }
             // This uses the same contains-match rule as Name.
             if (txtMunicipality.Text != "")
             {
-                andExit = (txtMunicipality.Text.IndexOfAny(new char[] { '%', '_' }) == -1);
+                noWildCard = (txtMunicipality.Text.IndexOfAny(new char[] { '%', '_' }) == -1);
                 if (dbcType == typeof(SqlCommand))
                 {
                     SQLSelect.Append(" AND ([Municipality] LIKE @Municipality)");
-                    ((SqlCommand)dbc).Parameters.Add("@Municipality", SqlDbType.NVarChar).Value = (andExit ? "%" + txtMunicipality.Text + "%" : txtMunicipality.Text);
+                    ((SqlCommand)dbc).Parameters.Add("@Municipality", SqlDbType.NVarChar).Value = (noWildCard ? "%" + txtMunicipality.Text + "%" : txtMunicipality.Text);
                 }
                 else if (dbcType == typeof(OleDbCommand))
                 {
                     SQLSelect.Append(" AND ([Municipality] LIKE @Municipality)");
-                    ((OleDbCommand)dbc).Parameters.Add("@Municipality", OleDbType.VarWChar).Value = (andExit ? "%" + txtMunicipality.Text + "%" : txtMunicipality.Text);
+                    ((OleDbCommand)dbc).Parameters.Add("@Municipality", OleDbType.VarWChar).Value = (noWildCard ? "%" + txtMunicipality.Text + "%" : txtMunicipality.Text);
                 }
                 else if (dbcType == typeof(OdbcCommand))
                 {
                     SQLSelect.Append(" AND ([Municipality] LIKE ?)");
-                    ((OdbcCommand)dbc).Parameters.Add("@Municipality", OdbcType.VarChar).Value = (andExit ? "%" + txtMunicipality.Text + "%" : txtMunicipality.Text);
+                    ((OdbcCommand)dbc).Parameters.Add("@Municipality", OdbcType.VarChar).Value = (noWildCard ? "%" + txtMunicipality.Text + "%" : txtMunicipality.Text);
                 }
             }
             // This uses the same contains-match rule as Name. A postal code with no wildcard
             // therefore matches as a substring, not as an exact value.
             if (txtPostalCode.Text != "")
             {
-                andExit = (txtPostalCode.Text.IndexOfAny(new char[] { '%', '_' }) == -1);
+                noWildCard = (txtPostalCode.Text.IndexOfAny(new char[] { '%', '_' }) == -1);
                 if (dbcType == typeof(SqlCommand))
                 {
                     SQLSelect.Append(" AND ([PostalCode] LIKE @PostalCode)");
-                    ((SqlCommand)dbc).Parameters.Add("@PostalCode", SqlDbType.NVarChar).Value = (andExit ? "%" + txtPostalCode.Text + "%" : txtPostalCode.Text);
+                    ((SqlCommand)dbc).Parameters.Add("@PostalCode", SqlDbType.NVarChar).Value = (noWildCard ? "%" + txtPostalCode.Text + "%" : txtPostalCode.Text);
                 }
                 else if (dbcType == typeof(OleDbCommand))
                 {
                     SQLSelect.Append(" AND ([PostalCode] LIKE @PostalCode)");
-                    ((OleDbCommand)dbc).Parameters.Add("@PostalCode", OleDbType.VarWChar).Value = (andExit ? "%" + txtPostalCode.Text + "%" : txtPostalCode.Text);
+                    ((OleDbCommand)dbc).Parameters.Add("@PostalCode", OleDbType.VarWChar).Value = (noWildCard ? "%" + txtPostalCode.Text + "%" : txtPostalCode.Text);
                 }
                 else if (dbcType == typeof(OdbcCommand))
                 {
                     SQLSelect.Append(" AND ([PostalCode] LIKE ?)");
-                    ((OdbcCommand)dbc).Parameters.Add("@PostalCode", OdbcType.VarChar).Value = (andExit ? "%" + txtPostalCode.Text + "%" : txtPostalCode.Text);
+                    ((OdbcCommand)dbc).Parameters.Add("@PostalCode", OdbcType.VarChar).Value = (noWildCard ? "%" + txtPostalCode.Text + "%" : txtPostalCode.Text);
                 }
             }
             // The combo-box fields use plain equality and no LIKE. A '%' or '_' typed into them is

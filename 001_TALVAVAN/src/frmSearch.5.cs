@@ -377,20 +377,20 @@ namespace TALVAVAN
                     // the fill of the first box.
                     cmbCDTransferPSAPName2.BeginUpdate();
                     cmbCDTransferPSAPName2.Items.Clear();
-                    foreach (var T in cmbCDTransferPSAPName1.Items)
-                        cmbCDTransferPSAPName2.Items.Add(T);
+                    foreach (var item in cmbCDTransferPSAPName1.Items)
+                        cmbCDTransferPSAPName2.Items.Add(item);
                     cmbCDTransferPSAPName2.EndUpdate();
 
                     cmbCDTransferPSAPName3.BeginUpdate();
                     cmbCDTransferPSAPName3.Items.Clear();
-                    foreach (var T in cmbCDTransferPSAPName1.Items)
-                        cmbCDTransferPSAPName3.Items.Add(T);
+                    foreach (var item in cmbCDTransferPSAPName1.Items)
+                        cmbCDTransferPSAPName3.Items.Add(item);
                     cmbCDTransferPSAPName3.EndUpdate();
 
                     cmbCDTransferPSAPName4.BeginUpdate();
                     cmbCDTransferPSAPName4.Items.Clear();
-                    foreach (var T in cmbCDTransferPSAPName1.Items)
-                        cmbCDTransferPSAPName4.Items.Add(T);
+                    foreach (var item in cmbCDTransferPSAPName1.Items)
+                        cmbCDTransferPSAPName4.Items.Add(item);
                     cmbCDTransferPSAPName4.EndUpdate();
 
                     PopulateDropdown(cmbCDESZ, string.Format("SELECT DISTINCT [ESZ] FROM {0} ORDER BY [ESZ]", ((frmTALVAVAN)Owner).PDCSettings.TableName));
