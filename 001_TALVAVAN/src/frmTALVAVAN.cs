@@ -1753,7 +1753,7 @@ namespace TALVAVAN
         /// </summary>
         private void InstallService()
         {
-            //  .Net nastavení instalace
+            // .NET installation settings
             System.Configuration.Install.TransactedInstaller ti = new TransactedInstaller();
             ProjectInstaller myPI = new ProjectInstaller();
             String path = String.Format("/assemblypath={0}\\{1}", Application.StartupPath, "TALVAVANService.exe");
@@ -1789,7 +1789,7 @@ namespace TALVAVAN
         }
         private void UninstallService()
         {
-            //  .Net nastavení instalace
+            // .NET installation settings
 
             System.Configuration.Install.TransactedInstaller ti = new TransactedInstaller();
             ProjectInstaller myPI = new ProjectInstaller();
