@@ -459,8 +459,8 @@ namespace TALVAVAN
                 }
 
                 // Update our succinct current and count boxes
-                txtLOGCurrent.Text = ((int)(LOGCurrentPosition + 1)).ToString();
-                txtLOGCount.Text = ((int)(LOGHistorySync.Count)).ToString();
+                txtLOGCurrent.Text = (LOGCurrentPosition + 1).ToString();
+                txtLOGCount.Text = LOGHistorySync.Count.ToString();
             }
         }
 
@@ -525,8 +525,8 @@ namespace TALVAVAN
                 }
 
                 // Update our succinct current and count boxes
-                txtRTCurrent.Text = ((int)(RTCurrentPosition + 1)).ToString();
-                txtRTCount.Text = ((int)(RTHistorySync.Count)).ToString();
+                txtRTCurrent.Text = (RTCurrentPosition + 1).ToString();
+                txtRTCount.Text = RTHistorySync.Count.ToString();
             }
         }
 
@@ -1058,8 +1058,8 @@ namespace TALVAVAN
                     }
 
                     // Update our succinct current and count boxes
-                    txtLOGCurrent.Text = ((int)(LOGCurrentPosition + 1)).ToString();
-                    txtLOGCount.Text = ((int)(LOGHistorySync.Count)).ToString();
+                    txtLOGCurrent.Text = (LOGCurrentPosition + 1).ToString();
+                    txtLOGCount.Text = LOGHistorySync.Count.ToString();
                 }
             }
         }
@@ -1096,8 +1096,8 @@ namespace TALVAVAN
                     }
 
                     // Update our succinct current and count boxes
-                    txtLOGCurrent.Text = ((int)(LOGCurrentPosition + 1)).ToString();
-                    txtLOGCount.Text = ((int)(LOGHistorySync.Count)).ToString();
+                    txtLOGCurrent.Text = (LOGCurrentPosition + 1).ToString();
+                    txtLOGCount.Text = LOGHistorySync.Count.ToString();
                 }
             }
         }
@@ -1136,8 +1136,8 @@ namespace TALVAVAN
                     }
 
                     // Update our succinct current and count boxes
-                    txtLOGCurrent.Text = ((int)(LOGCurrentPosition + 1)).ToString();
-                    txtLOGCount.Text = ((int)(LOGHistorySync.Count)).ToString();
+                    txtLOGCurrent.Text = (LOGCurrentPosition + 1).ToString();
+                    txtLOGCount.Text = LOGHistorySync.Count.ToString();
                 }
             }
         }
@@ -1175,8 +1175,8 @@ namespace TALVAVAN
                     }
 
                     // Update our succinct current and count boxes
-                    txtLOGCurrent.Text = ((int)(LOGCurrentPosition + 1)).ToString();
-                    txtLOGCount.Text = ((int)(LOGHistorySync.Count)).ToString();
+                    txtLOGCurrent.Text = (LOGCurrentPosition + 1).ToString();
+                    txtLOGCount.Text = LOGHistorySync.Count.ToString();
                 }
             }
         }
@@ -1215,8 +1215,8 @@ namespace TALVAVAN
                     }
 
                     // Update our succinct current and count boxes
-                    txtRTCurrent.Text = ((int)(RTCurrentPosition + 1)).ToString();
-                    txtRTCount.Text = ((int)(RTHistorySync.Count)).ToString();
+                    txtRTCurrent.Text = (RTCurrentPosition + 1).ToString();
+                    txtRTCount.Text = RTHistorySync.Count.ToString();
                 }
             }
         }
@@ -1255,7 +1255,7 @@ namespace TALVAVAN
                     }
 
                     // Update our succinct current and count boxes
-                    txtRTCurrent.Text = ((int)(RTCurrentPosition + 1)).ToString();
+                    txtRTCurrent.Text = (RTCurrentPosition + 1).ToString();
                     txtRTCount.Text = (RTHistorySync.Count).ToString();
                 }
             }
@@ -1297,8 +1297,8 @@ namespace TALVAVAN
                     }
 
                     // Update our succinct current and count boxes
-                    txtRTCurrent.Text = ((int)(RTCurrentPosition + 1)).ToString();
-                    txtRTCount.Text = ((int)(RTHistorySync.Count)).ToString();
+                    txtRTCurrent.Text = (RTCurrentPosition + 1).ToString();
+                    txtRTCount.Text = RTHistorySync.Count.ToString();
                 }
             }
         }
@@ -1339,8 +1339,8 @@ namespace TALVAVAN
                     }
 
                     // Update our succinct current and count boxes
-                    txtRTCurrent.Text = ((int)(RTCurrentPosition + 1)).ToString();
-                    txtRTCount.Text = ((int)(RTHistorySync.Count)).ToString();
+                    txtRTCurrent.Text = (RTCurrentPosition + 1).ToString();
+                    txtRTCount.Text = RTHistorySync.Count.ToString();
                 }
             }
         }
