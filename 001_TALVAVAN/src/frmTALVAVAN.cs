@@ -123,7 +123,6 @@ namespace TALVAVAN
                 {
                     // couldn't load the sound, turn it off
                     PDCLogger.Log(string.Format("Error loading sound file {0}:", PDCSettings.SoundFile), ex.Message);
-                    // A sound that cannot load turns the sound setting off.
                     PDCSettings.SoundOnBell = false;
                 }
             }
@@ -193,7 +192,7 @@ namespace TALVAVAN
 
                 case DataMessage.MessageTypes.RTPrinterFields:
 
-                    UpdateRTPRinterFields(ref DataMessage.Data);
+                    UpdateRTPrinterFields(ref DataMessage.Data);
 
                     // Handle alarm for abandoned attempts.
                     if (PDCSettings.RealtimeAlarmOnAbandonedAttempt && DataMessage.Data[(int)(DataCapture.RTPFields.RTPosition)] == "(abandoned call)")
@@ -231,7 +230,7 @@ namespace TALVAVAN
 
                 case DataMessage.MessageTypes.LOGPrinterFields:
 
-                    UpdateLOGPRinterFields(ref DataMessage.Data);
+                    UpdateLOGPrinterFields(ref DataMessage.Data);
 
                     // Handle alarm for abandoned attempts.
                     if (PDCSettings.LOGAlarmOnAbandonedAttempt  && DataMessage.Data[(int)(DataCapture.LOGFields.AnswerTime)] == null )
@@ -395,7 +394,7 @@ namespace TALVAVAN
         /// Adds a LOG record to the bounded history and shows it if the user is on the latest
         /// record. The history never exceeds MaxHistory entries; the oldest is dropped first.
         /// </summary>
-        private void UpdateLOGPRinterFields(ref string[] LOGData)
+        private void UpdateLOGPrinterFields(ref string[] LOGData)
         {
             // The same lock guards the navigation and print handlers, so the list and
             // LOGCurrentPosition change together.
@@ -465,10 +464,10 @@ namespace TALVAVAN
         }
 
         /// <summary>
-        /// Realtime counterpart of UpdateLOGPRinterFields, with the same bounding rule, position
+        /// Realtime counterpart of UpdateLOGPrinterFields, with the same bounding rule, position
         /// rule and Tag-to-index mapping, plus more phone fields.
         /// </summary>
-        private void UpdateRTPRinterFields(ref string[] RTData)
+        private void UpdateRTPrinterFields(ref string[] RTData)
         {
             // Update our history with the latest data and update our display, if the current position is the latest (this is the default)
 
@@ -621,23 +620,23 @@ namespace TALVAVAN
                 {
                     // Target size
                     int targetWindowWidth = 1032;
-                    int targetWindowHeight = MinWindowHeight();
+                    int minWindowHeight = MinWindowHeight();
 
                     // Need this after resizing window
-                    int newTargetWindowHeight = TargetWindowHeight();
+                    int targetWindowHeight = TargetWindowHeight();
 
                     // With only panels shown, the window snaps to the panel height at a fixed 1032
                     // width. When boxes are also shown it only grows, never shrinks, to the
                     // minimum.
                     if (!txtLOGPrinterOutput.Visible && !txtRTPrinterOutput.Visible && !txtLoggingOutput.Visible)
                     {
-                        Height = newTargetWindowHeight;
+                        Height = targetWindowHeight;
                         Width = targetWindowWidth;
                     }
                     else
                     {
-                        if (Height < targetWindowHeight)
-                            Height = targetWindowHeight;
+                        if (Height < minWindowHeight)
+                            Height = minWindowHeight;
                     }
                 }
             }
@@ -662,7 +661,7 @@ namespace TALVAVAN
             // Verify we have something visible to display
             int visibleWindowCount = LOGOutputVisible + RTOutputVisible + LoggingOutputVisible;
 
-            int PanelVisibility = RTPanelVisible * pnlRTPrinter.Height +
+            int visiblePanelHeight = RTPanelVisible * pnlRTPrinter.Height +
                 LOGPanelVisible * pnlLOGPrinter.Height;
 
             // One more padding gap than there are boxes, one above each box and one below the
@@ -673,9 +672,9 @@ namespace TALVAVAN
 
             if (visibleWindowCount > 0)
             {
-                // Hidden panels contribute 0 to PanelVisibility, so the boxes start right under
+                // Hidden panels contribute 0 to visiblePanelHeight, so the boxes start right under
                 // whichever panels are shown.
-                int newHeight = (ClientRectangle.Height - PanelVisibility - newVisibleWindowCount * WindowPadding - stbStatusBar.Height) / visibleWindowCount;
+                int newHeight = (ClientRectangle.Height - visiblePanelHeight - newVisibleWindowCount * WindowPadding - stbStatusBar.Height) / visibleWindowCount;
 
                 if (PDCSettings.LOGWindowOnTop)
                 {
@@ -684,18 +683,18 @@ namespace TALVAVAN
                     // visible; otherwise it moves to the top.
                     pnlRTPrinter.Top = LOGPanelVisible * pnlLOGPrinter.Height;
 
-                    txtLOGPrinterOutput.Top = PanelVisibility + WindowPadding;
+                    txtLOGPrinterOutput.Top = visiblePanelHeight + WindowPadding;
                     // Each box is pushed down by one box height plus padding for each visible box
                     // above it. The logging box is always placed last.
-                    txtRTPrinterOutput.Top = PanelVisibility + WindowPadding + LOGOutputVisible * (newHeight + WindowPadding);
+                    txtRTPrinterOutput.Top = visiblePanelHeight + WindowPadding + LOGOutputVisible * (newHeight + WindowPadding);
                 }
                 else
                 {
                     pnlRTPrinter.Top = 0;
                     pnlLOGPrinter.Top = RTPanelVisible * pnlRTPrinter.Height;
 
-                    txtRTPrinterOutput.Top = PanelVisibility + WindowPadding;
-                    txtLOGPrinterOutput.Top = PanelVisibility + WindowPadding + RTOutputVisible * (newHeight + WindowPadding);
+                    txtRTPrinterOutput.Top = visiblePanelHeight + WindowPadding;
+                    txtLOGPrinterOutput.Top = visiblePanelHeight + WindowPadding + RTOutputVisible * (newHeight + WindowPadding);
                 }
 
                 // All three boxes get the same height, hidden ones included, so they fit as soon
@@ -708,7 +707,7 @@ namespace TALVAVAN
                 txtLOGPrinterOutput.Width = ClientRectangle.Width - 2 * WindowPadding;
                 txtLoggingOutput.Width = ClientRectangle.Width - 2 * WindowPadding;
 
-                txtLoggingOutput.Top = PanelVisibility + WindowPadding + LOGOutputVisible * (newHeight + WindowPadding) + RTOutputVisible * (newHeight + WindowPadding);
+                txtLoggingOutput.Top = visiblePanelHeight + WindowPadding + LOGOutputVisible * (newHeight + WindowPadding) + RTOutputVisible * (newHeight + WindowPadding);
             }
             else
             {
@@ -716,7 +715,7 @@ namespace TALVAVAN
                 // No output boxes are shown, so the panels are spread with equal gaps above,
                 // between and below them. Example: client 871, status 20, both panels 620: (871 -
                 // 20 - 620 - 6) / 3 = 75, giving tops at 75 and 2 * 75 + 341 = 491.
-                newHeight = (this.ClientRectangle.Height - stbStatusBar.Height - PanelVisibility - 6) / (1 + LOGPanelVisible + RTPanelVisible);
+                newHeight = (this.ClientRectangle.Height - stbStatusBar.Height - visiblePanelHeight - 6) / (1 + LOGPanelVisible + RTPanelVisible);
 
                 // A zero or negative gap means the window is too short, so the panels are simply
                 // stacked from the top.
