@@ -222,7 +222,7 @@ namespace GALVILIX
                     }
                 } while (false);
             }
-            catch (ThreadAbortException eTHreadAbortException)
+            catch (ThreadAbortException eThreadAbortException)
             {
                 // Do nothing.  The record has been removed (dequeued) from the queue, it's just not
                 //   submitted to the database.  So, just go away.
@@ -532,7 +532,7 @@ namespace GALVILIX
                     }
                 } while (false);
             }
-            catch (ThreadAbortException eTHreadAbortException)
+            catch (ThreadAbortException eThreadAbortException)
             {
                 // Do nothing.  The record has been removed (dequeued) from the queue, it's just not
                 //   submitted to the database.  So, just go away.
@@ -891,7 +891,7 @@ namespace GALVILIX
                 PDCLogger.Log( eApplicationException.Message, eApplicationException.InnerException.Message, false, true );
                 return;
             }
-            catch (ThreadAbortException eTHreadAbortException)
+            catch (ThreadAbortException eThreadAbortException)
             {
                 // Thread aborting is normal behavior if we're shutting down or just cycling
                 return;
